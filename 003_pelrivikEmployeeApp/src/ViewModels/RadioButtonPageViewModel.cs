@@ -1,0 +1,11 @@
+using Prism.Mvvm;
+
+namespace pelrivik.EmployeeApp.ViewModels
+{
+    public class RadioButtonPageViewModel : BindableBase
+    {
+        public RadioButtonPageViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+
+namespace pelrivik.Events.Views
+{
+    public partial class EventsListPage : ContentPage
+    {
+        public EventsListPage ()
+        {
+            InitializeComponent ();
+        }
+   
+        void OnEventSelected (object sender, SelectedItemChangedEventArgs e)
+        {
+            // Clearing the selection lets the same row be tapped again.
+            eventListView.SelectedItem = null;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using Xamarin.Forms;
+using XLabs.Data;
+
+namespace pelrivik.Facilities.Models
+{
+    /// <summary>
+    /// Bindable gallery entry; each setter raises PropertyChanged only on an actual change.
+    /// </summary>
+    public class GalleryImage : ObservableObject
+    {
+        string _imageId;
+        public string ImageId
+        {
+            get { return _imageId; }
+            set
+            {
+                // Ordinal comparison: values differing only by case or culture still count as
+                // changes.
+                if (string.Equals(_imageId, value, StringComparison.Ordinal)) return;
+                _imageId = value;
+                NotifyPropertyChanged("ImageId");
+            }
+        }
+
+        ImageSource _source;
+        public ImageSource Source
+        {
+            get { return _source; }
+            set
+            {
+                // Equals here is object.Equals, so a null old or new value is handled without
+                // throwing.
+                if (Equals(_source, value)) return;
+                _source = value;
+                NotifyPropertyChanged("Source");
+            }
+        }
+
+        string _url;
+        public string ImageUrlLarge
+        {
+            get { return _url; }
+            set
+            {
+                if (string.Equals(_url, value, StringComparison.Ordinal)) return;
+                _url = value;
+                NotifyPropertyChanged("ImageUrlLarge");
+            }
+        }
+
+        string _description;
+        public string Description
+        {
+            get { return _description; }
+            set
+            {
+                if (string.Equals(_description, value, StringComparison.Ordinal)) return;
+                _description = value;
+                NotifyPropertyChanged("Description");
+            }
+        }
+
+        /// <summary>
+        /// Each new image gets a unique id up front, so unsaved images can still be told apart.
+        /// </summary>
+        public GalleryImage()
+        {
+            this.ImageId = Guid.NewGuid().ToString();
+        }
+    }
+}

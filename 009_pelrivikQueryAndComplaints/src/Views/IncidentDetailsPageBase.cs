@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace pelrivik.QueryAndComplaints.Views
+{
+	public abstract class IncidentDetailsPageBase : ContentPage
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace pelrivik.QueryAndComplaints.Views
+{
+    public partial class WeatherForecastPage : ContentPage
+    {
+        /// <summary>
+        /// The page content is defined entirely in its XAML.
+        /// </summary>
+        public WeatherForecastPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
