@@ -242,6 +242,39 @@ namespace pelrivik.XamUtils.Models
             }
         }
 
+        private int? targetingFlag;
+
+        /// <summary>
+        /// 1 for an employee of the organisation; null or any other value for an external user.
+        /// </summary>
+        public int? TargetingFlag
+        {
+            get { return targetingFlag; }
+            set
+            {
+                if (targetingFlag == value)
+                    return;
+
+                targetingFlag = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        private string cellPhone;
+
+        public string CellPhone
+        {
+            get { return cellPhone; }
+            set
+            {
+                if (String.Equals(cellPhone, value, StringComparison.Ordinal))
+                    return;
+
+                cellPhone = value;
+                RaisePropertyChanged();
+            }
+        }
+
         public Employee()
         {
             // The list starts empty rather than null, so code reading Roles on a new employee can

@@ -100,12 +100,11 @@ namespace pelrivik.XamUtils.Services
 		#region Remote-only
 		/// <summary>
 		/// Runs the call only when an address is set and the device is online, retrying on
-		/// WebException after 2, 4 and 8 seconds. Otherwise it returns a Task that is never
-		/// started, so awaiting it does not finish. defaultReturnObject is not used.
+		/// WebException after 2, 4 and 8 seconds. Otherwise it returns defaultReturnObject at once.
 		/// </summary>
 		public Task<T> ExecuteRemote<T>(Func<Task<T>> execute, T defaultReturnObject = default(T))
         {
-            var result = new Task<T>(() => default(T));
+            var result = Task.FromResult(defaultReturnObject);
             try
             {
                 if (this.IsConnected && CrossConnectivity.Current.IsConnected)

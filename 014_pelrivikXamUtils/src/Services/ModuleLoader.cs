@@ -1,4 +1,3 @@
-using Akavache;
 using Microsoft.Practices.Unity;
 using Prism.Modularity;
 using System;
@@ -32,15 +31,10 @@ namespace pelrivik.XamUtils.Services
 
         public async static Task<IList<TypeInfo>> GetModules()
         {
-            // The type list is cached under "Modules" in the local blob cache, so later calls
-            // return the stored list without reading the catalog again.
-            return await Akavache.BlobCache.LocalMachine.GetOrCreateObject("Modules", () =>
-            {
-                var modeleCatracolog = Container.Resolve<IModuleCatalog>();
-                // Only modules whose state is Initializing at the first uncached call are listed,
-                // sorted by type name.
-                return modeleCatracolog.Modules.Where(e => e.State == ModuleState.Initializing).Select(e => e.ModuleType.GetTypeInfo()).OrderBy(x => x.Name).ToList();
-            });
+            var modeleCatracolog = Container.Resolve<IModuleCatalog>();
+            // Modules that have started or finished initialising, sorted by type name. The list
+            // is read from the catalog on every call, so it follows the modules' states.
+            return modeleCatracolog.Modules.Where(e => e.State == ModuleState.Initializing || e.State == ModuleState.Initialized).Select(e => e.ModuleType.GetTypeInfo()).OrderBy(x => x.Name).ToList();
         }
     }
 }

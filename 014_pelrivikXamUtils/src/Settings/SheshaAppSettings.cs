@@ -178,6 +178,39 @@ namespace pelrivik.XamUtils.Settings
 			private set { Set("Id", value); }
 		}
 
+		/// <summary>
+		/// True for a user the organisation does not employ (Employee.TargetingFlag other than 1).
+		/// </summary>
+		public static bool IsExternalUser
+		{
+			get { return Get("IsExternalUser", false); }
+			set { Set("IsExternalUser", value); }
+		}
+
+		/// <summary>
+		/// When the access token was last fetched; null before the first log-in.
+		/// </summary>
+		public static DateTime? LastTokenRefresh
+		{
+			get { return GetDate("LastTokenRefresh"); }
+			set { Set("LastTokenRefresh", value); }
+		}
+
+		public static string CellPhone
+		{
+			get { return Get<string>("CellPhone", null); }
+			set { Set("CellPhone", value); }
+		}
+
+		/// <summary>
+		/// Image shown for a map pin that has no picture of its own; null when none is set.
+		/// </summary>
+		public static string LocationPlaceHolder
+		{
+			get { return Get<string>("LocationPlaceHolder", null); }
+			set { Set("LocationPlaceHolder", value); }
+		}
+
 		public static string UserName
 		{
 			get { return Get<string>("UserName", null); }
