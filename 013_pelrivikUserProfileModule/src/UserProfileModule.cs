@@ -4,6 +4,7 @@ using pelrivik.XamUtils.Models;
 using pelrivik.XamUtils.Models.Enum;
 using pelrivik.XamUtils.Services;
 using Microsoft.Practices.Unity;
+using Prism.Modularity;
 using Prism.Unity;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace pelrivik.UserProfileModule
 {
-    public class UserProfileModule : BaseModule, ISheshaModule
+    public class UserProfileModule : BaseModule, IModule, ISheshaModule
     {
         private readonly IUnityContainer _unityContainer;
 
@@ -55,6 +56,8 @@ namespace pelrivik.UserProfileModule
             _unityContainer.RegisterTypeForNavigation<ZenreroProfilePage>();
             
             _unityContainer.RegisterTypeForNavigation<ConfirmOtpPage>();
+
+            _unityContainer.RegisterTypeForNavigation<LoginWithCellNumberPage>();
 
             //Register Service
             _unityContainer.RegisterType<IAuthenticationService, AuthenticationService>(new ContainerControlledLifetimeManager());

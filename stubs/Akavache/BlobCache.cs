@@ -6,6 +6,7 @@ using System.IO;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Text;
+using Akavache.Sqlite3;
 using Newtonsoft.Json;
 
 namespace Akavache
@@ -23,8 +24,8 @@ namespace Akavache
     public static class BlobCache
     {
         private static string _applicationName;
-        private static FileBlobCache _localMachine;
-        private static FileBlobCache _userAccount;
+        private static SQLitePersistentBlobCache _localMachine;
+        private static SQLitePersistentBlobCache _userAccount;
 
         public static string ApplicationName
         {
@@ -42,9 +43,9 @@ namespace Akavache
             }
         }
 
-        public static IBlobCache LocalMachine => _localMachine ?? (_localMachine = new FileBlobCache(PathOf("LocalMachine")));
+        public static IBlobCache LocalMachine => _localMachine ?? (_localMachine = new SQLitePersistentBlobCache(PathOf("LocalMachine")));
 
-        public static IBlobCache UserAccount => _userAccount ?? (_userAccount = new FileBlobCache(PathOf("UserAccount")));
+        public static IBlobCache UserAccount => _userAccount ?? (_userAccount = new SQLitePersistentBlobCache(PathOf("UserAccount")));
 
         private static string PathOf(string cacheName)
         {
@@ -53,7 +54,14 @@ namespace Akavache
         }
     }
 
-    internal class FileBlobCache : IBlobCache
+}
+
+namespace Akavache.Sqlite3
+{
+    /// <summary>
+    /// The persistent cache behind LocalMachine and UserAccount, kept here in one JSON file.
+    /// </summary>
+    public class SQLitePersistentBlobCache : IBlobCache
     {
         private class Entry
         {
@@ -66,7 +74,7 @@ namespace Akavache
         private readonly object _lock = new object();
         private Dictionary<string, Entry> _entries;
 
-        public FileBlobCache(string path)
+        public SQLitePersistentBlobCache(string path)
         {
             _path = path;
         }

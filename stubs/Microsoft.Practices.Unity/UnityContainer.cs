@@ -7,7 +7,7 @@ namespace Microsoft.Practices.Unity
 {
     public interface IUnityContainer : IDisposable
     {
-        IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager);
+        IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager, params InjectionMember[] injectionMembers);
         IUnityContainer RegisterInstance(Type t, string name, object instance);
         object Resolve(Type t, string name, params ResolverOverride[] resolverOverrides);
         bool IsRegistered(Type t, string name);
@@ -30,9 +30,9 @@ namespace Microsoft.Practices.Unity
         /// </summary>
         public Func<Type, object> ResolveUnregistered { get; set; }
 
-        public IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager)
+        public IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager, params InjectionMember[] injectionMembers)
         {
-            _inner.RegisterType(from, to, name, lifetimeManager?.Create());
+            _inner.RegisterType(from, to, name, lifetimeManager?.Create(), injectionMembers.Select(m => m.Create()).ToArray());
             return this;
         }
 
@@ -88,6 +88,24 @@ namespace Microsoft.Practices.Unity
     public class TransientLifetimeManager : LifetimeManager
     {
         internal override global::Unity.Lifetime.ITypeLifetimeManager Create() => new global::Unity.Lifetime.TransientLifetimeManager();
+    }
+
+    public abstract class InjectionMember
+    {
+        internal abstract global::Unity.Injection.InjectionMember Create();
+    }
+
+    /// <summary>Builds the type with the constructor taking these values (none: the parameterless one).</summary>
+    public class InjectionConstructor : InjectionMember
+    {
+        private readonly object[] _values;
+
+        public InjectionConstructor(params object[] values)
+        {
+            _values = values;
+        }
+
+        internal override global::Unity.Injection.InjectionMember Create() => new global::Unity.Injection.InjectionConstructor(_values);
     }
 
     public abstract class ResolverOverride

@@ -4,7 +4,6 @@ using Plugin.Settings.Abstractions;
 using Xamarin.Forms;
 using pelrivik.XamUtils.Services;
 using pelrivik.XamUtils.ApiClient;
-using pelrivik.XamUtils.Message;
 using System.Threading.Tasks;
 using pelrivik.XamUtils;
 using pelrivik.XamUtils.Models;
@@ -42,7 +41,7 @@ namespace pelrivik.UserProfileModule.Services
             var apiRequest = new ApiParameters("http://auth.example", "api/backend/details");
             apiRequest.AddParameter("username", username);
 
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
 
             var result = await client.GetResponse<BackendDetails>(apiRequest, AccessToken);
             if (!result.HasError & isNeedSaveBackendUrl)
@@ -53,7 +52,7 @@ namespace pelrivik.UserProfileModule.Services
                 Color1 = result.Result.Color1;
                 Color2 = result.Result.Color2;
                 Color3 = result.Result.Color3;
-                Domain = "@" + username.Substring(username.IndexOf('@'));
+                Domain = username.Substring(username.IndexOf('@'));
             }
 
             return result;
@@ -121,7 +120,7 @@ namespace pelrivik.UserProfileModule.Services
 
         public async Task<ApiResponse<Employee>> GetEmployee(long id = 0)
         {
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
             var apiRequest = new ApiParameters(BackendUrl, "api/Employee/EmployeeDetails/" + id);
             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
             var result = await client.GetResponse<Employee>(apiRequest, AccessToken);
@@ -131,7 +130,7 @@ namespace pelrivik.UserProfileModule.Services
 
         public async Task<ApiResponse<Employee>> GetEmployeeDetails(long id = 0)
         {
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
             var apiRequest = new ApiParameters(BackendUrl, "api/Employee/Details/" + id);
             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
             var result = await client.GetResponse<Employee>(apiRequest, AccessToken);
@@ -142,7 +141,7 @@ namespace pelrivik.UserProfileModule.Services
         public async Task<ApiResponse<Token>> GetTokenAsync(string username, string password)
         {
             Username = username;
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
 
             var backendDetails = await GetBackendDetailsAsync(username);
             if (backendDetails.HasError)
@@ -188,7 +187,7 @@ namespace pelrivik.UserProfileModule.Services
         /// </summary>
         public async Task<ApiResponse<bool>> OtpSignAsync(string mobileNumber)
         {
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
 
             var apiRequest = new ApiParameters(BackendUrl, "api/otpAuth/SignUser");
             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
@@ -200,7 +199,7 @@ namespace pelrivik.UserProfileModule.Services
 
         public async Task<ApiResponse<string>> VerifyTokenAsync(string code, string mobileNumber)
         {
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
 
             var apiRequest = new ApiParameters(BackendUrl, "api/otpAuth/VerifyCode");
             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
@@ -223,7 +222,7 @@ namespace pelrivik.UserProfileModule.Services
             BackendUrl = "http://backend.example/".Trim(new[] { '/' });
 
 
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
 
             ApiRequestBody<RegisterModel> apiRequestBody ;
             if (AppName.Equals("rt15") ||
@@ -276,7 +275,7 @@ namespace pelrivik.UserProfileModule.Services
 
             return await ExecuteRemote(async () =>
             {
-                var client = new ApiClient.ApiClient();
+                var client = new ApiClient();
                 var apiRequestBody = new ApiRequestBody<AreaOfInterestDto>(BackendUrl,
                     "api/AreaOfInterestApi/SaveAreaOfInterest", areaOfInterestObject);
                 apiRequestBody.AddHeader("Accept-Encoding", "gzip, deflate");
@@ -314,7 +313,7 @@ namespace pelrivik.UserProfileModule.Services
 
         public async Task<ApiResponse<string>> UpdateUser(Employee registerModel)
         {
-            var client = new ApiClient.ApiClient();
+            var client = new ApiClient();
             var apiRequestBody = new ApiRequestBody<Employee>(BackendUrl,
                 "api/AttendeeAccount/UpdateProfile", 
                 registerModel);

@@ -2,7 +2,6 @@ using Prism.Commands;
 using Prism.Mvvm;
 using Prism.Navigation;
 using Microsoft.AppCenter.Crashes;
-using pelrivik.UserProfileModule.Validation;
 using pelrivik.UserProfileModule.Services;
 using Microsoft.Practices.Unity;
 using pelrivik.UserProfileModule.AppModels;

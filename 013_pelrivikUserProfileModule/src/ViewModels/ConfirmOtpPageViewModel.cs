@@ -26,6 +26,7 @@ namespace pelrivik.UserProfileModule.ViewModels
         private readonly IUnityContainer _unityContainer;
         private DelegateCommand _SubmitCommand;
         private string _otpCode;
+        private string _mobileNumber;
         private readonly ISmsReceiverService _receiver;
         private readonly IAuthenticationService _authenticationService;
         public DelegateCommand SubmitCommand
@@ -85,6 +86,14 @@ namespace pelrivik.UserProfileModule.ViewModels
         }
         
         /// <summary>
+        /// The number the code was sent to, as the page that sent it hands it on.
+        /// </summary>
+        public override void OnNavigatingTo(NavigationParameters parameters)
+        {
+            _mobileNumber = (string)parameters["mobileNumber"];
+        }
+
+        /// <summary>
         /// Being async void, any exception thrown outside the try block cannot be caught by the
         /// caller.
         /// </summary>
@@ -102,7 +111,7 @@ namespace pelrivik.UserProfileModule.ViewModels
             try
             {
                // A null code is sent as an empty string.
-               var result = await _authenticationService.VerifyTokenAsync(OtpCode ?? "", "");
+               var result = await _authenticationService.VerifyTokenAsync(OtpCode ?? "", _mobileNumber ?? "");
 
                 // Success needs both a result without errors and a token stored in the settings.
                 if (result.HasError || string.IsNullOrWhiteSpace(SheshaAppSettings.Token))
@@ -132,7 +141,7 @@ namespace pelrivik.UserProfileModule.ViewModels
                         return;
                     }
                     isAuthenticated = true;
-                    LocalSettingsHelper.Set<string>(Key: "Logged In", AppliesTo:user.ToString());
+                    LocalSettingsHelper.Set<bool>(Key: "Logged In", AppliesTo: true);
 
                 }
                 

@@ -3,7 +3,9 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using pelrivik.Statics;
+using pelrivik.UserProfileModule.AppModels;
 using pelrivik.UserProfileModule.Services;
+using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Models;
 using pelrivik.XamUtils.Settings;
 using FormsToolkit;
@@ -185,8 +187,9 @@ namespace pelrivik.UserProfileModule.ViewModels
     }
 
     /// <summary>
-    /// isAuthenticated is never set to true in this method, so it always ends with the "unable to
-    /// create your account" error and never reaches PIN creation.
+    /// Registers the account, logs in with it and fetches the user; only when all three succeed
+    /// does it move on to PIN creation, otherwise it ends with the "unable to create your account"
+    /// error.
     /// </summary>
     private async Task UserSignUpAuthenticationAsync()
     {
@@ -201,6 +204,28 @@ namespace pelrivik.UserProfileModule.ViewModels
       UserDialogs.Instance.ShowLoading("Confirming account details...");
       try
       {
+        var registered = await _authenticationService.RegisterUser(new RegisterModel
+        {
+          UserName = UserName,
+          FirstName = FirstName,
+          LastName = LastName,
+          Email = Email,
+          CellPhone = Cellphone,
+          Password = Password,
+          ConfirmPassword = ConfirmPassword
+        });
+        if (!registered.HasError && !string.IsNullOrWhiteSpace(registered.Result))
+        {
+          var token = await _authenticationService.GetTokenAsync(registered.Result, Password);
+          var user = token.HasError ? null : await _authenticationService.GetCurrentUserAsync();
+          if (user != null)
+          {
+            SheshaAppSettings.UserName = registered.Result;
+            SheshaAppSettings.Password = Password;
+            LocalSettingsHelper.Set("Logged In", true);
+            isAuthenticated = true;
+          }
+        }
       }
       catch (Exception)
       {

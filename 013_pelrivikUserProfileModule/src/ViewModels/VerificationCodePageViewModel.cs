@@ -137,7 +137,7 @@ namespace pelrivik.UserProfileModule.ViewModels
           else  //login successfull as we have all the user details
           {
             isAuthenticated = true;
-            LocalSettingsHelper.Set("Logged In", user.ToString());
+            LocalSettingsHelper.Set("Logged In", true);
           }
         }
       }

@@ -3,7 +3,7 @@ using pelrivik.Statics;
 using Prism.Navigation;
 using Microsoft.Practices.Unity;
 using Prism.Commands;
-using pelrivik.UserProfileModule.Pages;
+using pelrivik.UserProfileModule.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,19 @@
+namespace pelrivik.UserProfileModule.AppModels
+{
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// The backend's answer to a password log-in.
+    /// </summary>
+    public class Token
+    {
+        [JsonProperty("access_token")]
+        public string AccessToken { get; set; }
+
+        [JsonProperty("token_type")]
+        public string TokenType { get; set; }
+
+        [JsonProperty("expires_in")]
+        public long ExpiresIn { get; set; }
+    }
+}
