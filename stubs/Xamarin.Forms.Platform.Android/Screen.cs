@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Acr.UserDialogs;
 
@@ -22,6 +23,20 @@ namespace Xamarin.Forms.Platform.Android
         public Screen(Application application = null)
         {
             _application = application;
+            if (Application != null)
+                Application.PropertyChanged += OnApplicationChanged;
+        }
+
+        // A new main page replaces the whole screen, the modal pages over the old one too, as the
+        // Android platform does when it is given a new page.
+        private void OnApplicationChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != nameof(Application.MainPage))
+                return;
+            var proxy = typeof(Application).GetProperty("NavigationProxy", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(sender);
+            var modals = (Lazy<List<Page>>)typeof(Internals.NavigationProxy).GetField("_modalStack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(proxy);
+            if (modals.IsValueCreated)
+                modals.Value.Clear();
         }
 
         /// <summary>Receives the JSON of a `push` command (the head sets it to its push receiver).</summary>

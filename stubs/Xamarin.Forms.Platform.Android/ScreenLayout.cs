@@ -177,7 +177,9 @@ namespace Xamarin.Forms.Platform.Android
             if (element is Image || source != null) // also FFImageLoading's CachedImage
             {
                 var id = name ?? element.AutomationId;
-                Add(layer, depth, id == null ? "[image]" : $"[image {id}]", element, (source as FileImageSource)?.File ?? (source as UriImageSource)?.Uri?.Segments.Last());
+                var sourceProperty = element.GetType().GetField("SourceProperty", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null) as BindableProperty;
+                Add(layer, depth, id == null ? "[image]" : $"[image {id}]", element, (source as FileImageSource)?.File ?? (source as UriImageSource)?.Uri?.Segments.Last(),
+                    sourceProperty == null ? null : PathOf(element, sourceProperty));
                 return;
             }
             if (name != null || element.AutomationId != null || (element as View)?.GestureRecognizers.Count > 0)

@@ -51,6 +51,8 @@ namespace pelrivik.UserProfileModule.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", AppFolder);
             Console.SetOut(TextWriter.Synchronized(ServerConsole));
             Forms.Init(null, null);
+            while (Acr.UserDialogs.UserDialogs.Model.Top is Acr.UserDialogs.OpenDialog left)
+                Acr.UserDialogs.UserDialogs.Model.Answer(left.Buttons.Last());
         }
 
         protected static string BackendFolder => Server.Value.Folder;
