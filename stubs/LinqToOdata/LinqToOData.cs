@@ -1,5 +1,4 @@
-// Stand-in for LinqToOdata: turns the Where, OrderBy, Skip and Take calls of a LINQ query into an
-// OData v4 query string ("?$format=json&$filter=…"). Values the query captures are evaluated.
+// Stand-in for LinqToOdata: turns the Where calls of a LINQ query into an OData v4 query string ("?$format=json&$filter=…"). Values the query captures are evaluated.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,18 +26,12 @@ namespace LinqToOdata
     {
         internal string Format;
         internal readonly List<string> Filters = new List<string>();
-        internal readonly List<string> OrderBy = new List<string>();
-        internal int? Top;
-        internal int? Skip;
 
         public override string ToString()
         {
             var parts = new List<string>();
             if (!string.IsNullOrEmpty(Format)) parts.Add("$format=" + Format);
             if (Filters.Any()) parts.Add("$filter=" + Uri.EscapeDataString(string.Join(" and ", Filters.Count == 1 ? Filters : Filters.Select(f => "(" + f + ")"))));
-            if (OrderBy.Any()) parts.Add("$orderby=" + Uri.EscapeDataString(string.Join(",", OrderBy)));
-            if (Top != null) parts.Add("$top=" + Top);
-            if (Skip != null) parts.Add("$skip=" + Skip);
             return "?" + string.Join("&", parts);
         }
     }
@@ -57,28 +50,9 @@ namespace LinqToOdata
             if (!(expression is MethodCallExpression call))
                 return;
             Read(call.Arguments[0], query);
-            switch (call.Method.Name)
-            {
-                case "Where":
-                    query.Filters.Add(Filter(Lambda(call).Body));
-                    break;
-                case "OrderBy":
-                case "ThenBy":
-                    query.OrderBy.Add(Filter(Lambda(call).Body));
-                    break;
-                case "OrderByDescending":
-                case "ThenByDescending":
-                    query.OrderBy.Add(Filter(Lambda(call).Body) + " desc");
-                    break;
-                case "Take":
-                    query.Top = (int)Evaluate(call.Arguments[1]);
-                    break;
-                case "Skip":
-                    query.Skip = (int)Evaluate(call.Arguments[1]);
-                    break;
-                default:
-                    throw new NotSupportedException($"OData has no form for {call.Method.Name}.");
-            }
+            if (call.Method.Name != "Where")
+                throw new NotSupportedException($"OData has no form for {call.Method.Name}.");
+            query.Filters.Add(Filter(Lambda(call).Body));
         }
 
         private static LambdaExpression Lambda(MethodCallExpression call)

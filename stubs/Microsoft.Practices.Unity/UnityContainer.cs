@@ -84,12 +84,6 @@ namespace Microsoft.Practices.Unity
         internal override global::Unity.Lifetime.ITypeLifetimeManager Create() => new global::Unity.Lifetime.ContainerControlledLifetimeManager();
     }
 
-    /// <summary>A new instance on every resolve.</summary>
-    public class TransientLifetimeManager : LifetimeManager
-    {
-        internal override global::Unity.Lifetime.ITypeLifetimeManager Create() => new global::Unity.Lifetime.TransientLifetimeManager();
-    }
-
     public abstract class InjectionMember
     {
         internal abstract global::Unity.Injection.InjectionMember Create();

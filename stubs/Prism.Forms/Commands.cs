@@ -84,7 +84,7 @@ namespace Prism.Commands
     public class DelegateCommand : DelegateCommandBase
     {
         private readonly Action _executeMethod;
-        private Func<bool> _canExecuteMethod;
+        private readonly Func<bool> _canExecuteMethod;
 
         public DelegateCommand(Action executeMethod) : this(executeMethod, () => true)
         {
@@ -107,13 +107,6 @@ namespace Prism.Commands
         public DelegateCommand ObservesProperty<T>(Expression<Func<T>> propertyExpression)
         {
             Observe(propertyExpression);
-            return this;
-        }
-
-        public DelegateCommand ObservesCanExecute(Expression<Func<bool>> canExecuteExpression)
-        {
-            _canExecuteMethod = canExecuteExpression.Compile();
-            Observe(canExecuteExpression);
             return this;
         }
     }

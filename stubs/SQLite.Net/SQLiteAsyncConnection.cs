@@ -27,8 +27,6 @@ namespace SQLite.Net.Async
             _inner = new global::SQLite.SQLiteAsyncConnection(databasePath);
         }
 
-        public string DatabasePath => _inner.DatabasePath;
-
         public Task CreateTableAsync<T>() where T : class, new() => _inner.CreateTableAsync<T>(global::SQLite.CreateFlags.ImplicitPK);
 
         public Task DropTableAsync<T>() where T : class, new() => _inner.DropTableAsync<T>();
@@ -54,10 +52,8 @@ namespace SQLite.Net.Async
         public AsyncTableQuery<T> Where(Expression<Func<T, bool>> predicate) => new AsyncTableQuery<T>(_inner.Where(predicate));
         public AsyncTableQuery<T> OrderBy<U>(Expression<Func<T, U>> orderExpr) => new AsyncTableQuery<T>(_inner.OrderBy(orderExpr));
         public AsyncTableQuery<T> OrderByDescending<U>(Expression<Func<T, U>> orderExpr) => new AsyncTableQuery<T>(_inner.OrderByDescending(orderExpr));
-        public AsyncTableQuery<T> Take(int n) => new AsyncTableQuery<T>(_inner.Take(n));
         public Task<List<T>> ToListAsync() => _inner.ToListAsync();
         public Task<T> FirstOrDefaultAsync() => _inner.FirstOrDefaultAsync();
-        public Task<int> CountAsync() => _inner.CountAsync();
     }
 }
 
