@@ -1,6 +1,7 @@
 using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Settings;
 using Xamarin.Forms.Platform.Android;
+using pelrivik.Tests;
 using Xunit;
 
 namespace pelrivik.UserProfileModule.Tests
@@ -54,7 +55,7 @@ namespace pelrivik.UserProfileModule.Tests
             Screen.Do("type Password secret");
             Assert.Contains("Home ==", Screen.Do("tap Login"));
 
-            MainThread.Run(() => App.NavigationService.NavigateAsync("/Navigation/LoginPage?Logout=true"));
+            Open("/Navigation/LoginPage?Logout=true");
 
             Assert.Contains("== Login ==", Screen.Render());
             Assert.Null(LocalSettingsHelper.LoggedInUser);

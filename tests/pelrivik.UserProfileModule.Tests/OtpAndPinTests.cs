@@ -5,6 +5,7 @@ using pelrivik.XamUtils.Models;
 using pelrivik.XamUtils.Settings;
 using Prism.Navigation;
 using Xamarin.Forms.Platform.Android;
+using pelrivik.Tests;
 using Xunit;
 
 namespace pelrivik.UserProfileModule.Tests

@@ -4,19 +4,16 @@ using pelrivik.XamUtils.Models;
 using pelrivik.XamUtils.Models.Enum;
 using pelrivik.XamUtils.Settings;
 using Xamarin.Forms.Platform.Android;
+using pelrivik.Tests;
 using Xunit;
 
 namespace pelrivik.UserProfileModule.Tests
 {
     public class ProfileTests : AppTest
     {
-        private void LogIn()
+        private void LogInWithAPhoto()
         {
-            SheshaAppSettings.IsNotFirstUse = true;
-            Start("Navigation/LoginPage");
-            Screen.Do("type Email ann@example.org");
-            Screen.Do("type Password secret");
-            Screen.Do("tap Login");
+            LogIn();
             Directory.CreateDirectory(Path.Combine(AppFolder, "DCIM"));
             File.WriteAllBytes(Path.Combine(AppFolder, "DCIM", "me.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 });
         }
@@ -24,8 +21,8 @@ namespace pelrivik.UserProfileModule.Tests
         [Fact]
         public void The_profile_saves_edited_details_and_a_new_photo_on_the_backend_and_the_device()
         {
-            LogIn();
-            MainThread.Run(() => App.NavigationService.NavigateAsync("Navigation/ProfilePage"));
+            LogInWithAPhoto();
+            Open("Navigation/ProfilePage");
             Assert.Contains("Surname: [Lee]", Screen.Render());
 
             Screen.Do("type Surname Dlamini");
@@ -44,8 +41,8 @@ namespace pelrivik.UserProfileModule.Tests
         [Fact]
         public void The_settings_page_uploads_the_chosen_photo_and_returns_home()
         {
-            LogIn();
-            MainThread.Run(() => App.NavigationService.NavigateAsync("Navigation/SettingsPage"));
+            LogInWithAPhoto();
+            Open("Navigation/SettingsPage");
             Screen.Do("tap Change photo");
             Screen.Do("answer Choose from gallery");
             Screen.Do("answer me.jpg");

@@ -1,5 +1,6 @@
 using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Settings;
+using pelrivik.Tests;
 using Xunit;
 
 namespace pelrivik.UserProfileModule.Tests

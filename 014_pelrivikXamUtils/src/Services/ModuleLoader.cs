@@ -16,6 +16,8 @@ namespace pelrivik.XamUtils.Services
         /// </summary>
         public static IUnityContainer Container { get; set; }
 
+        public static string AppName => AppInfo.AppName;
+
         [Obsolete("use GetModules()")]
         public static IList<TypeInfo> Modules
         {

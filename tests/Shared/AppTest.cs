@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -6,22 +7,27 @@ using System.Threading;
 using Akavache;
 using Microsoft.Practices.Unity;
 using Newtonsoft.Json.Linq;
+using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Models;
+using pelrivik.XamUtils.Reposiory;
 using pelrivik.XamUtils.Services;
+using pelrivik.XamUtils.Settings;
 using Prism.Modularity;
 using Prism.Unity;
+using SQLite.Net.Async;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace pelrivik.UserProfileModule.Tests
+namespace pelrivik.Tests
 {
     /// <summary>
     /// One test's phone: a fresh app data folder, the server stand-in (one per run, its data
     /// written afresh for each test and reached through HTTP_PROXY as the app reaches it), and the
-    /// app composed as App composes it, with UserProfileModule in its module catalog.
+    /// app composed as App composes it, with UserProfileModule and the modules a test names in its
+    /// module catalog. Each part's test project shares this file.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
@@ -55,6 +61,9 @@ namespace pelrivik.UserProfileModule.Tests
                 Acr.UserDialogs.UserDialogs.Model.Answer(left.Buttons.Last());
         }
 
+        /// <summary>The modules in the catalog, in ModuleLoaderSelection's order.</summary>
+        protected virtual IEnumerable<Type> Modules => new[] { typeof(UserProfileModule.UserProfileModule) };
+
         protected static string BackendFolder => Server.Value.Folder;
 
         protected static void WriteBackend(string file, string json) => File.WriteAllText(Path.Combine(BackendFolder, file), JToken.Parse(json).ToString());
@@ -69,8 +78,26 @@ namespace pelrivik.UserProfileModule.Tests
         {
             _ = Server.Value;
             TestApp.StartUri = uri;
+            TestApp.Modules = Modules;
             MainThread.Run(() => App = new TestApp());
             Screen = new Screen(App);
+            return Screen.Render();
+        }
+
+        /// <summary>Logs Ann in on the login page as a returning user; the screen shows home.</summary>
+        protected string LogIn()
+        {
+            SheshaAppSettings.IsNotFirstUse = true;
+            Start("Navigation/LoginPage");
+            Screen.Do("type Email ann@example.org");
+            Screen.Do("type Password secret");
+            return Screen.Do("tap Login");
+        }
+
+        /// <summary>Opens the page the URI names from where the app stands, as a tile or menu item does.</summary>
+        protected string Open(string uri)
+        {
+            MainThread.Run(() => App.NavigationService.NavigateAsync(uri));
             return Screen.Render();
         }
 
@@ -87,6 +114,7 @@ namespace pelrivik.UserProfileModule.Tests
     public class TestApp : PrismApplication
     {
         public static string StartUri;
+        public static IEnumerable<Type> Modules;
 
         public TestApp() : base(new TestPlatform())
         {
@@ -96,7 +124,8 @@ namespace pelrivik.UserProfileModule.Tests
 
         protected override void ConfigureModuleCatalog()
         {
-            ModuleCatalog.AddModule(new ModuleInfo { ModuleName = nameof(UserProfileModule), ModuleType = typeof(UserProfileModule), InitializationMode = InitializationMode.WhenAvailable });
+            foreach (var module in Modules)
+                ModuleCatalog.AddModule(new ModuleInfo { ModuleName = module.Name, ModuleType = module, InitializationMode = InitializationMode.WhenAvailable });
         }
 
         protected override void RegisterTypes()
@@ -108,6 +137,7 @@ namespace pelrivik.UserProfileModule.Tests
 
         protected override void OnInitialized()
         {
+            GlobalResources.Initialise();
             NavigationService.NavigateAsync(StartUri);
         }
     }
@@ -125,9 +155,10 @@ namespace pelrivik.UserProfileModule.Tests
 
     /// <summary>
     /// What the phone's head registers before the modules start: the cache's name, the shared
-    /// container, and the device's push and SMS services (here, ones that record what they get).
+    /// container, the database in the app's folder, and the device's push and SMS services (here,
+    /// ones that record what they get).
     /// </summary>
-    public class TestPlatform : IPlatformInitializer, IPushNotifications, ISmsReceiverService
+    public class TestPlatform : IPlatformInitializer, IPushNotifications, ISmsReceiverService, ISQLite
     {
         public static TestPlatform Current;
         public int Registrations;
@@ -139,8 +170,12 @@ namespace pelrivik.UserProfileModule.Tests
             BlobCache.ApplicationName = "EmployeeApp";
             ModuleLoader.Container = container;
             container.RegisterInstance<ISmsReceiverService>(this);
+            container.RegisterInstance<ISQLite>(this);
             DependencyService.RegisterSingleton<IPushNotifications>(this);
         }
+
+        public SQLiteAsyncConnection GetAsyncConnection(string dbName) =>
+            new SQLiteAsyncConnection(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), dbName));
 
         public void Register() => Registrations++;
 
