@@ -7,6 +7,7 @@ using pelrivik.XamUtils.Models.Enum;
 using pelrivik.XamUtils.Services;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Practices.Unity;
+using Prism.Modularity;
 using Prism.Unity;
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,7 @@ using Xamarin.Forms;
 
 namespace pelrivik.Libraries
 {
-        public class LibrariesModule : BaseModule
+        public class LibrariesModule : BaseModule, IModule
     {
         private const string TenantName = "tenant-a";
 

@@ -2,7 +2,6 @@ using System.Net.Http;
 using Xamarin.Forms;
 
 using Newtonsoft.Json;
-using LinqToOdata = pelrivik.Libraries.Services.LinqToOData.LinqToOData;
 
 using pelrivik.XamUtils;
 using pelrivik.Libraries.Models;

@@ -23,7 +23,7 @@ namespace pelrivik.Libraries.Services
     /// Library data access: libraries and items come from the Akavache cache filled by Pull, and
     /// posts, comments and likes go straight to the backend API.
     /// </summary>
-    public class DataService : BackendProvider, IDataService
+    public partial class DataService : BackendProvider, IDataService
     {
         private AkavacheService<LibraryItemModel, Guid> _libraryItemTable;
         private AkavacheService<Library, Guid> _libraryTable;
@@ -60,11 +60,12 @@ namespace pelrivik.Libraries.Services
         }
 
         /// <summary>
-        /// Despite its name this sets ShowHintText to true, and nothing is awaited.
+        /// Turns the item's hint off and stores the item so, and nothing is awaited.
         /// </summary>
         public async void HideLibraryHint(LibraryItemModel library)
         {
-            library.ShowHintText = true;
+            library.ShowHintText = false;
+            await _libraryItemTable.AddOrUpdateLocal(library);
         }
 
         public async Task<List<CommentItem>> GetRemoteCommentsAsync(string postId)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 
 using Newtonsoft.Json;
-using LinqToOdata = pelrivik.Libraries.Services.LinqToOData.LinqToOData;
 
 using pelrivik.XamUtils;
 using pelrivik.Libraries.Models;

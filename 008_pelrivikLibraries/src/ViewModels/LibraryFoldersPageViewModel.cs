@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Acr.UserDialogs;
-using pelrivik.Libraries.Base;
-using pelrivik.Libraries.Interfaces;
+using pelrivik.Libraries.Helper;
 using pelrivik.Libraries.Models;
 using pelrivik.Libraries.Services;
 using pelrivik.Statics;
-using pelrivik.XamUtils.SheshaConfig.ServiceInterfaces;
-using pelrivik.XamUtils.SheshaConfig.Services;
 using FormsToolkit;
 using Microsoft.Practices.Unity;
 using MoreLinq;
@@ -16,17 +13,14 @@ using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Prism.Commands;
 using Prism.Navigation;
-using Prism.Services;
 using Xamarin.Forms;
+using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Services;
 using pelrivik.XamUtils.Settings;
 using pelrivik.XamUtils;
 using System.IO;
 using pelrivik.Libraries.Views;
-using pelrivik.Libraries.Messages;
 using System.Collections.ObjectModel;
-using pelrivik.XamUtils.SheshaConfig.Forms.Pdf;
-using pelrivik.XamUtils.Enums;
 
 namespace pelrivik.Libraries.ViewModels
 {
@@ -190,7 +184,7 @@ namespace pelrivik.Libraries.ViewModels
                     if (Device.OS == TargetPlatform.Android && Path.GetExtension(path).Equals(".pdf", StringComparison.CurrentCultureIgnoreCase))
                     {
                         var parameters = new NavigationParameters();
-                        parameters.Add("url", path);
+                        parameters.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(path, LibraryExtension.Password));
                         parameters.Add("title", library.Name);
                         await _navigationService.NavigateAsync(nameof(PdfViewPage), parameters, animated: true);
                     }
@@ -207,7 +201,8 @@ namespace pelrivik.Libraries.ViewModels
                     UserDialogs.Instance.Loading();
                     var parameters = new NavigationParameters();
                     library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
-                    parameters.Add("library", library);
+                    parameters.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(library.Url, LibraryExtension.Password));
+                    parameters.Add("title", library.Name);
                     await _navigationService.NavigateAsync(nameof(VideoPage), parameters, animated: true);
                     UserDialogs.Instance.Loading().Dispose();
                 });

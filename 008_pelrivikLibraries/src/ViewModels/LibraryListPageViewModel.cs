@@ -9,7 +9,6 @@ using pelrivik.XamUtils.Extensions;
 using Newtonsoft.Json;
 using Prism.Commands;
 using Prism.Navigation;
-using Prism.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -390,7 +389,7 @@ namespace pelrivik.Libraries.ViewModels
                     UserDialogs.Instance.Loading();
                     NavigationParameters navparams = new NavigationParameters();
                     library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
-                    navparams.Add("libraryUrl", library.Url);
+                    navparams.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(library.Url, LibraryExtension.Password));
                     navparams.Add("title", library.Name);
                     await _navigationService.NavigateAsync("VideoPage", navparams);
                     using (UserDialogs.Instance.Loading()) { }

@@ -17,6 +17,8 @@ using Prism.Navigation;
 using pelrivik.Statics;
 using System.Reactive.Linq;
 using Plugin.Connectivity;
+using pelrivik.Libraries.Helper;
+using pelrivik.XamUtils.Helpers;
 
 namespace pelrivik.Libraries.ViewModels
 {
@@ -155,7 +157,7 @@ namespace pelrivik.Libraries.ViewModels
             {
                 try
                 {
-                    _ = UserDialogs.Instance.ShowLoading();
+                    UserDialogs.Instance.ShowLoading();
                     var fileService = Xamarin.Forms.DependencyService.Get<IFileManager>();
                     var localDownloadService = Xamarin.Forms.DependencyService.Get<IDownload>();
 
@@ -167,24 +169,24 @@ namespace pelrivik.Libraries.ViewModels
                         var navparams = new NavigationParameters();
                         navparams.Add("title", System.IO.Path.GetFileNameWithoutExtension(ViewModelData.FileName));
                         // This assumes LibraryUrl has no query string of its own. Otherwise a
-                        // second "?" would be appended.
-                        navparams.Add("url", ViewModelData.LibraryUrl + string.Format("?access_token={0}", SheshaAppSettings.Token));
-                        _ = await _navigationService.NavigateAsync("VideoPage", navparams);
+                        // second "?" would be appended. The player reads it encrypted.
+                        navparams.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(ViewModelData.LibraryUrl + string.Format("?access_token={0}", SheshaAppSettings.Token), LibraryExtension.Password));
+                        await _navigationService.NavigateAsync("VideoPage", navparams);
                     }
                     else
                     {
                         // Other files are downloaded first. PDFs open in the in-app viewer with
                         // export allowed, and every other type goes to the device's file handler.
                         var path = await localDownloadService.DownloadFileAsync(ViewModelData.LibraryUrl, $"{ViewModelData.FileName}");
-                        _ = UserDialogs.Instance.HideLoading();
+                        UserDialogs.Instance.HideLoading();
                         if (System.IO.Path.GetExtension(path).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                         {
                             var navparams = new NavigationParameters();
-                            navparams.Add("url", path);
+                            navparams.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(path, LibraryExtension.Password));
                             navparams.Add("title", System.IO.Path.GetFileNameWithoutExtension(ViewModelData.FileName));
                             navparams.Add("canExport", 1);
                             navparams.Add("filePath", path);
-                            _ = await _navigationService.NavigateAsync("PdfViewPage", navparams); // PdfViewPage
+                            await _navigationService.NavigateAsync("PdfViewPage", navparams); // PdfViewPage
                         }
                         else
                         {
@@ -194,13 +196,13 @@ namespace pelrivik.Libraries.ViewModels
                 }
                 catch (Exception)
                 {
-                    _ = UserDialogs.Instance.ShowError($"Failed to open {ViewModelData.FileName}", 2000);
+                    UserDialogs.Instance.ShowError($"Failed to open {ViewModelData.FileName}", 2000);
                 }
                 finally
                 {
                     // This runs on every path, so the loading indicator is hidden even after a
                     // navigation, an error or a download.
-                    _ = UserDialogs.Instance.Loading().Dispose();
+                    UserDialogs.Instance.Loading().Dispose();
                 }
             });
         }

@@ -5,7 +5,6 @@ using pelrivik.XamUtils.Services;
 using pelrivik.XamUtils.Settings;
 using pelrivik.Libraries.Converters;
 using pelrivik.Libraries.Models;
-using pelrivik.Libraries.Pages;
 using pelrivik.Libraries.Services;
 using Microsoft.Practices.Unity;
 using Prism.Commands;
@@ -16,7 +15,6 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Net.Http;
 using Xamarin.Forms;
-using Prism.Services;
 using LinqToOdata.Client;
 using Plugin.Connectivity;
 
@@ -185,7 +183,7 @@ namespace pelrivik.Libraries.ViewModels
 
             libraryId = item.LibraryId;
 
-            _ = await _navigationService.NavigateAsync("PostDetailPage", navParams);
+            await _navigationService.NavigateAsync("PostDetailPage", navParams);
 
         }
 

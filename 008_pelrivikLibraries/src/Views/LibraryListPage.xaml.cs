@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using static Prism.PrismApplicationBase;
 using pelrivik.Libraries.ViewModels;
 using pelrivik.Libraries.Models;
 using Prism.Navigation;
