@@ -1,7 +1,7 @@
 // Part of the screen stand-in: turns the pages on screen into lines (what the renderers would
 // draw), each remembering its element, the names it answers to and what tapping it does. A name
 // is the element's x:Name (the field XAML made for it), else its placeholder, text or title,
-// else the path of its binding.
+// else the path of its binding. A map shows its pins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -171,6 +171,12 @@ namespace Xamarin.Forms.Platform.Android
                 case ItemsView items:
                     Add(layer, depth, null, items);
                     WalkItems(layer, items, depth);
+                    return;
+                case Maps.Map map: // a pin's label taps the pin, then its callout
+                    Add(layer, depth, "[map]", map);
+                    foreach (var pin in map.Pins.ToList())
+                        Add(layer, depth + 1, $"(pin) {pin.Label}{(string.IsNullOrEmpty(pin.Address) ? "" : " - " + pin.Address)}", pin, pin.Label)
+                            .Tap = () => Done(() => { pin.SendMarkerClick(); pin.SendInfoWindowClick(); });
                     return;
             }
             var source = element is View && !(element is Layout) ? element.GetType().GetProperty("Source")?.GetValue(element) as ImageSource : null;

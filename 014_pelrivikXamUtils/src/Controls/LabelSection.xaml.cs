@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace pelrivik.QueryAndComplaints.Controls
+namespace pelrivik.XamUtils.Controls
 {
     public partial class LabelSection : ContentView
     {

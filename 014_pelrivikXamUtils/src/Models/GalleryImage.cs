@@ -2,10 +2,11 @@ using System;
 using Xamarin.Forms;
 using XLabs.Data;
 
-namespace pelrivik.Facilities.Models
+namespace pelrivik.XamUtils.Models
 {
     /// <summary>
-    /// Bindable gallery entry; each setter raises PropertyChanged only on an actual change.
+    /// Bindable gallery entry (the one display model of the facility, incident and gallery
+    /// pictures); each setter raises PropertyChanged only on an actual change.
     /// </summary>
     public class GalleryImage : ObservableObject
     {
@@ -58,6 +59,54 @@ namespace pelrivik.Facilities.Models
                 if (string.Equals(_description, value, StringComparison.Ordinal)) return;
                 _description = value;
                 NotifyPropertyChanged("Description");
+            }
+        }
+
+        string _imageUrl;
+        public string ImageUrl
+        {
+            get { return _imageUrl; }
+            set
+            {
+                if (string.Equals(_imageUrl, value, StringComparison.Ordinal)) return;
+                _imageUrl = value;
+                NotifyPropertyChanged("ImageUrl");
+            }
+        }
+
+        string _title;
+        public string Title
+        {
+            get { return _title; }
+            set
+            {
+                if (string.Equals(_title, value, StringComparison.Ordinal)) return;
+                _title = value;
+                NotifyPropertyChanged("Title");
+            }
+        }
+
+        int _column;
+        public int Column
+        {
+            get { return _column; }
+            set
+            {
+                if (_column == value) return;
+                _column = value;
+                NotifyPropertyChanged("Column");
+            }
+        }
+
+        int _row;
+        public int Row
+        {
+            get { return _row; }
+            set
+            {
+                if (_row == value) return;
+                _row = value;
+                NotifyPropertyChanged("Row");
             }
         }
 
