@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using pelrivik.Gallery.Services;
 using pelrivik.Gallery.Views;
-using pelrivik.Statics.Settings;
 using pelrivik.XamUtils.Models;
 using pelrivik.XamUtils.Services;
 using Microsoft.Practices.Unity;

@@ -1,6 +1,8 @@
 using pelrivik.Contacts;
 using pelrivik.Events;
 using pelrivik.Facilities;
+using pelrivik.Gallery;
+using pelrivik.Libraries;
 using pelrivik.QueryAndComplaints;
 using pelrivik.Surveys;
 using Prism.Modularity;
@@ -25,7 +27,11 @@ namespace pelrivik.EmployeeApp.Helpers
                 new ModuleInfo()
                     {ModuleName = typeof(EventsModule).Name, ModuleType = typeof(EventsModule), InitializationMode = InitializationMode.WhenAvailable},
                 new ModuleInfo()
-                    {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable}
+                    {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
+                    {ModuleName = typeof(LibrariesModule).Name, ModuleType = typeof(LibrariesModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
+                    {ModuleName = typeof(GalleryModule).Name, ModuleType = typeof(GalleryModule), InitializationMode = InitializationMode.WhenAvailable}
             };
         }
     }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using pelrivik.Gallery.Models;
 using pelrivik.XamUtils.Reposiory;
-using pelrivik.XamUtils.Reposiory.Network;
 using pelrivik.XamUtils.Settings;
 
 namespace pelrivik.Gallery.Services

@@ -2,7 +2,6 @@ using pelrivik.Gallery.Models;
 using pelrivik.Gallery.Services;
 using pelrivik.Gallery.ViewModels;
 using pelrivik.Libraries.Models;
-using pelrivik.Libraries.Services;
 using pelrivik.XamUtils.Controls;
 using pelrivik.XamUtils.Extensions;
 using FFImageLoading.Forms;
@@ -34,7 +33,7 @@ namespace pelrivik.Gallery.Views
             var imagesToDisplay = new List<pelrivik.XamUtils.Models.GalleryImage>();
             if (parameters.ContainsKey("id")) {
                 var libraryId = (string)parameters["id"];
-                IDataService libraryDataService = Libraries.LibrariesModule.DataClient;
+                Libraries.Services.IDataService libraryDataService = Libraries.LibrariesModule.DataClient;
                 var libraryItem = await libraryDataService.GetLibraryItem(libraryId.ToGuid());
                 // An unknown id leaves the placeholder visible and the page unchanged.
                 if (libraryItem == null)
