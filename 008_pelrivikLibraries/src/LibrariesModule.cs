@@ -82,7 +82,7 @@ namespace pelrivik.Libraries
                             foreach (var library in libraries)
                             {
                                 var charIcon = '\xE948';
-                                char.TryParse(Regex.Unescape(library.Icon ?? ""), out charIcon);
+                                if (char.TryParse(Regex.Unescape(library.Icon ?? ""), out var parsedIcon)) charIcon = parsedIcon;
                                 var toAdd = SidebarMenuItem.Item(library.Title, library.GetLibraryPage(), nameof(LibrariesModule), "HomeMenu", charIcon
                                     , orderIndex: library.OrderIndex,backgroundColor: Color.FromHex("#ffffff"));
                                 sidebarItems.Add(toAdd);
@@ -114,7 +114,7 @@ namespace pelrivik.Libraries
                             foreach (var library in libraries)
                             {
                                 var charIcon = '\xE948';
-                                char.TryParse(Regex.Unescape(library.Icon ?? ""), out charIcon);
+                                if (char.TryParse(Regex.Unescape(library.Icon ?? ""), out var parsedIcon)) charIcon = parsedIcon;
                                 var toAdd = SidebarMenuItem.Item(library.Title, library.GetLibraryPage(), nameof(LibrariesModule), "HomeMenu", charIcon, orderIndex: library.OrderIndex, backgroundColor: Color.FromHex("#ffffff"));
                                 sidebarItems.Add(toAdd);
 

@@ -113,10 +113,24 @@ namespace Backend
 
             on("GET", "shesha/GetTimeCards", false, r => r.Store.Rows("RegionApi"));
 
-            on("GET", "api/LibraryApi/GetComment", false, r => Where(r, "LibraryComment", "PostId", r.Query("postId")));
+            // A comment's and a like's OwnerId is the post's id.
+            on("GET", "api/LibraryApi/GetComment", false, r => Where(r, "LibraryComment", "OwnerId", r.Query("postId")));
             on("GET", "api/LibraryApi/getpostitems", false, r => Where(r, "LibraryPost", "LibraryId", r.Query("libraryId")));
             on("POST", "api/LibraryApi/PostComment", false, r => Stored(r, "LibraryComment"));
-            on("POST", "api/LibraryApi/PostLike", false, r => Stored(r, "LibraryLike"));
+            on("POST", "api/LibraryApi/PostLike", false, r =>
+            {
+                // Likes the post for the user, or takes the user's like back; answers with the post's likes.
+                var like = r.BodyObject;
+                var rows = r.Store.Rows("LibraryLike");
+                var mine = rows.OfType<JObject>().FirstOrDefault(x => Store.Same(x["OwnerId"], Store.Text(like["OwnerId"])) && Store.Same(x["UserId"], r.UserId));
+                if (mine != null)
+                    mine.Remove();
+                else
+                    rows.Add(new JObject { ["OwnerId"] = like["OwnerId"], ["UserId"] = r.User["Id"] });
+                r.Store.Save("LibraryLike", rows);
+                like["Count"] = rows.OfType<JObject>().Count(x => Store.Same(x["OwnerId"], Store.Text(like["OwnerId"])));
+                return like;
+            });
 
             on("GET", "api/SurveyApi/GetSurveyQuestionsList", false, r =>
             {

@@ -123,6 +123,9 @@ namespace Xamarin.Forms.Platform.Android
             string path;
             switch (element)
             {
+                case View own when OwnSource(own) is string media: // the app's own video player or document view, drawn by its renderer
+                    Add(layer, depth, $"[{own.GetType().Name}] {media}", own, name);
+                    return;
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     var icon = text?.Trim().Length > 0 && text.Trim().All(c => c >= '\uE000' && c <= '\uF8FF'); // a glyph of an icon font
@@ -193,6 +196,10 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Walk(layer, child, depth);
         }
+
+        /// <summary>The text address a view of the app's own (not of Forms) shows, from its Uri or Source, or null.</summary>
+        private static string OwnSource(View view)
+            => view.GetType().Assembly == typeof(View).Assembly ? null : (view.GetType().GetProperty("Uri") ?? view.GetType().GetProperty("Source"))?.GetValue(view) as string;
 
         private static string Disabled(VisualElement element) => element.IsEnabled ? "" : " (disabled)";
 

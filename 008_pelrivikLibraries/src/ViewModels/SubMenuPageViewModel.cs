@@ -164,9 +164,7 @@ namespace pelrivik.Libraries.ViewModels
                     // Fallback icon used when the item has no icon or its unescaped text is not
                     // exactly one character.
                     char icon = '\uE948';
-                    // On failure TryParse sets icon to '\0', not the fallback above, so an
-                    // unparseable icon leaves the tile with a null glyph.
-                    char.TryParse(Regex.Unescape(userLibraryModel.Icon ?? ""), out icon);
+                    if (char.TryParse(Regex.Unescape(userLibraryModel.Icon ?? ""), out var parsedIcon)) icon = parsedIcon;
 
                     var libItemPage = userLibraryModel.GetLibraryItemPage();
                     var menuItem = SidebarMenuItem.Item(userLibraryModel.Name,
