@@ -1,7 +1,34 @@
-// Stand-in for Android.Content.Context: what an activity or service is to the Android API.
+// Stand-in for Android.Content.Context: what an activity or service is to the Android API. It
+// starts activities (the main thread's queue takes them when there is one) and services.
+using System;
+using System.Threading;
+
 namespace Android.Content
 {
     public class Context
     {
+        public virtual void StartActivity(Intent intent)
+        {
+            if (SynchronizationContext.Current is SynchronizationContext queue)
+                queue.Post(_ => Android.App.Activity.Deliver(intent), null);
+            else
+                Android.App.Activity.Deliver(intent);
+        }
+
+        /// <summary>Creates the service the intent names and hands it the intent, as Android does.</summary>
+        public virtual ComponentName StartService(Intent intent)
+        {
+            var service = (Android.App.Service)Activator.CreateInstance(intent.Component);
+            service.OnCreate();
+            service.OnStartCommand(intent, 0, 1);
+            return new ComponentName(intent.Component);
+        }
+    }
+
+    /// <summary>Stand-in for Android.Content.ComponentName: the class an intent was handed to.</summary>
+    public class ComponentName
+    {
+        public ComponentName(Type type) => ClassName = type.FullName;
+        public string ClassName { get; }
     }
 }

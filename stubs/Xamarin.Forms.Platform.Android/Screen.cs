@@ -170,6 +170,8 @@ namespace Xamarin.Forms.Platform.Android
                 text.AppendLine(loading.Length == 0 ? "(loading)" : $"(loading: {loading})");
             foreach (var notice in model.TakeNotices())
                 text.AppendLine($"({notice})");
+            foreach (var toast in global::Android.Widget.Toast.TakeShown())
+                text.AppendLine($"(toast: {toast})");
             foreach (var dialog in model.Open)
             {
                 text.AppendLine($"+-- {dialog.Kind}{(string.IsNullOrEmpty(dialog.Title) ? "" : ": " + dialog.Title)}");

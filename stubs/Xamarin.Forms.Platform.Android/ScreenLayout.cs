@@ -38,6 +38,13 @@ namespace Xamarin.Forms.Platform.Android
         private List<Layer> Layers()
         {
             var page = new Layer();
+            // The status bar's notifications, over the app; tapping one opens it.
+            foreach (var notification in global::Android.App.Shade.Notifications)
+            {
+                Add(page, 0, $"[notification] {notification.Title}: {notification.Text}", null, notification.Title).Tap = () => Done(() => global::Android.App.Shade.Open(notification));
+                foreach (var line in notification.Lines)
+                    Add(page, 1, line, null);
+            }
             var main = Application?.MainPage;
             if (main == null)
                 Add(page, 0, "(no page)", null);
