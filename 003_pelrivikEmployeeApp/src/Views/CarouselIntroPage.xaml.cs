@@ -1,5 +1,3 @@
-using pelrivik.EmployeeApp.Interfaces;
-using pelrivik.EmployeeApp.Models.Events;
 using pelrivik.Surveys.ViewModels;
 using Prism.Services;
 
