@@ -33,6 +33,11 @@ namespace Prism.Modularity
         public ModuleState State { get; set; }
     }
 
+    /// <summary>Loads and initialises the catalog's modules (PrismApplication does it here).</summary>
+    public interface IModuleManager
+    {
+    }
+
     public interface IModuleCatalog
     {
         IEnumerable<ModuleInfo> Modules { get; }

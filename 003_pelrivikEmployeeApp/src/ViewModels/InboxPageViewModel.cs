@@ -19,7 +19,6 @@ using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Prism.Commands;
 using Prism.Navigation;
-using Prism.PopupNavigation;
 using Prism.Services;
 using Prism.Unity;
 using Microsoft.Practices.Unity;
