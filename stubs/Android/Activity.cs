@@ -23,6 +23,7 @@ namespace Android.App
 
         public static Activity Launch(Intent intent, Bundle savedInstanceState = null)
         {
+            Android.Content.PM.PackageManager.App = Android.Content.PM.PackageManager.App ?? intent.Component.Assembly;
             var activity = (Activity)Activator.CreateInstance(intent.Component);
             activity.Intent = intent;
             lock (Running)
@@ -77,6 +78,16 @@ namespace Android.App
             PerformPause();
             lock (Running)
                 Running.Remove(this);
+        }
+
+        /// <summary>Finishes this activity and the app's others below it.</summary>
+        public void FinishAffinity()
+        {
+            List<Activity> all;
+            lock (Running)
+                all = Running.ToList();
+            foreach (var activity in all.AsEnumerable().Reverse())
+                activity.Finish();
         }
 
         /// <summary>Starts the activity once the caller is done, as Android does: posted to this thread's queue when it has one.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity: the activity hosting a
 // Forms application. LoadApplication starts the app and makes its Screen; pausing and resuming
-// the activity put the app to sleep and wake it.
+// the activity put the app to sleep and wake it; finishing it closes the screen.
 namespace Xamarin.Forms.Platform.Android
 {
     public class FormsAppCompatActivity : global::Android.App.Activity
@@ -24,6 +24,13 @@ namespace Xamarin.Forms.Platform.Android
             Screen = new Screen(application) { Activity = this };
             Current = this;
             application.SendStart();
+        }
+
+        /// <summary>A finished activity's screen is gone.</summary>
+        public override void Finish()
+        {
+            base.Finish();
+            Screen?.Close();
         }
 
         protected override void OnPause()
