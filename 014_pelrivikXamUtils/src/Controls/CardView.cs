@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace pelrivik.Contacts.Controls
+namespace pelrivik.XamUtils.Controls
 {
     /// <summary>
     /// Frame with no padding; on iOS the shadow, outline and background are cleared so the card
