@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using pelrivik.XamUtils.Extensions;
+using Region = pelrivik.SmartService.MobileDTOs.Region;
 
 namespace pelrivik.Contacts.Converters
 {

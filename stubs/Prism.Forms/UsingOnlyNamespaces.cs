@@ -1,0 +1,22 @@
+// Stand-in for Prism's Services, Events and Logging namespaces, which the code names only in
+// usings: one Prism type of each (no members are called) so those usings resolve.
+namespace Prism.Services
+{
+    public interface IDeviceService
+    {
+    }
+}
+
+namespace Prism.Events
+{
+    public interface IEventAggregator
+    {
+    }
+}
+
+namespace Prism.Logging
+{
+    public interface ILoggerFacade
+    {
+    }
+}
