@@ -168,11 +168,11 @@ namespace pelrivik.Contacts.ViewModels
                 }
             });
 
-            // Case-insensitive substring match on department, full name or title; a null in any of
-            // those fields throws here.
+            // Case-insensitive substring match on department, full name or title; a contact without
+            // a department can still match by name or title, a null title throws here.
             MessagingService.Current.Subscribe<string>("ContactInput", (r, text) =>
             {
-                List = new ObservableCollection<IGrouping<string, Contact>>(UnfilteredContacts.Where(contact => (contact.Department.ToLower().Contains(text.ToLower()))
+                List = new ObservableCollection<IGrouping<string, Contact>>(UnfilteredContacts.Where(contact => (contact.Department?.ToLower().Contains(text.ToLower()) == true)
                                                                                                     || (contact.fullName.ToLower().Contains(text.ToLower())) || contact.Title.ToLower().Contains(text.ToLower()))
                                                                     .GroupBy(contact => contact.Department));
                 // Only the empty case changes the placeholder; a later non-empty result keeps
