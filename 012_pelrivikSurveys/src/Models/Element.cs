@@ -29,5 +29,10 @@ namespace pelrivik.Surveys.Models
 
         public bool Required { get; set; }
         public DateTime? SelectedDate { get; set; }
+
+        /// <summary>
+        /// The control Type names.
+        /// </summary>
+        public ElementKind Kind => Enum.TryParse(Type, true, out ElementKind kind) ? kind : ElementKind.Unknown;
     }
 }

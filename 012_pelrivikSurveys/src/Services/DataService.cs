@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using pelrivik.Surveys.Models;
 using pelrivik.XamUtils.ApiClient;
-using pelrivik.XamUtils.Offline;
 using pelrivik.XamUtils.Reposiory;
 using pelrivik.XamUtils.Services;
 using SQLite.Net.Async;
@@ -22,20 +22,20 @@ namespace pelrivik.Surveys.Services
         private ServiceApi<SurvyPublication, Guid> _surveyPublicationTable;
         public DataService()
         {
-            _surveyPublicationTable = new ServiceApi<SurvyPublication, Guid>("SurveyApi", BackendUrl, "localstore.db3");
+            _surveyPublicationTable = new ServiceApi<SurvyPublication, Guid>(BackendUrl, "SurveyApi", "localstore.db3");
         }
 
 
         public async Task<SurveyResponse> CompleteSurvey(SurveyResponse surveyResponse)
         {
-            // Returns the request that was passed in, not the server reply held in results.
+            // Returns the server's reply: null when the call failed or the device is offline.
             return await ExecuteRemote(
                         async () =>
                         {
                             var body = new ApiRequestBody<SurveyResponse>(BackendUrl, "api/SurveyApi/CompleteSurvey", surveyResponse);
                             body.AddHeader("Accept-Encoding", "gzip, deflate");
                             var results = await _client.PostResponse<SurveyResponse, SurveyResponse>(body, AccessToken, HttpMethod.Post);
-                            return surveyResponse;
+                            return results.Result;
                         }, null);
         }
         /// <summary>
@@ -69,7 +69,7 @@ namespace pelrivik.Surveys.Services
             DateTime lastDateSync = new DateTime(2017, 11, 11, 10, 0, 0);
             // A fixed timestamp means every sync asks for the whole list rather than only the
             // changes since the last sync.
-            var apiRequest = new ApiParameters(BackendUrl, $"api/SurveyApi/GetSurveyQuestionsList?LastUpdatedTime={lastDateSync}");
+            var apiRequest = new ApiParameters(BackendUrl, $"api/SurveyApi/GetSurveyQuestionsList?LastUpdatedTime={Uri.EscapeDataString(lastDateSync.ToString("s", CultureInfo.InvariantCulture))}");
             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
             var result = await _client.GetResponse<List<SurvyPublication>>(apiRequest, AccessToken, null);
             // An empty result or an error leaves the local store unchanged, so local rows are

@@ -1,10 +1,8 @@
 namespace pelrivik.Surveys.ViewModels
 {
-    using pelrivik.Statics.Extensions;
     using pelrivik.Surveys.Models;
     using pelrivik.Surveys.Services;
     using pelrivik.Surveys.Views;
-    using pelrivik.XamUtils.Common.Interface;
     using Microsoft.Practices.Unity;
     using Prism.Commands;
     using Prism.Navigation;
@@ -28,7 +26,6 @@ namespace pelrivik.Surveys.ViewModels
         private DelegateCommand<SurvyPublication> _selectedItemCommand;
         private ICommand _refreshDataCommand;
 
-        private bool busy;
         #endregion
 
         #region Properties
@@ -89,7 +86,8 @@ namespace pelrivik.Surveys.ViewModels
 
             var navParam = new NavigationParameters();
             navParam.Add("survery", survery);
-            await _navigationService.NavigateAsync("FormsPage",
+            // StartSurveyPage is the page that reads "survery"; FormsPage is opened from there by "id".
+            await _navigationService.NavigateAsync("StartSurveyPage",
                                                    navParam);
 
             IsBusy = false;
@@ -125,21 +123,21 @@ namespace pelrivik.Surveys.ViewModels
 
         #region Busy Indicator
 
-        public bool IsBusy
+        public new bool IsBusy
         {
             get
             {
-                return busy;
+                return base.IsBusy;
             }
 
             set
             {
                 // Every change of the flag re-queries the refresh command's CanExecute, but only
-                // when that command is a Xamarin.Forms Command.
-                if (busy == value) return;
+                // when that command is a Xamarin.Forms Command. The base keeps the flag and raises
+                // its change on the event the view listens to.
+                if (base.IsBusy == value) return;
 
-                busy = value;
-                OnPropertyChanged();
+                base.IsBusy = value;
                 var command = RefreshDataCommand as Command;
                 if (command != null)
                 {
@@ -149,17 +147,6 @@ namespace pelrivik.Surveys.ViewModels
         }
 
 
-        #endregion
-
-        #region INotifyPropertyChanged
-
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        void OnPropertyChanged([CallerMemberName] string propertyName = "")
-        {
-            PropertyChanged?.Invoke(this,
-                                    new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-        }
         #endregion
 
         public async void Init()
