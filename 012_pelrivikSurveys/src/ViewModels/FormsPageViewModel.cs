@@ -25,7 +25,10 @@ namespace pelrivik.Surveys.ViewModels
 		public FormsPageViewModel(INavigationService navigationService) : base(navigationService)
 		{
             // Handles only the first "popPage" message: it unsubscribes after navigating back, so
-            // a page opened later must subscribe again.
+            // a page opened later must subscribe again. The handler of a form left without
+            // submitting is dropped first, or it would take the message and go back from a page
+            // that is gone.
+            MessagingService.Current.Unsubscribe("popPage");
             MessagingService.Current.Subscribe("popPage", async e =>
             {
                 await _navigationService.GoBackAsync();
