@@ -49,7 +49,7 @@ namespace pelrivik.Surveys.Views
                     control.SetBinding(Entry.TextProperty, nameof(Element.Text), BindingMode.OneWayToSource);
                     break;
                 case ElementKind.MultiLineText:
-                    control = new Editor { Placeholder = element.PlaceHolderText?.ToString(), Text = element.Text?.ToString(), AutoSize = EditorAutoSizeOption.TextChanges };
+                    control = new Editor { Placeholder = element.PlaceHolderText?.ToString(), Text = element.Text?.ToString() };
                     control.SetBinding(Editor.TextProperty, nameof(Element.Text), BindingMode.OneWayToSource);
                     break;
                 case ElementKind.Choice:
