@@ -1,4 +1,4 @@
-using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -6,18 +6,29 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Controls
 {
     /// <summary>
-    /// Stacks one view per item of ItemsSource, drawn from ItemTemplate (a view or a ViewCell);
-    /// tapping an item's view runs ItemClickCommand with the item.
+    /// A stack of one view per item, made from the item template (a view, or a cell holding one)
+    /// with the item as its binding context; rebuilt when the items change. Tapping an item's view
+    /// runs ItemClickCommand with the item.
     /// </summary>
     public class RepeaterView<T> : StackLayout
     {
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(RepeaterView<T>), null, propertyChanged: OnItemsSourceChanged);
-        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(RepeaterView<T>), null, propertyChanged: (b, o, n) => ((RepeaterView<T>)b).Build());
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable<T>), typeof(RepeaterView<T>), null,
+            propertyChanged: (b, o, n) => ((RepeaterView<T>)b).OnItemsSourceChanged(o as INotifyCollectionChanged, n as INotifyCollectionChanged));
+
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(RepeaterView<T>), null,
+            propertyChanged: (b, o, n) => ((RepeaterView<T>)b).Fill());
+
         public static readonly BindableProperty ItemClickCommandProperty = BindableProperty.Create(nameof(ItemClickCommand), typeof(ICommand), typeof(RepeaterView<T>), null);
 
-        public IEnumerable ItemsSource
+        public ICommand ItemClickCommand
         {
-            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            get { return (ICommand)GetValue(ItemClickCommandProperty); }
+            set { SetValue(ItemClickCommandProperty, value); }
+        }
+
+        public IEnumerable<T> ItemsSource
+        {
+            get { return (IEnumerable<T>)GetValue(ItemsSourceProperty); }
             set { SetValue(ItemsSourceProperty, value); }
         }
 
@@ -27,25 +38,18 @@ namespace pelrivik.XamUtils.Controls
             set { SetValue(ItemTemplateProperty, value); }
         }
 
-        public ICommand ItemClickCommand
+        private void OnItemsSourceChanged(INotifyCollectionChanged oldItems, INotifyCollectionChanged newItems)
         {
-            get { return (ICommand)GetValue(ItemClickCommandProperty); }
-            set { SetValue(ItemClickCommandProperty, value); }
+            if (oldItems != null)
+                oldItems.CollectionChanged -= OnCollectionChanged;
+            if (newItems != null)
+                newItems.CollectionChanged += OnCollectionChanged;
+            Fill();
         }
 
-        private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
-        {
-            var repeater = (RepeaterView<T>)bindable;
-            if (oldValue is INotifyCollectionChanged oldCollection)
-                oldCollection.CollectionChanged -= repeater.OnCollectionChanged;
-            if (newValue is INotifyCollectionChanged newCollection)
-                newCollection.CollectionChanged += repeater.OnCollectionChanged;
-            repeater.Build();
-        }
+        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Fill();
 
-        private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Build();
-
-        private void Build()
+        private void Fill()
         {
             Children.Clear();
             if (ItemsSource == null || ItemTemplate == null)
@@ -53,7 +57,9 @@ namespace pelrivik.XamUtils.Controls
             foreach (var item in ItemsSource)
             {
                 var content = ItemTemplate.CreateContent();
-                var view = content as View ?? ((ViewCell)content).View;
+                var view = content as View ?? (content as ViewCell)?.View;
+                if (view == null)
+                    continue;
                 view.BindingContext = item;
                 var tap = new TapGestureRecognizer();
                 tap.Tapped += (s, e) =>
