@@ -5,7 +5,6 @@ using System.Linq;
 using Acr.UserDialogs;
 using pelrivik.EmployeeApp.Models;
 using pelrivik.EmployeeApp.Views;
-using pelrivik.Statics.Extensions;
 using pelrivik.XamUtils.Helpers;
 using Microsoft.Practices.Unity;
 using Prism.Commands;

@@ -22,7 +22,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using Microsoft.Practices.Unity;
-using pelrivik.XamUtils.Services.RepositoryService;
 
 namespace pelrivik.EmployeeApp.Droid.Notification
 {

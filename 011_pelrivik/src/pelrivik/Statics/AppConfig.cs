@@ -26,5 +26,10 @@ namespace pelrivik.Statics
             get { return SheshaAppSettings.UserLocation; }
             set { SheshaAppSettings.UserLocation = value; }
         }
+
+        /// <summary>
+        /// The address of the user's last known location, as the geocoder names it.
+        /// </summary>
+        public static string UserLocationName { get; set; }
     }
 }
