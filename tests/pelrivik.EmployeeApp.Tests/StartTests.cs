@@ -1,0 +1,64 @@
+using System.IO;
+using Device;
+using pelrivik.Tests;
+using pelrivik.XamUtils.Helpers;
+using Xunit;
+
+namespace pelrivik.EmployeeApp.Tests
+{
+    /// <summary>The start: the phone boots the Android head, which loads App with its modules.</summary>
+    public class StartTests : AppTest
+    {
+        private string Boot()
+        {
+            Screen = Phone.Start(AppFolder);
+            return Screen.Render();
+        }
+
+        private string LogInOnDevice()
+        {
+            Boot();
+            Screen.Do("type Email ann@example.org");
+            Screen.Do("type Password secret");
+            Screen.Do("tap Login");
+            Screen.Do("tap AGREE");
+            Screen.Do("type \"Enter PIN\" 1234");
+            Screen.Do("type \"Confirm PIN\" 1234");
+            return Screen.Do("tap Continue");
+        }
+
+        [Fact]
+        public void Logged_out_the_phone_shows_the_login_page()
+        {
+            var screen = Boot();
+
+            Assert.Contains("== Login ==", screen);
+            Assert.Contains("<Login>", screen);
+        }
+
+        [Fact]
+        public void Logging_in_leads_home_to_the_shell_and_registers_the_phone_for_push()
+        {
+            var home = LogInOnDevice();
+
+            Assert.Contains("== [=] Home ==", home);
+            Assert.Contains("Company Contacts", home);
+            var menu = Screen.Do("menu");
+            Assert.Contains("Ann", menu);
+            Assert.Contains("Profile", menu);
+            Assert.True(LocalSettingsHelper.Get("Logged In", false));
+            Assert.Contains("DeviceId", File.ReadAllText(Path.Combine(BackendFolder, "Device.json")));
+        }
+
+        [Fact]
+        public void Logged_in_the_phone_starts_on_home()
+        {
+            LogInOnDevice();
+
+            var screen = Boot();
+
+            Assert.Contains("== [=] Home ==", screen);
+            Assert.DoesNotContain("Login", screen);
+        }
+    }
+}
