@@ -60,5 +60,19 @@ namespace pelrivik.EmployeeApp.Tests
             Assert.Contains("== [=] Home ==", screen);
             Assert.DoesNotContain("Login", screen);
         }
+    
+        [Fact]
+        public void A_push_message_shows_a_notification_that_opens_the_inbox()
+        {
+            LogInOnDevice();
+
+            var shade = Screen.Do("push {\"payload\":{\"Id\":\"3f2c1a4e-0000-4000-8000-000000000001\",\"Title\":\"Road closed\",\"Message\":\"<p>Main road closed</p>\",\"NotificationDate\":\"2024-05-01T10:00:00Z\"}}");
+            Assert.Contains("[notification] Road closed: Main road closed", shade);
+
+            var inbox = Screen.Do("tap Road closed");
+
+            Assert.Contains("Inbox ==", inbox);
+            Assert.DoesNotContain("[notification]", inbox);
+        }
     }
 }
