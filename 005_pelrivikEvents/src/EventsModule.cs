@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using pelrivik.Events.Services;
 using pelrivik.Events.Views;
-using pelrivik.XamUtils.Activities;
 
 namespace pelrivik.Events
 {

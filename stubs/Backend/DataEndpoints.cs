@@ -101,8 +101,10 @@ namespace Backend
                 return r.Store.Upsert("RsvpResponse", rsvp);
             });
 
+            // A user who has not answered yet is awaiting a response (AttendanceStatus 3).
             on("GET", "api/eventApi/GetAttendeeResponse", false, r =>
-                r.Store.Objects("RsvpResponse").FirstOrDefault(x => Store.Same(x["EventId"], r.Query("eventId")) && Store.Same(x["UserId"], r.UserId)));
+                r.Store.Objects("RsvpResponse").FirstOrDefault(x => Store.Same(x["EventId"], r.Query("eventId")) && Store.Same(x["UserId"], r.UserId))
+                ?? new JObject { ["EventId"] = r.Query("eventId"), ["AttendanceStatus"] = 3, ["AttendanceStatusText"] = "AwaitingResponse" });
 
             on("GET", "api/ContactApi/GetEmployeeList", false, r =>
             {

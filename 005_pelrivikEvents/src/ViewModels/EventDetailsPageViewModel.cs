@@ -207,10 +207,7 @@ namespace pelrivik.Events.ViewModels
             }
         }
 
-        /// <summary>
-        /// This property is private, but it still raises a change notification under this name.
-        /// </summary>
-        private bool EnableAttendingButton
+        public bool EnableAttendingButton
         {
             get { return _enableAttendingButton; }
             set

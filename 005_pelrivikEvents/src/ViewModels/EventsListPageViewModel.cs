@@ -192,12 +192,12 @@ namespace pelrivik.Events.ViewModels
                 if (parameters.ContainsKey("conference"))
                 {
                     // EventCategory is stored as an int, so the enum is cast for the comparison.
-                    Events = new ObservableCollection<EventModel>(events.Where(e => e.EventCategory == (int)EventCategory.Conference));
+                    Events = new ObservableCollection<EventModel>(events.Where(e => e.EventCategory == (int)EventType.Conferences));
                     ListType = "Conferences";
                 }
                 else if (parameters.ContainsKey("teamBuilding"))
                 {
-                    Events = new ObservableCollection<EventModel>(events.Where(e => e.EventCategory == (int)EventCategory.TeamBuilding));
+                    Events = new ObservableCollection<EventModel>(events.Where(e => e.EventCategory == (int)EventType.TeamBuilding));
                     ListType = "Team Building";
                 }
                 else

@@ -19,7 +19,7 @@ namespace pelrivik.Events.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            mapView.IsVisible = false;
+            // mapView is shown only for an event with a position (see the XAML).
             if(mapView.IsVisible){
                 LoadMap();
             }

@@ -11,8 +11,9 @@ namespace pelrivik.Events.Views
    
         void OnEventSelected (object sender, SelectedItemChangedEventArgs e)
         {
-            // Clearing the selection lets the same row be tapped again.
-            eventListView.SelectedItem = null;
+            // Clearing the selection lets the same row be tapped again; it waits until the tap's
+            // ItemTappedCommand has read the selected event.
+            Device.BeginInvokeOnMainThread(() => eventListView.SelectedItem = null);
         }
     }
 }
