@@ -4,16 +4,21 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Behaviors
 {
     /// <summary>
-    /// Runs the attached command with the tapped item when a row of the list is tapped.
+    /// Command, set on a ListView, runs with the tapped row's item.
     /// </summary>
     public static class ListViewAttachedBehavior
     {
-        public static readonly BindableProperty CommandProperty = BindableProperty.CreateAttached("Command", typeof(ICommand), typeof(ListViewAttachedBehavior), null,
-            propertyChanged: OnCommandChanged);
+        public static readonly BindableProperty CommandProperty = BindableProperty.CreateAttached("Command", typeof(ICommand), typeof(ListViewAttachedBehavior), null, propertyChanged: OnCommandChanged);
 
-        public static ICommand GetCommand(BindableObject view) => (ICommand)view.GetValue(CommandProperty);
+        public static ICommand GetCommand(BindableObject view)
+        {
+            return (ICommand)view.GetValue(CommandProperty);
+        }
 
-        public static void SetCommand(BindableObject view, ICommand value) => view.SetValue(CommandProperty, value);
+        public static void SetCommand(BindableObject view, ICommand value)
+        {
+            view.SetValue(CommandProperty, value);
+        }
 
         private static void OnCommandChanged(BindableObject view, object oldValue, object newValue)
         {
@@ -27,7 +32,7 @@ namespace pelrivik.XamUtils.Behaviors
 
         private static void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var command = GetCommand((BindableObject)sender);
+            var command = GetCommand((ListView)sender);
             if (command != null && command.CanExecute(e.Item))
                 command.Execute(e.Item);
         }

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Controls
 {
     /// <summary>
-    /// The line under a card's heading.
+    /// The thin line under a card's heading.
     /// </summary>
     public class HeaderDivider : BoxView
     {

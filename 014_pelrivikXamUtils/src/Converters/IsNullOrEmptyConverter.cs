@@ -6,14 +6,14 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Converters
 {
     /// <summary>
-    /// True when there is nothing: null, an empty text or an empty list.
+    /// True for null, an empty text or a list without items.
     /// </summary>
     public class IsNullOrEmptyConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value is string text)
-                return string.IsNullOrEmpty(text);
+                return text.Length == 0;
             if (value is IEnumerable items)
                 return !items.GetEnumerator().MoveNext();
             return value == null;
@@ -21,7 +21,7 @@ namespace pelrivik.XamUtils.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotImplementedException();
+            throw new NotSupportedException();
         }
     }
 }
