@@ -25,7 +25,9 @@ namespace pelrivik.EmployeeApp.Helpers
                 new ModuleInfo()
                     {ModuleName = typeof(EventsModule).Name, ModuleType = typeof(EventsModule), InitializationMode = InitializationMode.WhenAvailable},
                 new ModuleInfo()
-                    {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable}
+                    {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
+                    {ModuleName = typeof(Weather.WeatherModule).Name, ModuleType = typeof(Weather.WeatherModule), InitializationMode = InitializationMode.WhenAvailable}
             };
         }
     }

@@ -1,3 +1,4 @@
+using pelrivik.XamUtils.Converters;
 using Xamarin.Forms;
 
 namespace pelrivik.XamUtils.Helpers
@@ -13,6 +14,9 @@ namespace pelrivik.XamUtils.Helpers
         public static void Initialise()
         {
             var resources = Application.Current.Resources ?? (Application.Current.Resources = new ResourceDictionary());
+            resources["PrimaryColor"] = Color.FromHex("#3F51B5"); // Palette.PrimaryColor of pelrivik.Statics
+            resources["InverseFlagConverter"] = new BoolInvertConverter();
+            resources["DayTimeToBooleanConverter"] = new DayTimeToBooleanConverter();
             resources["listEmptyListPlaceholderLayout"] = new Style(typeof(StackLayout))
             {
                 Setters =

@@ -197,6 +197,7 @@ namespace WeatherModule.ViewModels
                         DailyForecasts = new ObservableRangeCollection<DailyForecast>();
                         DailyForecasts.ReplaceRange(weatherInfo.DailyForecasts);
                         ShowLoader = false;
+                        UserDialogs.Instance.Loading().Dispose();
                     }
                 });
 

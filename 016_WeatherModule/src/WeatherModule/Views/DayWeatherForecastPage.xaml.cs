@@ -4,7 +4,6 @@ using pelrivik.Statics;
 using pelrivik.SmartService.ReporterApp.Models;
 using System.Runtime.CompilerServices;
 using pelrivik.XamUtils.Extensions;
-using XLabs.Forms.Controls;
 
 namespace WeatherModule.Views
 {

@@ -11,6 +11,7 @@ using pelrivik.XamUtils.Models.Enum;
 using pelrivik.XamUtils.Services;
 using Xamarin.Forms;
 using pelrivik.Weather.Views;
+using Prism.Modularity;
 using Prism.Unity;
 using Microsoft.Practices.Unity;
 using Plugin.Connectivity;
@@ -22,7 +23,7 @@ namespace pelrivik.Weather {
     /// Module for the fixed-city forecast. Pages are registered in Initialize and both cached
     /// forecasts are refreshed after sign-in.
     /// </summary>
-    public class WeatherModule : BaseModule, ISheshaModule {
+    public class WeatherModule : BaseModule, IModule, ISheshaModule {
         private readonly IDataService _dataService;
          private readonly IUnityContainer _unityContainer;
 

@@ -1,6 +1,6 @@
 namespace pelrivik.SmartService.ReporterApp.Models
 {
-    // Measured values of the AccuWeather daily forecast, each a number with its unit; the
+    // Measured values of the AccuWeather daily and hourly forecasts, each a number with its unit; the
     // numbered variants are the same shapes under the names the forecast classes give them.
 
     public class Minimum
@@ -39,6 +39,13 @@ namespace pelrivik.SmartService.ReporterApp.Models
     }
 
     public class Maximum3
+    {
+        public double Value { get; set; }
+        public string Unit { get; set; }
+        public int UnitType { get; set; }
+    }
+
+    public class Temperature2
     {
         public double Value { get; set; }
         public string Unit { get; set; }
