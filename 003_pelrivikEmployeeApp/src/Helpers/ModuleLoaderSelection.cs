@@ -29,6 +29,8 @@ namespace pelrivik.EmployeeApp.Helpers
                 new ModuleInfo()
                     {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable},
                 new ModuleInfo()
+                    {ModuleName = typeof(Weather.WeatherModule).Name, ModuleType = typeof(Weather.WeatherModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
                     {ModuleName = typeof(LibrariesModule).Name, ModuleType = typeof(LibrariesModule), InitializationMode = InitializationMode.WhenAvailable},
                 new ModuleInfo()
                     {ModuleName = typeof(GalleryModule).Name, ModuleType = typeof(GalleryModule), InitializationMode = InitializationMode.WhenAvailable}

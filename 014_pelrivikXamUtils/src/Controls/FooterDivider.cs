@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Controls
 {
     /// <summary>
-    /// The line at the foot of a card.
+    /// The thin line that closes a card.
     /// </summary>
     public class FooterDivider : BoxView
     {

@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace pelrivik.XamUtils.Controls
 {
     /// <summary>
     /// A stack of one view per item, made from the item template (a view, or a cell holding one)
-    /// with the item as its binding context; rebuilt when the items change.
+    /// with the item as its binding context; rebuilt when the items change. Tapping an item's view
+    /// runs ItemClickCommand with the item.
     /// </summary>
     public class RepeaterView<T> : StackLayout
     {
@@ -15,6 +17,14 @@ namespace pelrivik.XamUtils.Controls
 
         public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(RepeaterView<T>), null,
             propertyChanged: (b, o, n) => ((RepeaterView<T>)b).Fill());
+
+        public static readonly BindableProperty ItemClickCommandProperty = BindableProperty.Create(nameof(ItemClickCommand), typeof(ICommand), typeof(RepeaterView<T>), null);
+
+        public ICommand ItemClickCommand
+        {
+            get { return (ICommand)GetValue(ItemClickCommandProperty); }
+            set { SetValue(ItemClickCommandProperty, value); }
+        }
 
         public IEnumerable<T> ItemsSource
         {
@@ -51,6 +61,13 @@ namespace pelrivik.XamUtils.Controls
                 if (view == null)
                     continue;
                 view.BindingContext = item;
+                var tap = new TapGestureRecognizer();
+                tap.Tapped += (s, e) =>
+                {
+                    if (ItemClickCommand?.CanExecute(item) == true)
+                        ItemClickCommand.Execute(item);
+                };
+                view.GestureRecognizers.Add(tap);
                 Children.Add(view);
             }
         }

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Converters
 {
     /// <summary>
-    /// True gives false and false gives true.
+    /// True becomes false and false true.
     /// </summary>
     public class BoolInvertConverter : IValueConverter
     {

@@ -6,18 +6,20 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Converters
 {
     /// <summary>
-    /// A date as how long ago it was ("5 minutes ago"); no date gives no text.
+    /// A date as how long ago it was ("5 minutes ago"); anything else as it is.
     /// </summary>
     public class ToFriendlyDateFormatConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is DateTime date ? FormatHelper.TimeAgo(date) : string.Empty;
+            if (value is DateTime date)
+                return FormatHelper.TimeAgo(date);
+            return value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new NotImplementedException();
+            throw new NotSupportedException();
         }
     }
 }

@@ -5,13 +5,13 @@ using Xamarin.Forms;
 namespace pelrivik.XamUtils.Views
 {
     /// <summary>
-    /// Plays the video or audio at Source; the platform's renderer does the playing. Play and Stop
-    /// ask the renderer, which reports back through SendPrepared and SendError.
+    /// Plays the video at Source, from the start once shown when AutoPlay is set; the platform's
+    /// renderer does the playing. Play and Stop ask the renderer, which reports back through
+    /// SendPrepared and SendError.
     /// </summary>
     public class VideoPlayer : View
     {
-        public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(string), typeof(VideoPlayer));
-
+        public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(string), typeof(VideoPlayer), null);
         public static readonly BindableProperty AutoPlayProperty = BindableProperty.Create(nameof(AutoPlay), typeof(bool), typeof(VideoPlayer), false);
 
         public string Source
