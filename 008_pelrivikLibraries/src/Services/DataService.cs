@@ -60,7 +60,7 @@ namespace pelrivik.Libraries.Services
         }
 
         /// <summary>
-        /// Turns the item's hint off and stores the item so, and nothing is awaited.
+        /// Turns the item's hint off and stores the item so; callers do not wait for the save.
         /// </summary>
         public async void HideLibraryHint(LibraryItemModel library)
         {

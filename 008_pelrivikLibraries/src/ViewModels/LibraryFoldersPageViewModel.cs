@@ -13,6 +13,7 @@ using Plugin.Share;
 using Plugin.Share.Abstractions;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using Xamarin.Forms;
 using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Services;

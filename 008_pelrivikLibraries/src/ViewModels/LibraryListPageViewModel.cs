@@ -9,6 +9,7 @@ using pelrivik.XamUtils.Extensions;
 using Newtonsoft.Json;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -15,6 +15,7 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Net.Http;
 using Xamarin.Forms;
+using Prism.Services;
 using LinqToOdata.Client;
 using Plugin.Connectivity;
 
