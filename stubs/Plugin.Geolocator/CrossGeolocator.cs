@@ -20,6 +20,9 @@ namespace Plugin.Geolocator
             public bool PausesLocationUpdatesAutomatically { get; set; }
             public Position Fix { get; set; }
 
+            // Raised only while listening, which nothing starts here.
+            public event EventHandler<PositionEventArgs> PositionChanged;
+
             public Task<Position> GetPositionAsync(int timeoutMilliseconds)
             {
                 if (Fix == null)
@@ -42,5 +45,13 @@ namespace Plugin.Geolocator.Abstractions
         /// <summary>The phone's current position, as its GPS would report it (null: no fix).</summary>
         Position Fix { get; set; }
         Task<Position> GetPositionAsync(int timeoutMilliseconds);
+        event EventHandler<PositionEventArgs> PositionChanged;
+    }
+
+    public class PositionEventArgs : EventArgs
+    {
+        public PositionEventArgs(Position position) => Position = position;
+
+        public Position Position { get; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Prism's Services, Events and Logging namespaces, which the code names only in
+// Stand-in for Prism's Services, Events, Logging and Behaviors namespaces, which the code names only in
 // usings: one Prism type of each (no members are called) so those usings resolve.
 namespace Prism.Services
 {
@@ -17,6 +17,13 @@ namespace Prism.Events
 namespace Prism.Logging
 {
     public interface ILoggerFacade
+    {
+    }
+}
+
+namespace Prism.Behaviors
+{
+    public class EventToCommandBehavior
     {
     }
 }
