@@ -121,11 +121,12 @@ namespace Prism.Unity
     {
         /// <summary>
         /// Registers the page for navigation under its class name or the name given; it is built
-        /// with its parameterless constructor.
+        /// with its parameterless constructor (a page without one cannot be navigated to).
         /// </summary>
         public static IUnityContainer RegisterTypeForNavigation<TView>(this IUnityContainer container, string name = null) where TView : Page
         {
-            return container.RegisterType(typeof(object), typeof(TView), name ?? typeof(TView).Name, null, new InjectionConstructor());
+            var parameterless = typeof(TView).GetConstructor(Type.EmptyTypes) != null;
+            return container.RegisterType(typeof(object), typeof(TView), name ?? typeof(TView).Name, null, parameterless ? new InjectionMember[] { new InjectionConstructor() } : new InjectionMember[0]);
         }
     }
 }

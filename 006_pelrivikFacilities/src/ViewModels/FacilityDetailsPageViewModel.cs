@@ -363,12 +363,14 @@ namespace pelrivik.Facilities.ViewModels
                 AddCommentControls(result.Comment, imageBytes);
             });
 
-            // Refetches only the text comments after a rating is saved; Images and Rated are left
-            // as they are. Facility must already be set by OnNavigatingTo, or Facility.Id throws
-            // here.
+            // Refetches the text comments after a rating is saved and marks the facility rated;
+            // Images are left as they are. Facility must already be set by OnNavigatingTo, or
+            // Facility.Id throws here.
             MessagingService.Current.Subscribe("refreshRatingComments", async o =>
             {
                 var comments = await _dataService.GetCommentsAsync(Facility.Id.ToString());
+                if (comments.Any(e => e.PostedByUserId == SheshaAppSettings.GetUserInfo().Id && e.Rating > 0))
+                    Rated = true;
                 // Same filter as RefreshComments: only comments with no image and non-empty text
                 // appear in the comment list.
                 Comments =
@@ -555,7 +557,7 @@ namespace pelrivik.Facilities.ViewModels
 
                 // Rated is only ever set to true here and never reset, so one earlier rating keeps
                 // the command blocked for the life of the view model.
-                if (comments.Any( e => e.PostedByUserId == SheshaAppSettings.UserId && e.Rating > 0))
+                if (comments.Any( e => e.PostedByUserId == SheshaAppSettings.GetUserInfo().Id && e.Rating > 0))
                         Rated = true;
 
                 ShowComments = false;
