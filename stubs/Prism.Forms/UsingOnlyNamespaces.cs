@@ -20,3 +20,11 @@ namespace Prism.Logging
     {
     }
 }
+
+namespace Prism.Services
+{
+    /// <summary>Prism's page dialogs; the view models resolve it and call nothing on it.</summary>
+    public interface IPageDialogService
+    {
+    }
+}

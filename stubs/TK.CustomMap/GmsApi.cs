@@ -2,7 +2,7 @@
 // clients, set up with the app's Google API key, which their requests carry.
 namespace TK.CustomMap.Api.Google
 {
-    public class GmsPlace
+    public partial class GmsPlace
     {
         internal static string ApiKey { get; private set; }
 

@@ -1,5 +1,6 @@
 using Acr.UserDialogs;
 using pelrivik.QueryAndComplaints.Models;
+using pelrivik.QueryAndComplaints.Reposiory;
 using pelrivik.SmartService.MobileDTOs;
 using pelrivik.SmartService.ReporterApp.Models;
 using pelrivik.XamUtils.ApiClient;

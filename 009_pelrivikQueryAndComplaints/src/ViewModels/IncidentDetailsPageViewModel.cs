@@ -1,6 +1,5 @@
 using Acr.UserDialogs;
 using pelrivik.QueryAndComplaints.AppModels;
-using pelrivik.QueryAndComplaints.Constants;
 using pelrivik.QueryAndComplaints.Services;
 using pelrivik.QueryAndComplaints.Views;
 using pelrivik.SmartService.MobileDTOs;

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using pelrivik.QueryAndComplaints.AppModels;
-using pelrivik.Statics.Models;
-using pelrivik.Statics.Services;
 using pelrivik.XamUtils.Settings;
 using FormsToolkit;
 using TK.CustomMap.Api;

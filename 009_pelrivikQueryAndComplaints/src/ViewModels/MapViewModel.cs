@@ -1,5 +1,3 @@
-using pelrivik.Statics.Models;
-using pelrivik.Statics.Services;
 using pelrivik.XamUtils.Settings;
 using pelrivik.XamUtils.Services;
 using pelrivik.XamUtils.ViewModels;

@@ -1,6 +1,6 @@
 using System;
 using Prism.Commands;
-using Prism.AppModel;
+using pelrivik.Statics;
 using Prism.Navigation;
 using pelrivik.XamUtils;
 using pelrivik.XamUtils.Reposiory.Model;

@@ -4,7 +4,6 @@ using pelrivik.SmartService.MobileDTOs;
 using Xamarin.Forms;
 using pelrivik.XamUtils.Controls;
 using FormsToolkit;
-using XLabs.Forms.Controls;
 using pelrivik.QueryAndComplaints.Models;
 
 namespace pelrivik.QueryAndComplaints.Views

@@ -1,6 +1,5 @@
 using pelrivik.QueryAndComplaints.ViewModels;
 using pelrivik.XamUtils.Controls;
-using pelrivik.XamUtils.Mvvm;
 using pelrivik.XamUtils.Pages;
 
 namespace pelrivik.QueryAndComplaints.Views

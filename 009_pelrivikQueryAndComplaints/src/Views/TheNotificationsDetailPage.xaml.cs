@@ -16,6 +16,7 @@ using Microsoft.Practices.Unity;
 using pelrivik.SmartService.MobileDTOs;
 using pelrivik.XamUtils.Settings;
 using pelrivik.XamUtils.Pages;
+using pelrivik.SmartService.ReporterApp.Pages.Notifications;
 
 namespace pelrivik.QueryAndComplaints.Views
 {

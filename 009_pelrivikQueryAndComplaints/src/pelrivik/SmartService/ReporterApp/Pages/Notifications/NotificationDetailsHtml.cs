@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Acr.UserDialogs;
+using MimeTypes;
 using pelrivik.SmartService.MobileDTOs;
 using pelrivik.XamUtils.Extensions;
 using pelrivik.XamUtils.Helpers;

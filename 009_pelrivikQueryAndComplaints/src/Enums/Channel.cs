@@ -1,0 +1,10 @@
+namespace pelrivik.QueryAndComplaints
+{
+    /// <summary>
+    /// The channel an incident came through (the number of MobileDTOs.ReportedByChannels.MobileApp).
+    /// </summary>
+    public enum Channel
+    {
+        MobileApp = 1,
+    }
+}

@@ -1,0 +1,10 @@
+namespace pelrivik.QueryAndComplaints
+{
+    /// <summary>
+    /// What a comment is about (the numbers of MobileDTOs.TypeOfOwners).
+    /// </summary>
+    public enum CommentOwnerTypes
+    {
+        Incident = 2,
+    }
+}
