@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using pelrivik.QueryAndComplaints.Reposiory;
 using pelrivik.QueryAndComplaints.Services;
 using pelrivik.QueryAndComplaints.Views;
 using pelrivik.QueryAndComplaints.Views.Templates;
@@ -64,6 +65,11 @@ namespace pelrivik.QueryAndComplaints
 				return _dataClient;
 			}
 		}
+
+        /// <summary>
+        /// The checks on incident types the report form runs before it sends a report.
+        /// </summary>
+        public static IncidentTypeRepository IncidentTypeRepository { get; } = new IncidentTypeRepository();
 
         private readonly IUnityContainer _unityContainer;
 		public bool IsInitialized;

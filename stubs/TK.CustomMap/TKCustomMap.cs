@@ -18,6 +18,7 @@ namespace TK.CustomMap
         public static readonly BindableProperty SelectedPinProperty = BindableProperty.Create(nameof(SelectedPin), typeof(TKCustomMapPin), typeof(TKCustomMap), null, BindingMode.TwoWay);
         public static readonly BindableProperty PinSelectedCommandProperty = BindableProperty.Create(nameof(PinSelectedCommand), typeof(Command), typeof(TKCustomMap));
         public static readonly BindableProperty CalloutClickedCommandProperty = BindableProperty.Create(nameof(CalloutClickedCommand), typeof(Command), typeof(TKCustomMap));
+        public static readonly BindableProperty UserLocationChangedCommandProperty = BindableProperty.Create(nameof(UserLocationChangedCommand), typeof(Command<Position>), typeof(TKCustomMap));
         public static readonly BindableProperty MapCenterProperty = BindableProperty.Create(nameof(MapCenter), typeof(Position), typeof(TKCustomMap), default(Position), BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((TKCustomMap)b).Center((Position)n));
         public static readonly BindableProperty MapRegionProperty = BindableProperty.Create(nameof(MapRegion), typeof(MapSpan), typeof(TKCustomMap), null, BindingMode.TwoWay,
@@ -28,6 +29,7 @@ namespace TK.CustomMap
         public TKCustomMapPin SelectedPin { get => (TKCustomMapPin)GetValue(SelectedPinProperty); set => SetValue(SelectedPinProperty, value); }
         public Command PinSelectedCommand { get => (Command)GetValue(PinSelectedCommandProperty); set => SetValue(PinSelectedCommandProperty, value); }
         public Command CalloutClickedCommand { get => (Command)GetValue(CalloutClickedCommandProperty); set => SetValue(CalloutClickedCommandProperty, value); }
+        public Command<Position> UserLocationChangedCommand { get => (Command<Position>)GetValue(UserLocationChangedCommandProperty); set => SetValue(UserLocationChangedCommandProperty, value); }
         public Position MapCenter { get => (Position)GetValue(MapCenterProperty); set => SetValue(MapCenterProperty, value); }
         public MapSpan MapRegion { get => (MapSpan)GetValue(MapRegionProperty); set => SetValue(MapRegionProperty, value); }
         public bool IsRegionChangeAnimated { get => (bool)GetValue(IsRegionChangeAnimatedProperty); set => SetValue(IsRegionChangeAnimatedProperty, value); }

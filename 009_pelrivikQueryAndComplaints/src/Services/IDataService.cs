@@ -71,6 +71,7 @@ namespace pelrivik.QueryAndComplaints.Services
         Task<List<WeatherForecast>> GetWeatherForecastAsync();
         Task<bool> SyncWeatherForecastAsync();
         Task<List<HierarchicalItem>> GetHierarchicalItemsList();
+        Task<List<HierarchicalItem>> GetHierarchicalItemsList(string parentId);
         Task SyncHierarchicalItems();
         /// <summary>
         /// Asks the server about the given coordinates; the ApiResponse wrapper carries the outcome

@@ -226,7 +226,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                 Messages = new ObservableCollection<Message>(ChatGroup.Messages);
                 base.Title = ChatGroup.GroupName;
-                RaisePropertyChanged(Title);
+                RaisePropertyChanged(nameof(Title));
             }
 
             if (parameters.ContainsKey("ownerId"))
@@ -248,7 +248,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                 Messages = new ObservableCollection<Message>(messages);
                 base.Title = ChatGroup.GroupName;
-                RaisePropertyChanged(Title);
+                RaisePropertyChanged(nameof(Title));
             }
 
             // Marks an incoming unread message as read only when it has a matching notification;

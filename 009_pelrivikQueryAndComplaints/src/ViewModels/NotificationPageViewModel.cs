@@ -131,6 +131,12 @@ namespace pelrivik.QueryAndComplaints.ViewModels {
         private async Task PushFacilityDetailsPage(Notification notification) {
         }
 
+        /// <summary>
+        /// Like facilities, contacts have no page in this module to open.
+        /// </summary>
+        private async Task PushContactDetailsPage(Notification notification) {
+        }
+
         private async Task PushIncidentDetailsPage(Notification notification) {
             var page = new IncidentDetailsPage();
             // IncidentId is turned into a Guid before the lookup, and the incident, not the

@@ -190,6 +190,14 @@ namespace pelrivik.QueryAndComplaints.Views
             UpdateButtonState();
         }
 
+        /// <summary>
+        /// Would enable the vote button once an option is chosen; this page builds no voting
+        /// controls, so there is nothing to update.
+        /// </summary>
+        private void UpdateButtonState()
+        {
+        }
+
         private async void ItemTapped(object sender, EventArgs e)
         {
             try

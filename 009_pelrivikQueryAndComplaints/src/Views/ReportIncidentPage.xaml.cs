@@ -9,3 +9,18 @@ namespace pelrivik.QueryAndComplaints.Views
 	/// </summary>
 	public abstract class ReportIncidentPageBase : ModelBoundContentPage<ReportIncidentViewModel> {}
 }
+
+namespace pelrivik.QueryAndComplaints.Views
+{
+	/// <summary>
+	/// The report form of the Prism version (ReportIncidentPageViewModel); the base above belongs
+	/// to the older version.
+	/// </summary>
+	public partial class ReportIncidentPage : Xamarin.Forms.ContentPage
+	{
+		public ReportIncidentPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace pelrivik.QueryAndComplaints.Views
+{
+    public partial class AskCEOPage : ContentPage
+    {
+        public AskCEOPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

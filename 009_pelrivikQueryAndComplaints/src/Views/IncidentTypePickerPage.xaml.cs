@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace pelrivik.QueryAndComplaints.Views
+{
+    public partial class IncidentTypePickerPage : ContentPage
+    {
+        public IncidentTypePickerPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
