@@ -27,3 +27,11 @@ namespace Prism.Behaviors
     {
     }
 }
+
+namespace Prism.Services
+{
+    /// <summary>Prism's page dialogs; the view models resolve it and call nothing on it.</summary>
+    public interface IPageDialogService
+    {
+    }
+}
