@@ -1,8 +1,10 @@
 // Stand-in for Android's UI thread (its looper): one thread running posted work in order under a
 // SynchronizationContext. Run executes something there, then waits until the app is idle: nothing
 // queued or running, no async void method begun there still going (unless a dialog now waits for
-// the user), no HTTP request in flight, no StartTimer timer before its first tick. Each of these
-// signals a monitor when it changes; nothing sleeps or polls.
+// the user), no HTTP request in flight, no StartTimer timer before its first tick, no work of the
+// app's on the thread pool (an await that left the main thread, as ConfigureAwait(false) inside a
+// library does, continues there before it posts back). Each of these signals a monitor when it
+// changes; only work queued to the pool and not yet started is looked at again every millisecond.
 using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
@@ -19,7 +21,18 @@ namespace Xamarin.Forms.Platform.Android
         private static readonly HashSet<Timer> Timers = new HashSet<Timer>();
         private static readonly Thread Thread = new Thread(Loop) { IsBackground = true, Name = "main" };
         private static bool _busy;
-        private static int _operations, _requests, _firstTicks;
+        private static int _operations, _requests, _firstTicks, _pooled;
+        private static readonly Func<long> PoolQueue = (Func<long>)Delegate.CreateDelegate(typeof(Func<long>),
+            typeof(ThreadPool).GetProperty("PendingWorkItemCount").GetGetMethod());
+
+        // Code begun on the main thread carries this mark into its continuations; a pool thread
+        // counts as the app's work while it runs such code.
+        private static readonly AsyncLocal<object> Mark = new AsyncLocal<object>(change =>
+        {
+            if (!change.ThreadContextChanged || IsMainThread || (change.PreviousValue == null) == (change.CurrentValue == null))
+                return;
+            Change(ref _pooled, change.CurrentValue != null ? 1 : -1);
+        });
 
         static MainThread()
         {
@@ -85,10 +98,10 @@ namespace Xamarin.Forms.Platform.Android
                 throw new InvalidOperationException("The main thread cannot wait for itself.");
             var deadline = DateTime.UtcNow + IdleTimeout;
             lock (Gate)
-                while (Work.Count > 0 || _busy || _requests > 0 || _firstTicks > 0 || (_operations > 0 && UserDialogs.Model.Top == null))
-                    if (!Monitor.Wait(Gate, TimeSpan.FromTicks(Math.Max(0, (deadline - DateTime.UtcNow).Ticks))))
+                while (Work.Count > 0 || _busy || _requests > 0 || _firstTicks > 0 || (_operations > 0 && UserDialogs.Model.Top == null) || _pooled > 0 || PoolQueue() > 0)
+                    if (!Monitor.Wait(Gate, TimeSpan.FromTicks(Math.Max(0, Math.Min(PoolQueue() > 0 ? TimeSpan.TicksPerMillisecond : long.MaxValue, (deadline - DateTime.UtcNow).Ticks)))) && DateTime.UtcNow >= deadline)
                         throw new TimeoutException($"The app is not idle after {IdleTimeout}: {Work.Count} queued, busy {_busy}, "
-                            + $"{_operations} async operations, {_requests} HTTP requests, {_firstTicks} timers before their first tick.");
+                            + $"{_operations} async operations, {_requests} HTTP requests, {_firstTicks} timers before their first tick, {_pooled} on the thread pool.");
         }
 
         private static void Change(ref int counter, int delta)
@@ -107,6 +120,7 @@ namespace Xamarin.Forms.Platform.Android
         private static void Loop()
         {
             SynchronizationContext.SetSynchronizationContext(Context);
+            Mark.Value = new object();
             while (true)
             {
                 Action next;
