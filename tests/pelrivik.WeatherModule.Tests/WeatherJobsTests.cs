@@ -26,7 +26,6 @@ namespace pelrivik.Weather.Tests
             LogIn();
             var page = Open("Navigation/DayWeatherForecastPage");
 
-            System.IO.File.WriteAllText("/tmp/day.txt", page);
             Assert.Contains("Last Updated:", page);
             Assert.Contains("Friday 1 May", page);
             Assert.Contains("1) 7 AM", page);
