@@ -7,6 +7,7 @@ using pelrivik.XamUtils.Models.Enum;
 using pelrivik.XamUtils.Services;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.Practices.Unity;
+using Prism.Modularity;
 using Prism.Unity;
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,7 @@ using Xamarin.Forms;
 
 namespace pelrivik.Libraries
 {
-        public class LibrariesModule : BaseModule
+        public class LibrariesModule : BaseModule, IModule
     {
         private const string TenantName = "tenant-a";
 
@@ -81,7 +82,7 @@ namespace pelrivik.Libraries
                             foreach (var library in libraries)
                             {
                                 var charIcon = '\xE948';
-                                char.TryParse(Regex.Unescape(library.Icon ?? ""), out charIcon);
+                                if (char.TryParse(Regex.Unescape(library.Icon ?? ""), out var parsedIcon)) charIcon = parsedIcon;
                                 var toAdd = SidebarMenuItem.Item(library.Title, library.GetLibraryPage(), nameof(LibrariesModule), "HomeMenu", charIcon
                                     , orderIndex: library.OrderIndex,backgroundColor: Color.FromHex("#ffffff"));
                                 sidebarItems.Add(toAdd);
@@ -113,7 +114,7 @@ namespace pelrivik.Libraries
                             foreach (var library in libraries)
                             {
                                 var charIcon = '\xE948';
-                                char.TryParse(Regex.Unescape(library.Icon ?? ""), out charIcon);
+                                if (char.TryParse(Regex.Unescape(library.Icon ?? ""), out var parsedIcon)) charIcon = parsedIcon;
                                 var toAdd = SidebarMenuItem.Item(library.Title, library.GetLibraryPage(), nameof(LibrariesModule), "HomeMenu", charIcon, orderIndex: library.OrderIndex, backgroundColor: Color.FromHex("#ffffff"));
                                 sidebarItems.Add(toAdd);
 

@@ -1,7 +1,7 @@
 // Part of the screen stand-in: turns the pages on screen into lines (what the renderers would
 // draw), each remembering its element, the names it answers to and what tapping it does. A name
 // is the element's x:Name (the field XAML made for it), else its placeholder, text or title,
-// else the path of its binding.
+// else the path of its binding. A map shows its pins.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +38,13 @@ namespace Xamarin.Forms.Platform.Android
         private List<Layer> Layers()
         {
             var page = new Layer();
+            // The status bar's notifications, over the app; tapping one opens it.
+            foreach (var notification in global::Android.App.Shade.Notifications)
+            {
+                Add(page, 0, $"[notification] {notification.Title}: {notification.Text}", null, notification.Title).Tap = () => Done(() => global::Android.App.Shade.Open(notification));
+                foreach (var line in notification.Lines)
+                    Add(page, 1, line, null);
+            }
             var main = Application?.MainPage;
             if (main == null)
                 Add(page, 0, "(no page)", null);
@@ -123,6 +130,9 @@ namespace Xamarin.Forms.Platform.Android
             string path;
             switch (element)
             {
+                case View own when OwnSource(own) is string media: // the app's own video player or document view, drawn by its renderer
+                    Add(layer, depth, $"[{own.GetType().Name}] {media}", own, name);
+                    return;
                 case Label label:
                     var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
                     var icon = text?.Trim().Length > 0 && text.Trim().All(c => c >= '\uE000' && c <= '\uF8FF'); // a glyph of an icon font
@@ -172,6 +182,12 @@ namespace Xamarin.Forms.Platform.Android
                     Add(layer, depth, null, items);
                     WalkItems(layer, items, depth);
                     return;
+                case Maps.Map map: // a pin's label taps the pin, then its callout
+                    Add(layer, depth, "[map]", map);
+                    foreach (var pin in map.Pins.ToList())
+                        Add(layer, depth + 1, $"(pin) {pin.Label}{(string.IsNullOrEmpty(pin.Address) ? "" : " - " + pin.Address)}", pin, pin.Label)
+                            .Tap = () => Done(() => { pin.SendMarkerClick(); pin.SendInfoWindowClick(); });
+                    return;
             }
             var source = element is View && !(element is Layout) ? element.GetType().GetProperty("Source")?.GetValue(element) as ImageSource : null;
             if (element is Image || source != null) // also FFImageLoading's CachedImage
@@ -187,6 +203,10 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Walk(layer, child, depth);
         }
+
+        /// <summary>The text address a view of the app's own (not of Forms) shows, from its Uri or Source, or null.</summary>
+        private static string OwnSource(View view)
+            => view.GetType().Assembly == typeof(View).Assembly ? null : (view.GetType().GetProperty("Uri") ?? view.GetType().GetProperty("Source"))?.GetValue(view) as string;
 
         private static string Disabled(VisualElement element) => element.IsEnabled ? "" : " (disabled)";
 

@@ -1,6 +1,8 @@
 using pelrivik.Contacts;
 using pelrivik.Events;
 using pelrivik.Facilities;
+using pelrivik.Gallery;
+using pelrivik.Libraries;
 using pelrivik.QueryAndComplaints;
 using pelrivik.Surveys;
 using Prism.Modularity;
@@ -27,7 +29,11 @@ namespace pelrivik.EmployeeApp.Helpers
                 new ModuleInfo()
                     {ModuleName = typeof(FacilitiesModule).Name, ModuleType = typeof(FacilitiesModule), InitializationMode = InitializationMode.WhenAvailable},
                 new ModuleInfo()
-                    {ModuleName = typeof(Weather.WeatherModule).Name, ModuleType = typeof(Weather.WeatherModule), InitializationMode = InitializationMode.WhenAvailable}
+                    {ModuleName = typeof(Weather.WeatherModule).Name, ModuleType = typeof(Weather.WeatherModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
+                    {ModuleName = typeof(LibrariesModule).Name, ModuleType = typeof(LibrariesModule), InitializationMode = InitializationMode.WhenAvailable},
+                new ModuleInfo()
+                    {ModuleName = typeof(GalleryModule).Name, ModuleType = typeof(GalleryModule), InitializationMode = InitializationMode.WhenAvailable}
             };
         }
     }
