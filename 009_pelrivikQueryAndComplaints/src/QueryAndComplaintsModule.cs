@@ -128,16 +128,21 @@ namespace pelrivik.QueryAndComplaints
             _unityContainer.RegisterTypeForNavigation<NotificationDetailsPage>();
             _unityContainer.RegisterTypeForNavigation<TheNotificationsDetailPage>();
             _unityContainer.RegisterTypeForNavigation<NotificationDetailsHtml>();
-            _unityContainer.RegisterTypeForNavigation<NotificationDetailsHtmlPageBase>();
             _unityContainer.RegisterTypeForNavigation<MapPage>();
             _unityContainer.RegisterTypeForNavigation<NewCommentsPage>();
-            _unityContainer.RegisterTypeForNavigation<ImageCarouselCell>();
             _unityContainer.RegisterTypeForNavigation<CategoryPickerPage>();
             _unityContainer.RegisterTypeForNavigation<SuggestionPage>();
             _unityContainer.RegisterTypeForNavigation<RequestPage>();
             _unityContainer.RegisterTypeForNavigation<FloodWarningPage>();
             _unityContainer.RegisterTypeForNavigation<CommentOrComplainPage>();
             _unityContainer.RegisterTypeForNavigation<WeatherForecastPage>();
+            // The tip-off pages, which are navigated to by these names.
+            _unityContainer.RegisterTypeForNavigation<SapsIncidentTypeListPicker>();
+            _unityContainer.RegisterTypeForNavigation<SubmitTipOffPage>();
+            _unityContainer.RegisterTypeForNavigation<SuspectDetailsPage>();
+            _unityContainer.RegisterTypeForNavigation<VehicleDetailsPage>();
+            _unityContainer.RegisterTypeForNavigation<TipOffTermsAndConditions>();
+            _unityContainer.RegisterTypeForNavigation<SapsValidateTipOffCommentPage>();
             #endregion
 
             // Same registration as the constructor. It does nothing once the constructor has
@@ -168,11 +173,11 @@ namespace pelrivik.QueryAndComplaints
             return notifications.Select((pelrivik.SmartService.MobileDTOs.Notification notification) =>
             {
 				// HTML messages open the HTML detail page and plain text opens the plain detail
-				// page. Type 2 overrides both and opens the incident.
+				// page. An incident update (type 3) overrides both and opens the incident.
 				var nextPage = notification.Message.IsHtml() ? "TheNotificationsDetailPage" : "NotificationDetailsPage";
 				var icon = "\uF1EA";
                 
-				if (notification.NotificationType == 2)
+				if (notification.NotificationType == 3)
                 {
 					nextPage = "IncidentDetailsPage";
 				}

@@ -27,4 +27,9 @@ namespace Prism.Services
     public interface IPageDialogService
     {
     }
+
+    /// <summary>The page dialogs PrismApplication registers.</summary>
+    public class PageDialogService : IPageDialogService
+    {
+    }
 }

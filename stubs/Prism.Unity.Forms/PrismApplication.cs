@@ -28,6 +28,7 @@ namespace Prism.Unity
             Container = new UnityContainer { ResolveUnregistered = FromDependencyService };
             Container.RegisterInstance(typeof(IModuleCatalog), null, ModuleCatalog);
             Container.RegisterType(typeof(INavigationService), typeof(UnityPageNavigationService), NavigationServiceName, null);
+            Container.RegisterType(typeof(Prism.Services.IPageDialogService), typeof(Prism.Services.PageDialogService), null, null);
             RegisterTypes();
             initializer?.RegisterTypes(Container);
             NavigationService = CreateNavigationService(null);
@@ -121,11 +122,13 @@ namespace Prism.Unity
     {
         /// <summary>
         /// Registers the page for navigation under its class name or the name given; it is built
-        /// with its parameterless constructor.
+        /// with its parameterless constructor, or (having none) with the one Unity picks, its
+        /// parameters resolved from the container.
         /// </summary>
         public static IUnityContainer RegisterTypeForNavigation<TView>(this IUnityContainer container, string name = null) where TView : Page
         {
-            return container.RegisterType(typeof(object), typeof(TView), name ?? typeof(TView).Name, null, new InjectionConstructor());
+            var members = typeof(TView).GetConstructor(Type.EmptyTypes) != null ? new InjectionMember[] { new InjectionConstructor() } : new InjectionMember[0];
+            return container.RegisterType(typeof(object), typeof(TView), name ?? typeof(TView).Name, null, members);
         }
     }
 }

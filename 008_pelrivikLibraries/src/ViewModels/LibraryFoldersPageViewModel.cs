@@ -94,6 +94,7 @@ namespace pelrivik.Libraries.ViewModels
         async void OnRequestFormCommand()
         {
             NavigationParameters navparams = new NavigationParameters();
+            navparams.Add("RequestIncidentTypeId", "eb65b91c-5f86-4e8d-a5e4-01feeeb5ba66");
 
             await _navigationService.NavigateAsync("RequestPage",navparams, animated: true);
         }

@@ -92,7 +92,7 @@ namespace pelrivik.QueryAndComplaints.Services
             // and reads use.
             _notificationsTable = ModuleLoader.Container.Resolve<INotificationService>();
             var sapsNotifications = new SapsNotificationService();
-            _messageTable = new ServiceApi<Message, Guid>(BackendUrl, "", "localstore.db3");
+            _messageTable = new ServiceApi<Message, Guid>(BackendUrl, "MessageApi", "localstore.db3");
 
             try
             {

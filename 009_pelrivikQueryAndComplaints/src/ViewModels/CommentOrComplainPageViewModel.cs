@@ -264,18 +264,17 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         public bool ValidateNewIncident()
         {
 
-            // Reads Incident, not the Description property, so this check sees the Incident left
-            // from the previous SaveNewIncident call and is null on the first submit.
+            // Reads the Description the form writes; SaveNewIncident copies it into a new Incident.
             if (IncidentType.DescriptionField == (int)IncidentField.Required)
             {
-                if (string.IsNullOrWhiteSpace(Incident.Description))
+                if (string.IsNullOrWhiteSpace(Description))
                 {
                     UserDialogs.Instance.Alert("A description must be provided.", "Report Incident", "Ok");
                     return false;
                 }
                     
                 // Also rejects the literal text "Description".
-                if (Incident.Description.Equals("Description"))
+                if (Description.Equals("Description"))
                 {
                     UserDialogs.Instance.Alert("A description must be provided.", "Report Incident", "Ok");
                     return false;

@@ -143,7 +143,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                     // The profile page gets the chosen type and the "contactsRequired" flag. The
                     // alert is raised only after that page has been navigated to.
-                    await _navigationService.NavigateAsync("UserProfilePage", navprms);
+                    await _navigationService.NavigateAsync("ProfilePage", navprms);
                     UserDialogs.Instance.Alert(
                         message: "Please provide your name and cellphone number as they are required when logging cases of this nature.");
                     return;

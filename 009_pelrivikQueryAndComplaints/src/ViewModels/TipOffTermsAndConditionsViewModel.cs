@@ -142,7 +142,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             }
             else
             {
-                await _navigationService.NavigateAsync(new Uri("/Navigation/UserProfilePage", UriKind.Absolute));
+                await _navigationService.NavigateAsync(new Uri("/Navigation/ProfilePage", UriKind.Absolute));
                 LocalSettingsHelper.Set("viewedIntroPages", true);
             }
         }

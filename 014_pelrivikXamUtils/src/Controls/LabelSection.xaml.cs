@@ -10,7 +10,7 @@ namespace pelrivik.XamUtils.Controls
         /// </summary>
         public static readonly BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(LabelSection), string.Empty);
 
-        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSizeProperty), typeof(int), typeof(LabelSection), default(int));
+        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(int), typeof(LabelSection), default(int));
 
         public LabelSection()
         {
