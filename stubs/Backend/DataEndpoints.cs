@@ -34,7 +34,14 @@ namespace Backend
             });
 
             on("POST", "api/{api}/AddOrUpdate", false, r =>
-                Set(r) == null || r.Body is not JObject row ? Reply.Error(400, "Expected one JSON object.") : r.Store.Upsert(Set(r), row));
+            {
+                if (Set(r) == null || r.Body is not JObject row)
+                    return Reply.Error(400, "Expected one JSON object.");
+                // A new incident gets its reference number from the server.
+                if (string.Equals(Set(r), "IncidentApi", StringComparison.OrdinalIgnoreCase) && string.IsNullOrEmpty(Store.Text(row["RefNo"])))
+                    row["RefNo"] = $"INC{r.Store.Objects("IncidentApi").Count() + 1:D5}";
+                return r.Store.Upsert(Set(r), row);
+            });
 
             on("DELETE", "api/{api}/Delete/{id}", false, r =>
             {

@@ -11,10 +11,16 @@ namespace pelrivik.QueryAndComplaints.Tests
         {
             var err = new StringWriter();
             Console.SetError(err);
-            WriteIncidents();
+            WriteIncidentTypes();
+            WriteWard();
             LogIn();
-            var s = Open("Navigation/IncidentsTabPage");
-            Assert.Fail(s + "\n----\n" + err.ToString() + "\n---server\n" + ServerConsole.ToString());
+            var log = Open("Navigation/IncidentTypePickerPage");
+            log += "\n>>>\n" + Screen.Do("tap Pothole");
+            log += "\n>>>\n" + Screen.Do("tap Where is it?");
+            log += "\n>>>\n" + Screen.Do("tap Done");
+            log += "\n>>>\n" + Screen.Do("type Description Deep hole");
+            log += "\n>>>\n" + Screen.Do("tap Submit");
+            Assert.Fail(log + "\n----\n" + err.ToString() + "\n---server\n" + File.ReadAllText(Path.Combine(BackendFolder, "IncidentApi.json")));
         }
     }
 }
