@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using pelrivik.Tests;
@@ -18,6 +19,12 @@ namespace pelrivik.QueryAndComplaints.Tests
         protected const string PotholeTypeId = "7a000000-0000-4000-8000-000000000001";
 
         protected override IEnumerable<Type> Modules => base.Modules.Append(typeof(QueryAndComplaintsModule));
+
+        /// <summary>Each test's app is a new process: the module's data client, kept in a static, starts unset.</summary>
+        protected QacTest()
+        {
+            typeof(QueryAndComplaintsModule).GetField("_dataClient", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
 
         /// <summary>Two incidents: Ann's pothole (with a comment) and someone else's streetlight.</summary>
         protected static void WriteIncidents() => WriteBackend("IncidentApi.json", $@"[

@@ -173,7 +173,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             navparams.Add("incident", Incident);
             navparams.Add("incidentType", SelectedItem);
 
-            await _navigationService.NavigateAsync("ReportIncidentPage", navparams);
+            await _navigationService.NavigateAsync("SubmitTipOffPage", navparams);
 
             // Loading() with no text creates a new dialog and disposes it, which is how this
             // closes the loading shown above.

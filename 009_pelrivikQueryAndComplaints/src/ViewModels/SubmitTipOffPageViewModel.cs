@@ -1195,9 +1195,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
             if (firstTimeUse)
             {
-                // Index 1 in NumberOfSubjects is "1", because index 0 is the prompt.
-                SuspectSelectedIndex = 1;
+                // The list comes first: pointing the picker at "1" makes the page ask for one
+                // suspect in this list. Index 1 in NumberOfSubjects is "1", because index 0 is
+                // the prompt.
                 Suspects = new List<SuspectListModel>();
+                SuspectSelectedIndex = 1;
             }
             else if (Suspects.Count() < numberOfSuspects)
             {
