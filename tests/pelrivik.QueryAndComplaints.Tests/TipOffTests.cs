@@ -58,5 +58,24 @@ namespace pelrivik.QueryAndComplaints.Tests
             Assert.Contains("You can only submit 20 tip-offs per day", Screen.Do("tap I agree"));
             Assert.Equal(20, Stored("IncidentApi").Count);
         }
+    
+        [Fact]
+        public void A_known_reference_number_opens_the_tip_off_for_more_information_and_an_unknown_one_is_refused()
+        {
+            WriteIncidents();
+            LogIn();
+            Open("Navigation/SapsValidateTipOffCommentPage");
+            Screen.Do("type Reference INC-404");
+            Assert.Contains("Sorry couldn't find the reference number provided", Screen.Do("tap Validate"));
+            Screen.Do("answer OK");
+
+            Screen.Do("type Reference INC-001");
+            Assert.Contains("Reference: INC-001", Screen.Do("tap Validate"));
+            Screen.Do("type Comment He drives a white bakkie");
+            Assert.Contains("Additional Tip-off info submitted", Screen.Do("tap Submit"));
+
+            var comment = Stored("CommentApi").Single();
+            Assert.Equal(("He drives a white bakkie", PotholeId, true), ((string)comment["Text"], (string)comment["OwnerId"], (bool)comment["IsPrivate"]));
+        }
     }
 }
