@@ -6,8 +6,8 @@ using Xamarin.Forms;
 namespace pelrivik.QueryAndComplaints.Models
 {
     /// <summary>
-    /// A list of items, each with a switch; SelectAll and SelectNone flip them all and Selection
-    /// gives the items switched on. Rows show the item's Name.
+    /// A list of items, each with a switch; tapping a row flips its switch, SelectAll and SelectNone
+    /// flip them all and Selection gives the items switched on. Rows show the item's Name.
     /// </summary>
     public class SelectableListView<T> : ListView
     {
@@ -18,12 +18,14 @@ namespace pelrivik.QueryAndComplaints.Models
             _items = items.Select(item => new Selectable { Item = item }).ToList();
             ItemTemplate = new DataTemplate(() =>
             {
-                var cell = new SwitchCell();
-                cell.SetBinding(SwitchCell.TextProperty, "Item.Name");
-                cell.SetBinding(SwitchCell.OnProperty, nameof(Selectable.IsSelected));
-                return cell;
+                var name = new Label();
+                name.SetBinding(Label.TextProperty, "Item.Name");
+                var selected = new Switch();
+                selected.SetBinding(Switch.IsToggledProperty, nameof(Selectable.IsSelected));
+                return new ViewCell { View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { name, selected } } };
             });
             ItemsSource = _items;
+            ItemTapped += (sender, e) => ((Selectable)e.Item).IsSelected = !((Selectable)e.Item).IsSelected;
         }
 
         public IEnumerable<T> Selection => _items.Where(i => i.IsSelected).Select(i => i.Item);

@@ -231,6 +231,13 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             Incident.ReportedByChannel = (int)ReportedChannelEnum.Android;
             Incident.IncidentTypeId = IncidentType.Id.ToString();
             Incident.ReceiveNotifications = true;
+            // The items checked on the checklist go with the request as its additional details.
+            if (multiPage != null)
+            {
+                var checkedItems = new AdditinalInfo { Title = "Check all that apply" };
+                checkedItems.Fields.AddRange(multiPage.Selection.Select(e => new FieldItem { FieldName = e.Name, Value = true }));
+                Incident.AddtionalJsonInfo = Newtonsoft.Json.JsonConvert.SerializeObject(new ItemsModel { Items = { checkedItems } });
+            }
             var service = new IncidentSettingsServices("myReports");
             // Incident is replaced by the returned object, so the local setting below stores
             // whatever the server client returned, including null.
@@ -264,13 +271,16 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                 IncidentType = res;
 
-                // IsLoading is set but never cleared here, so a bound busy indicator stays on.
                 Title = IncidentType.Name;
 
             }
             catch (System.Exception er)
             {
                 System.Diagnostics.Debug.WriteLine(er.Message);
+            }
+            finally
+            {
+                IsLoading = false;
             }
         }
 

@@ -24,6 +24,8 @@ namespace pelrivik.QueryAndComplaints.Views
             // The view model is only captured when the page appears. Until then, toggles are
             // ignored.
             vm = BindingContext as RequestPageViewModel;
+            // The checklist the view model made from the items passed in.
+            CheckList.Content = vm?.multiPage;
         }
 
         void Switch_Toggled(object sender, ToggledEventArgs e)
