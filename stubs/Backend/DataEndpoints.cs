@@ -40,6 +40,10 @@ namespace Backend
                 // A new incident gets its reference number from the server.
                 if (string.Equals(Set(r), "IncidentApi", StringComparison.OrdinalIgnoreCase) && string.IsNullOrEmpty(Store.Text(row["RefNo"])))
                     row["RefNo"] = $"INC{r.Store.Objects("IncidentApi").Count() + 1:D5}";
+                // A row sent with a picture (a photo comment, a report's photo) has it kept as a
+                // file, whose id becomes the row's ImageId.
+                if (!string.IsNullOrEmpty(Store.Text(row["ImageBase64"])) && Store.Text(row["ImageId"]) is null or "" or "0")
+                    row["ImageId"] = r.Store.AddFile("image.jpg", Convert.FromBase64String(Store.Text(row["ImageBase64"])))["Id"];
                 return r.Store.Upsert(Set(r), row);
             });
 

@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using Microsoft.Practices.Unity;
+using pelrivik.XamUtils.Helpers;
+using pelrivik.XamUtils.Services;
 using Xunit;
 
 namespace pelrivik.QueryAndComplaints.Tests
@@ -34,6 +38,37 @@ namespace pelrivik.QueryAndComplaints.Tests
             Screen.Do("tap Follow");
             Assert.Contains("Following", Screen.Render());
             Assert.Equal(PotholeId, (string)Stored("FavoriteApi").Single()["OwnerId"]);
+        }
+
+        private class Badge : IBadgeNotification
+        {
+            public void SetBadge(int count) { }
+        }
+
+        [Fact]
+        public void An_incident_opened_from_the_inbox_takes_a_photo_comment_which_opens_in_the_carousel()
+        {
+            WriteIncidents();
+            WriteBackend("NotificationApi.json", $"[{{'Id':'4e000000-0000-4000-8000-000000000004','Title':'Pothole fixed','Message':'Done','ToUserId':7,'NotificationType':3,'IncidentId':'{PotholeId}','NotificationDate':'2024-05-04T08:00:00','LastUpdatedTimestamp':'2024-05-04T08:00:00'}}]");
+            Directory.CreateDirectory(Path.Combine(AppFolder, "DCIM"));
+            File.WriteAllBytes(Path.Combine(AppFolder, "DCIM", "hole.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2 });
+            LogIn();
+            App.Container.RegisterInstance<IBadgeNotification>(new Badge());
+            var item = ModuleLoader.Container.Resolve<QueryAndComplaintsModule>().GetInboxItems().GetAwaiter().GetResult().Single();
+            Assert.Contains("Ref: INC-001", Open(item.Url));
+
+            Screen.Do("tap Photo");
+            Screen.Do("answer Choose from gallery");
+            Screen.Do("answer hole.jpg");
+            Screen.Do("type Text Still deep");
+            Assert.Contains("Successful", Screen.Do("tap Submit"));
+            Screen.Do("answer OK");
+
+            var comment = Stored("CommentApi").Single();
+            Assert.Equal(("Still deep", PotholeId, "/9j/4AEC"), ((string)comment["Text"], (string)comment["OwnerId"], (string)comment["ImageBase64"]));
+            var carousel = Screen.Do("tap Source");
+            Assert.Contains("Photo (1/1)", carousel);
+            Assert.Contains("Still deep", carousel);
         }
     }
 }
