@@ -34,4 +34,9 @@ namespace Prism.Services
     public interface IPageDialogService
     {
     }
+
+    /// <summary>The page dialogs PrismApplication registers.</summary>
+    public class PageDialogService : IPageDialogService
+    {
+    }
 }
