@@ -91,6 +91,7 @@ namespace pelrivik.EmployeeApp
             }
             try
             {
+                EstimoteManager.Instance.Initialize().ContinueWith(x => OnBeaconManagerInit(x.Result));
                 IsBackgrounded = false;
             }
             catch (Exception)

@@ -199,8 +199,11 @@ namespace Backend
             on("GET", "forecasts/v1/daily/{period}/{city}", true, r =>
             {
                 var days = r.Store.Objects("WeatherDaily").Take(Count(r.Route("period"))).ToList();
-                var first = days.FirstOrDefault();
-                var headline = new JObject { ["EffectiveDate"] = first?["Date"], ["Text"] = first?["Day"]?["IconPhrase"] };
+                // With no forecast for the place there is none to answer with, as for an unknown location.
+                if (days.Count == 0)
+                    return Reply.NotFound;
+                var first = days.First();
+                var headline = new JObject { ["EffectiveDate"] = first["Date"], ["Text"] = first["Day"]?["IconPhrase"] };
                 return new JObject { ["Headline"] = headline, ["DailyForecasts"] = new JArray(days) };
             });
             on("GET", "forecasts/v1/hourly/{period}/{city}", true, r => r.Store.Objects("WeatherHourly").Take(Count(r.Route("period"))).ToList());

@@ -1,11 +1,13 @@
 // Stand-in for the phone: boots the app as Android does (the app's files in one folder, the
 // activity the head marks MainLauncher started on the main thread) and delivers push messages
-// to the receivers the head declares, as GCM does.
+// to the receivers the head declares, as GCM does; its Bluetooth reports the beacon regions it
+// enters and leaves to the app's beacon manager.
 using System.Reflection;
 using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Estimotes;
 using Xamarin.Forms.Platform.Android;
 
 namespace Device
@@ -23,8 +25,21 @@ namespace Device
             var head = Assembly.Load(HeadAssembly);
             var launcher = head.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Screen.PushReceived = Push;
+            // A fresh process: a beacon manager of its own, whose monitoring the app sets up.
+            EstimoteManager.Instance = new PhoneBeaconManager();
+            Screen.BeaconReported = Beacon;
             MainThread.Run(() => { Activity.Launch(launcher); });
             return FormsAppCompatActivity.Current.Screen;
+        }
+
+        /// <summary>"enter <region>" or "exit <region>": the phone comes into or leaves the beacon region the app monitors under that name.</summary>
+        public static string Beacon(string command)
+        {
+            var words = command.Split(' ', 2);
+            if (words.Length < 2 || (words[0] != "enter" && words[0] != "exit"))
+                return "! Write beacon enter <region> or beacon exit <region>.";
+            var manager = EstimoteManager.Instance as PhoneBeaconManager;
+            return manager != null && manager.Report(words[1].Trim(), words[0] == "enter") ? null : $"! The app monitors no beacon region \"{words[1].Trim()}\".";
         }
 
         /// <summary>A push message arrives: its data (a JSON object, each member an extra) is broadcast to the app.</summary>

@@ -42,6 +42,9 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>Receives the JSON of a `push` command (the head sets it to its push receiver).</summary>
         public static Action<string> PushReceived { get; set; }
 
+        /// <summary>Carries out a `beacon enter|exit <region>` command (the phone sets it to its beacon manager); answers a note when it cannot.</summary>
+        public static Func<string, string> BeaconReported { get; set; }
+
         public Application Application => _application ?? Application.Current;
 
         public FormsAppCompatActivity Activity { get; internal set; }
@@ -183,7 +186,7 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         private const string Help = "Commands: tap <text|name|row>, type <name> <text>, enter <name>, pick <name> <item>, toggle <name>, "
-            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, quit.";
+            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, beacon enter|exit <region>, quit.";
 
         private string Execute(string line)
         {
@@ -198,6 +201,7 @@ namespace Xamarin.Forms.Platform.Android
                 ["sleep"] = () => Done(Activity != null ? Activity.PerformPause : (Action)(() => Application?.SendSleep())),
                 ["resume"] = () => Done(Activity != null ? Activity.PerformResume : (Action)(() => Application?.SendResume())),
                 ["push"] = () => PushReceived == null ? "! No push receiver is set (Screen.PushReceived); the message is dropped." : Done(() => PushReceived(rest)),
+                ["beacon"] = () => BeaconReported == null ? "! The phone has no beacon manager (Screen.BeaconReported)." : BeaconReported(rest),
             };
             if (verb == "quit" || verb == "exit")
                 return Done(() => _closed = true);

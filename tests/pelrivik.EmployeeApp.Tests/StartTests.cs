@@ -1,32 +1,12 @@
 using System.IO;
-using Device;
-using pelrivik.Tests;
 using pelrivik.XamUtils.Helpers;
 using Xunit;
 
 namespace pelrivik.EmployeeApp.Tests
 {
     /// <summary>The start: the phone boots the Android head, which loads App with its modules.</summary>
-    public class StartTests : AppTest
+    public class StartTests : DeviceTest
     {
-        private string Boot()
-        {
-            Screen = Phone.Start(AppFolder);
-            return Screen.Render();
-        }
-
-        private string LogInOnDevice()
-        {
-            Boot();
-            Screen.Do("type Email ann@example.org");
-            Screen.Do("type Password secret");
-            Screen.Do("tap Login");
-            Screen.Do("tap AGREE");
-            Screen.Do("type \"Enter PIN\" 1234");
-            Screen.Do("type \"Confirm PIN\" 1234");
-            return Screen.Do("tap Continue");
-        }
-
         [Fact]
         public void Logged_out_the_phone_shows_the_login_page()
         {

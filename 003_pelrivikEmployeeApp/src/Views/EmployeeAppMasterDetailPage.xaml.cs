@@ -7,6 +7,8 @@ using pelrivik.EmployeeApp.ViewModels;
 using MR.Gestures;
 using pelrivik.XamUtils;
 using pelrivik.Statics;
+using pelrivik.XamUtils.Settings;
+using FFImageLoading.Forms;
 
 namespace pelrivik.EmployeeApp.Views
 {
@@ -36,6 +38,12 @@ namespace pelrivik.EmployeeApp.Views
             base.OnAppearing();
 
             var model = (BindingContext as EmployeeAppMasterDetailPageViewModel);
+            // A changed profile shows in the header: the user's name and picture again.
+            MessagingService.Current.Subscribe("profileUpdated", e =>
+            {
+                model.EmployeeModel = SheshaAppSettings.GetUserInfo();
+                ((CachedImage)profile.Content).Source = SheshaAppSettings.ProfilePic;
+            });
             // Loads only while both menu lists are empty, so showing the page again keeps items
             // already loaded. A BindingContext of any other type makes model null and throws here.
             if (!model.MenuItems.Any() && !model.FooterMenuItems.Any())

@@ -229,9 +229,10 @@ namespace pelrivik.EmployeeApp.Droid.Notification
 
                 var deepLinkUrl = items.Count > 1 ? $"{url}" : $"{url}/{items.FirstOrDefault()?.Url}";
 
+                // A notification not yet in the inbox (its item's Url is the inbox itself) opens the inbox, which syncs first.
                 if (SheshaAppSettings.RefreshInboxItems)
                 {
-                    url = "InboxPage";
+                    deepLinkUrl = "InboxPage";
                 }
 
                 extras.PutString("DeepLinkUrl", deepLinkUrl);
