@@ -32,6 +32,13 @@ namespace Device
             return FormsAppCompatActivity.Current.Screen;
         }
 
+        /// <summary>The user opens the notification of that title from the status bar; returns the screen of the app, which its intent brings up (starting it when it is not running).</summary>
+        public static Screen OpenNotification(string title)
+        {
+            MainThread.Run(() => Shade.Open(Shade.Notifications.First(n => n.Title == title)));
+            return FormsAppCompatActivity.Current.Screen;
+        }
+
         /// <summary>"enter <region>" or "exit <region>": the phone comes into or leaves the beacon region the app monitors under that name.</summary>
         public static string Beacon(string command)
         {

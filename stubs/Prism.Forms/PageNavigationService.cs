@@ -112,22 +112,39 @@ namespace Prism.Navigation
                     });
                     break;
                 case NavigationPage navigationPage when useModal != true:
-                    await Process(next, segments, parameters, useModal, animated);
+                    // The pages after a navigation page's segment go onto its stack, as Prism does.
+                    await Process(next, segments, parameters, false, animated);
                     await Perform(navigationPage.CurrentPage, next, segmentParameters, () => Push(navigationPage, next, animated));
                     break;
                 default:
                     var container = current.Parent as NavigationPage;
                     var modal = useModal ?? container == null;
                     await Process(next, segments, parameters, useModal, animated);
-                    await Perform(current, next, segmentParameters, () => modal ? current.Navigation.PushModalAsync(next, animated) : Push(container, next, animated));
+                    // A page not yet on its navigation page's stack keeps the push until it is.
+                    await Perform(current, next, segmentParameters, () => modal ? current.Navigation.PushModalAsync(next, animated)
+                        : container == null ? Defer(current, next) : Push(container, next, animated));
                     break;
             }
+        }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Page, List<Page>> Pending = new System.Runtime.CompilerServices.ConditionalWeakTable<Page, List<Page>>();
+
+        private static Task Defer(Page page, Page next)
+        {
+            Pending.GetOrCreateValue(page).Add(next);
+            return Task.CompletedTask;
         }
 
         private static async Task Push(NavigationPage navigationPage, Page page, bool animated)
         {
             PageLifecycle.WatchSystemPops(navigationPage);
             await navigationPage.PushAsync(page, animated);
+            if (Pending.TryGetValue(page, out var pending))
+            {
+                Pending.Remove(page);
+                foreach (var next in pending)
+                    await Push(navigationPage, next, animated);
+            }
         }
 
         private Page CreateSegmentPage(string segment)
