@@ -31,6 +31,20 @@ namespace pelrivik.EmployeeApp.Tests
         }
 
         [Fact]
+        public void The_menu_footer_logs_out_to_registration_and_unregisters_the_phone()
+        {
+            LogInOnDevice();
+            Assert.Contains("DeviceId", File.ReadAllText(Path.Combine(BackendFolder, "Device.json")));
+            Screen.Do("menu");
+
+            var register = Screen.Do("tap Logout");
+
+            Assert.Contains("== Registration ==", register);
+            Assert.False(SheshaAppSettings.IsNotFirstUse);
+            Assert.DoesNotContain("DeviceId", File.ReadAllText(Path.Combine(BackendFolder, "Device.json")));
+        }
+
+        [Fact]
         public void A_home_tile_shows_its_badge_and_opens_its_page()
         {
             WriteNotifications("1:Water off:2024-05-03T08:00:00");
