@@ -2,6 +2,7 @@ using Akavache;
 using Microsoft.Practices.Unity;
 using pelrivik.EmployeeApp.Droid.Notification;
 using pelrivik.EmployeeApp.Droid.Services;
+using pelrivik.SmartService.ReporterApp.Pages.Notifications;
 using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Interfaces;
 using pelrivik.XamUtils.Reposiory;
@@ -35,11 +36,19 @@ namespace pelrivik.EmployeeApp.Droid
 
             container.RegisterType<IBadgeNotification, BadgeNotification>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISQLite, SQLiteAndroid>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ISmsReceiverService, SmsReceiverService>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IOrientationHandler, OrientationHandler>(new ContainerControlledLifetimeManager());
 
             DependencyService.Register<IPushNotifications, AndroidPushNotification>();
             DependencyService.Register<IPermissionHelper, PermissionHelper>();
             DependencyService.Register<IVersionRetrievalService, VersionRetrievalService>();
             DependencyService.Register<ICloseApplication, CloseApplication>();
+            DependencyService.Register<IDownload, Download>();
+            DependencyService.Register<IFileManager, FileManager>();
+            DependencyService.Register<IShare, Share>();
+            DependencyService.Register<ICryptoHelper, CryptoHelper>();
+            DependencyService.Register<IBaseUrl, BaseUrl>();
+            DependencyService.Register<IAudioRecorderService, AudioRecorderService>();
         }
     }
 }

@@ -17,6 +17,8 @@ namespace Android.App
         public bool IsResumed { get; private set; }
         /// <summary>The intent that started the activity (the latest one after SetIntent).</summary>
         public Intent Intent { get; set; }
+        /// <summary>The orientation the activity asks the screen for (its manifest's, until set).</summary>
+        public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
 
         /// <summary>Creates the activity and brings it to the front, as Android does for an intent.</summary>
         public static Activity Launch(Type activityType, Bundle savedInstanceState = null) => Launch(new Intent(null, activityType), savedInstanceState);
@@ -26,6 +28,7 @@ namespace Android.App
             Android.Content.PM.PackageManager.App = Android.Content.PM.PackageManager.App ?? intent.Component.Assembly;
             var activity = (Activity)Activator.CreateInstance(intent.Component);
             activity.Intent = intent;
+            activity.RequestedOrientation = intent.Component.GetCustomAttributes(typeof(ActivityAttribute), false).Cast<ActivityAttribute>().FirstOrDefault()?.ScreenOrientation ?? Android.Content.PM.ScreenOrientation.Unspecified;
             lock (Running)
                 Running.Add(activity);
             activity.OnCreate(savedInstanceState);
@@ -34,9 +37,14 @@ namespace Android.App
             return activity;
         }
 
-        /// <summary>Hands an intent to a running activity of its type when the flags ask for that (single top), else launches a new one.</summary>
+        /// <summary>Hands an intent to a running activity of its type when the flags ask for that (single top), else launches a new one. An intent naming no class of the app goes to another app (the viewer, the share sheet): printed as it would get it.</summary>
         internal static void Deliver(Intent intent)
         {
+            if (intent.Component == null)
+            {
+                Console.WriteLine($"[other app] {intent}");
+                return;
+            }
             Activity running;
             lock (Running)
                 running = Running.LastOrDefault(a => a.GetType() == intent.Component && !a.IsFinishing);
@@ -78,6 +86,14 @@ namespace Android.App
             PerformPause();
             lock (Running)
                 Running.Remove(this);
+        }
+
+        /// <summary>The app's process ends (Android.OS.Process.KillProcess): its activities go without their life cycle, as do the receivers it registered.</summary>
+        internal static void EndProcess()
+        {
+            lock (Running)
+                Running.Clear();
+            Context.UnregisterAll();
         }
 
         /// <summary>Finishes this activity and the app's others below it.</summary>

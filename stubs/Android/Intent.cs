@@ -1,6 +1,8 @@
 // Stand-in for Android.Content.Intent: a request to start an activity or service (the class it
-// names), with its flags and extras, or a broadcast's action.
+// names), with its flags and extras, or an action (a broadcast's, or one another app does on
+// the data it names).
 using System;
+using System.Linq;
 using Android.OS;
 
 namespace Android.Content
@@ -8,8 +10,15 @@ namespace Android.Content
     public class Intent
     {
         public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ExtraStream = "android.intent.extra.STREAM";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraText = "android.intent.extra.TEXT";
 
         public Intent(string action) => Action = action;
+
+        public Intent(string action, Android.Net.Uri uri) => (Action, Data) = (action, uri);
 
         public Intent(Context packageContext, Type type) => Component = type;
 
@@ -18,6 +27,20 @@ namespace Android.Content
         public Type Component { get; }
         public ActivityFlags Flags { get; private set; }
         public Bundle Extras { get; private set; }
+        public Android.Net.Uri Data { get; private set; }
+        public string Type { get; private set; }
+
+        public Intent SetDataAndType(Android.Net.Uri data, string type)
+        {
+            (Data, Type) = (data, type);
+            return this;
+        }
+
+        public Intent SetType(string type)
+        {
+            Type = type;
+            return this;
+        }
 
         public Intent AddFlags(ActivityFlags flags)
         {
@@ -39,7 +62,22 @@ namespace Android.Content
             return this;
         }
 
+        public Intent PutExtra(string name, string[] value)
+        {
+            (Extras = Extras ?? new Bundle()).Put(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, Android.Net.Uri value)
+        {
+            (Extras = Extras ?? new Bundle()).Put(name, value);
+            return this;
+        }
+
         public string GetStringExtra(string name) => Extras?.GetString(name);
+
+        public override string ToString() => string.Join(" ", new object[] { Action, Data, Type }.Where(p => p != null))
+            + (Extras == null ? "" : string.Concat(Extras.KeySet().Select(k => $" {k}={Extras.Get(k)}")));
     }
 
     [Flags]

@@ -42,6 +42,9 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>Receives the JSON of a `push` command (the head sets it to its push receiver).</summary>
         public static Action<string> PushReceived { get; set; }
 
+        /// <summary>Receives the text of an `sms` command (the phone sets it to deliver the SMS to the app).</summary>
+        public static Action<string> SmsReceived { get; set; }
+
         public Application Application => _application ?? Application.Current;
 
         public FormsAppCompatActivity Activity { get; internal set; }
@@ -183,7 +186,7 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         private const string Help = "Commands: tap <text|name|row>, type <name> <text>, enter <name>, pick <name> <item>, toggle <name>, "
-            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, quit.";
+            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, sms <text>, quit.";
 
         private string Execute(string line)
         {
@@ -198,6 +201,7 @@ namespace Xamarin.Forms.Platform.Android
                 ["sleep"] = () => Done(Activity != null ? Activity.PerformPause : (Action)(() => Application?.SendSleep())),
                 ["resume"] = () => Done(Activity != null ? Activity.PerformResume : (Action)(() => Application?.SendResume())),
                 ["push"] = () => PushReceived == null ? "! No push receiver is set (Screen.PushReceived); the message is dropped." : Done(() => PushReceived(rest)),
+                ["sms"] = () => SmsReceived == null ? "! No SMS receiver is set (Screen.SmsReceived); the message is dropped." : Done(() => SmsReceived(rest)),
             };
             if (verb == "quit" || verb == "exit")
                 return Done(() => _closed = true);
