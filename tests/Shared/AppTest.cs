@@ -3,18 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
-using Akavache;
-using Microsoft.Practices.Unity;
+using Device;
 using Newtonsoft.Json.Linq;
-using pelrivik.XamUtils.Helpers;
-using pelrivik.XamUtils.Models;
-using pelrivik.XamUtils.Reposiory;
-using pelrivik.XamUtils.Services;
 using pelrivik.XamUtils.Settings;
-using Prism.Modularity;
-using Prism.Unity;
-using SQLite.Net.Async;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -26,8 +17,8 @@ namespace pelrivik.Tests
     /// <summary>
     /// One test's phone: a fresh app data folder, the server stand-in (one per run, its data
     /// written afresh for each test and reached through HTTP_PROXY as the app reaches it), and the
-    /// app composed as App composes it, with UserProfileModule and the modules a test names in its
-    /// module catalog. Each part's test project shares this file.
+    /// app booted as the device boots it (the Android head, App and its modules), its screen
+    /// driven by commands. Each part's test project shares this file.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
@@ -45,7 +36,7 @@ namespace pelrivik.Tests
         protected readonly StringWriter ServerConsole = new StringWriter();
         private readonly TextWriter _console = Console.Out;
         protected Screen Screen;
-        protected TestApp App;
+        protected EmployeeApp.App App;
 
         protected AppTest()
         {
@@ -57,11 +48,12 @@ namespace pelrivik.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", AppFolder);
             Console.SetOut(TextWriter.Synchronized(ServerConsole));
             Forms.Init(null, null);
+            global::Android.App.Shade.Clear();
             while (Acr.UserDialogs.UserDialogs.Model.Top is Acr.UserDialogs.OpenDialog left)
                 Acr.UserDialogs.UserDialogs.Model.Answer(left.Buttons.Last());
         }
 
-        /// <summary>The modules in the catalog, in ModuleLoaderSelection's order.</summary>
+        /// <summary>The modules the test's jobs need; App's catalog (ModuleLoaderSelection) must hold them.</summary>
         protected virtual IEnumerable<Type> Modules => new[] { typeof(UserProfileModule.UserProfileModule) };
 
         protected static string BackendFolder => Server.Value.Folder;
@@ -72,15 +64,18 @@ namespace pelrivik.Tests
             JArray.Parse(File.ReadAllText(Path.Combine(BackendFolder, "users.json"))).OfType<JObject>().Single(u => (string)u["UserName"] == userName);
 
         /// <summary>
-        /// Starts the app on the page the URI names, as App's OnInitialized navigates to its first page.
+        /// Boots the phone: the head starts App, which shows its first page (the login page when
+        /// logged out). With a URI, the app then shows the page it names in place of that one.
         /// </summary>
-        protected string Start(string uri)
+        protected string Start(string uri = null)
         {
             _ = Server.Value;
-            TestApp.StartUri = uri;
-            TestApp.Modules = Modules;
-            MainThread.Run(() => App = new TestApp());
-            Screen = new Screen(App);
+            Screen = Phone.Start(AppFolder);
+            App = (EmployeeApp.App)Screen.Application;
+            foreach (var module in Modules)
+                Assert.Contains(App.ModuleCatalog.Modules, m => m.ModuleType == module);
+            if (uri != null)
+                MainThread.Run(() => App.NavigationService.NavigateAsync("/" + uri.TrimStart('/')));
             return Screen.Render();
         }
 
@@ -88,7 +83,7 @@ namespace pelrivik.Tests
         protected string LogIn()
         {
             SheshaAppSettings.IsNotFirstUse = true;
-            Start("Navigation/LoginPage");
+            Start();
             Screen.Do("type Email ann@example.org");
             Screen.Do("type Password secret");
             return Screen.Do("tap Login");
@@ -109,84 +104,5 @@ namespace pelrivik.Tests
             Console.SetOut(_console);
             Directory.Delete(AppFolder, true);
         }
-    }
-
-    public class TestApp : PrismApplication
-    {
-        public static string StartUri;
-        public static IEnumerable<Type> Modules;
-
-        public TestApp() : base(new TestPlatform())
-        {
-        }
-
-        public TestPlatform Platform => TestPlatform.Current;
-
-        protected override void ConfigureModuleCatalog()
-        {
-            foreach (var module in Modules)
-                ModuleCatalog.AddModule(new ModuleInfo { ModuleName = module.Name, ModuleType = module, InitializationMode = InitializationMode.WhenAvailable });
-        }
-
-        protected override void RegisterTypes()
-        {
-            Container.RegisterTypeForNavigation<NavigationPage>("Navigation");
-            Container.RegisterTypeForNavigation<ShellPage>("AppMasterDetailPage");
-            Container.RegisterTypeForNavigation<HomePage>("HomePage");
-        }
-
-        protected override void OnInitialized()
-        {
-            GlobalResources.Initialise();
-            NavigationService.NavigateAsync(StartUri);
-        }
-    }
-
-    /// <summary>The shell's master-detail and home pages, which the start brings.</summary>
-    public class ShellPage : MasterDetailPage
-    {
-        public ShellPage() => Master = new ContentPage { Title = "Menu" };
-    }
-
-    public class HomePage : ContentPage
-    {
-        public HomePage() => Title = "Home";
-    }
-
-    /// <summary>
-    /// What the phone's head registers before the modules start: the cache's name, the shared
-    /// container, the database in the app's folder, and the device's push and SMS services (here,
-    /// ones that record what they get).
-    /// </summary>
-    public class TestPlatform : IPlatformInitializer, IPushNotifications, ISmsReceiverService, ISQLite
-    {
-        public static TestPlatform Current;
-        public int Registrations;
-        public bool Listening;
-
-        public void RegisterTypes(IUnityContainer container)
-        {
-            Current = this;
-            BlobCache.ApplicationName = "EmployeeApp";
-            ModuleLoader.Container = container;
-            container.RegisterInstance<ISmsReceiverService>(this);
-            container.RegisterInstance<ISQLite>(this);
-            DependencyService.RegisterSingleton<IPushNotifications>(this);
-        }
-
-        public SQLiteAsyncConnection GetAsyncConnection(string dbName) =>
-            new SQLiteAsyncConnection(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), dbName));
-
-        public void Register() => Registrations++;
-
-        public void Unregister() => Registrations--;
-
-        public Action<SmsMessageModel> MessageReceived { get; set; }
-
-        public void StartService() => Listening = true;
-
-        public void StopService() => Listening = false;
-
-        public void Receive(string text) => MainThread.Run(() => MessageReceived(new SmsMessageModel { Message = text }));
     }
 }

@@ -1,6 +1,7 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
 using pelrivik.XamUtils.Helpers;
 using pelrivik.XamUtils.Settings;
-using Xamarin.Forms.Platform.Android;
 using pelrivik.Tests;
 using Xunit;
 
@@ -8,10 +9,17 @@ namespace pelrivik.UserProfileModule.Tests
 {
     public class LoginTests : AppTest
     {
+        /// <summary>The phones the server sends push messages to.</summary>
+        private static JArray Devices()
+        {
+            var path = Path.Combine(BackendFolder, "Device.json");
+            return File.Exists(path) ? JArray.Parse(File.ReadAllText(path)) : new JArray();
+        }
+
         [Fact]
         public void First_log_in_goes_through_the_terms_and_pin_creation_to_home()
         {
-            Start("Navigation/LoginPage");
+            Start();
             Screen.Do("type Email ann@example.org");
             Screen.Do("type Password secret");
             var terms = Screen.Do("tap Login");
@@ -28,13 +36,13 @@ namespace pelrivik.UserProfileModule.Tests
             Assert.Equal("1234", SheshaAppSettings.Pin);
             Assert.Equal("http://backend.example", SheshaAppSettings.BackendUrl);
             Assert.Equal("Ann", SheshaAppSettings.GetUserInfo().Firstname);
-            Assert.Equal(1, App.Platform.Registrations);
+            Assert.Contains(Devices(), d => (int)d["UserId"] == 7);
         }
 
         [Fact]
         public void Empty_fields_and_a_wrong_password_show_the_error_and_stay_on_the_page()
         {
-            Start("Navigation/LoginPage");
+            Start();
             Assert.Contains("(error: Please fill in all fields to login)", Screen.Do("tap Login"));
 
             Screen.Do("type Email ann@example.org");
@@ -50,7 +58,7 @@ namespace pelrivik.UserProfileModule.Tests
         public void A_returning_user_goes_home_and_logout_ends_the_session()
         {
             SheshaAppSettings.IsNotFirstUse = true;
-            Start("Navigation/LoginPage");
+            Start();
             Screen.Do("type Email ann@example.org");
             Screen.Do("type Password secret");
             Assert.Contains("Home ==", Screen.Do("tap Login"));
@@ -60,7 +68,7 @@ namespace pelrivik.UserProfileModule.Tests
             Assert.Contains("== Login ==", Screen.Render());
             Assert.Null(LocalSettingsHelper.LoggedInUser);
             Assert.False(SheshaAppSettings.IsNotFirstUse);
-            Assert.Equal(0, App.Platform.Registrations);
+            Assert.Empty(Devices());
         }
     }
 }

@@ -35,20 +35,18 @@ namespace pelrivik.UserProfileModule.Tests
             SheshaAppSettings.BackendUrl = "http://backend.example";
             Start("Navigation/ConfirmOtpPage?mobileNumber=0821234567");
             MainThread.Run(() => App.Container.Resolve<Services.IAuthenticationService>().OtpSignAsync("0821234567"));
-            Assert.True(App.Platform.Listening);
 
-            App.Platform.Receive($"Your verification code is {SentCode()}");
+            var home = Screen.Do($"sms Your verification code is {SentCode()}");
 
-            Assert.Contains("Home ==", Screen.Render());
+            Assert.Contains("Home ==", home);
             Assert.True(LocalSettingsHelper.Get("Logged In", false));
         }
 
         [Fact]
         public void Pin_confirmation_lets_the_right_pin_through_and_its_back_button_logs_out()
         {
+            LogIn();
             SheshaAppSettings.Pin = "2468";
-            LocalSettingsHelper.Set("Logged In", true);
-            Start("/AppMasterDetailPage/Navigation/HomePage");
             MainThread.Run(() => App.NavigationService.NavigateAsync("PinConfirmationPage", null, true));
 
             Screen.Do("type \"Enter PIN\" 1111");
@@ -64,7 +62,7 @@ namespace pelrivik.UserProfileModule.Tests
         [Fact]
         public void Confirming_the_account_needs_a_site_and_goes_on_to_pin_creation()
         {
-            Start("Navigation/LoginPage");
+            Start();
             var employee = new Employee { Firstname = "Ann", Lastname = "Lee", Email = "ann@example.org", MobileNumber = "0821234567", ActiveRoleId = 2 };
             var posts = new List<OrganisationRole> { new OrganisationRole { RoleId = 1, RoleName = "Head office" }, new OrganisationRole { RoleId = 2, RoleName = "Depot" } };
             MainThread.Run(() => App.NavigationService.NavigateAsync("ConfirmAccountPage", new NavigationParameters { { "Employee", employee }, { "Posts", posts } }));

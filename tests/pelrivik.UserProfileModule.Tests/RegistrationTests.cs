@@ -16,7 +16,7 @@ namespace pelrivik.UserProfileModule.Tests
         [Fact]
         public void Registering_creates_the_account_and_opens_the_log_in_with_it_after_mismatched_passwords_are_refused()
         {
-            Start("Navigation/LoginPage");
+            Start();
             Assert.Contains("Registration", Screen.Do("tap Don't have account?"));
             FillIn("Name", "Bob", "Surname", "Khumalo",
                 "Email", "bob@example.org", "Cellphone", "0831112222", "Password", "pass1", "Confirm password", "pass2");
