@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using pelrivik.Libraries;
 using pelrivik.Tests;
-using pelrivik.XamUtils.Models;
-using Prism.Navigation;
-using Prism.Unity;
-using Xamarin.Forms;
 using Xunit;
 
 namespace pelrivik.Gallery.Tests
@@ -17,14 +13,17 @@ namespace pelrivik.Gallery.Tests
         protected override IEnumerable<Type> Modules => base.Modules.Append(typeof(LibrariesModule)).Append(typeof(GalleryModule));
 
         [Fact]
-        public void The_gallery_shows_the_synced_pictures_and_opens_the_carousel_at_the_tapped_one()
+        public void The_gallery_shows_the_synced_pictures_and_opens_the_carousel_at_the_tapped_one_which_exports_it()
         {
             WriteBackend("galleryApi.json", @"[
                 {'Id':'9a000000-0000-4000-8000-000000000011','PhotoId':11,'Description':'Year-end party'},
                 {'Id':'9a000000-0000-4000-8000-000000000012','PhotoId':12,'Description':'Team day'},
                 {'Id':'9a000000-0000-4000-8000-000000000013','PhotoId':13,'Description':'Old office','InactiveFlag':true}]");
+            var picture = System.Text.Encoding.ASCII.GetBytes("JPEG team day");
+            Directory.CreateDirectory(Path.Combine(BackendFolder, "files"));
+            File.WriteAllBytes(Path.Combine(BackendFolder, "files", "12"), picture);
+            WriteBackend("files/index.json", "[{'Id':12,'FileName':'team.jpg'}]");
             LogIn();
-            App.Container.RegisterTypeForNavigation<CarouselPage>("ImageCarouselPage");
 
             var gallery = Open("Navigation/MyGalleryPage");
             Assert.Equal(2, gallery.Split('\n').Count(l => l.Trim() == "[image]"));
@@ -33,21 +32,11 @@ namespace pelrivik.Gallery.Tests
             var carousel = Screen.Do("tap 12");
             Assert.Contains("Photo (2/2)", carousel);
             Assert.Contains("Team day", carousel);
-        }
-    }
 
-    /// <summary>
-    /// Part 009's ImageCarouselPage as far as the gallery uses it: the pictures under "images",
-    /// opened at the one whose ImageId is "id".
-    /// </summary>
-    public class CarouselPage : ContentPage, INavigatingAware
-    {
-        public void OnNavigatingTo(NavigationParameters parameters)
-        {
-            var images = (ObservableCollection<GalleryImage>)parameters["images"];
-            var shown = images.Single(i => i.ImageId == (string)parameters["id"]);
-            Title = $"Photo ({images.IndexOf(shown) + 1}/{images.Count})";
-            Content = new Label { Text = shown.Description };
+            Screen.Do("tap Export");
+            var path = Path.Combine(AppFolder, "Image.jpeg");
+            Assert.Equal(picture, File.ReadAllBytes(path));
+            Assert.Contains($"[other app] android.intent.action.SEND */* android.intent.extra.STREAM={new Uri(path).AbsoluteUri}", ServerConsole.ToString());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -53,7 +54,7 @@ namespace pelrivik.Libraries.Tests
             Assert.Contains($"[PDFWebView] {path}", viewer);
             Assert.Equal(Pdf, File.ReadAllBytes(path));
             Screen.Do("tap Export");
-            Assert.Equal(new[] { path }, Device.Shared);
+            Assert.Contains($"[other app] android.intent.action.SEND */* android.intent.extra.STREAM={new Uri(path).AbsoluteUri}", ServerConsole.ToString());
         }
 
         [Fact]
@@ -77,7 +78,8 @@ namespace pelrivik.Libraries.Tests
             Assert.Contains("Opens the intranet", Screen.Do("tap Code of conduct"));
             Assert.Contains("[web] http://intranet.example/conduct", Screen.Do("answer Don't show again"));
 
-            Start("Navigation/LibraryFoldersPage");
+            Start();
+            OpenLibrary("Policies");
             Screen.Do("tap HR");
             var page = Screen.Do("tap Code of conduct");
             Assert.DoesNotContain("Opens the intranet", page);

@@ -1,7 +1,9 @@
 using System;
 using pelrivik.Libraries.Helper;
 using pelrivik.Libraries.Models;
+using pelrivik.XamUtils.Helpers;
 using Prism.Navigation;
+using Xamarin.Forms;
 using Xunit;
 
 namespace pelrivik.Libraries.Tests
@@ -16,6 +18,8 @@ namespace pelrivik.Libraries.Tests
         [Fact]
         public void An_item_opens_the_page_its_content_type_names_with_the_address_the_page_decrypts()
         {
+            Start();
+            var crypto = DependencyService.Get<ICryptoHelper>();
             var item = new LibraryItemModel { Id = Id, Name = "Safety walk", Url = "http://media.example/videos/safety.mp4", ContentId = 7 };
             (string Page, NavigationParameters Parameters) Opens(ContentType? type)
             {
@@ -24,12 +28,12 @@ namespace pelrivik.Libraries.Tests
             }
 
             Assert.Equal("PdfViewPage", Opens(ContentType.Pdf).Page);
-            Assert.EndsWith("/StoredFile/Download/7", Device.Decrypt((string)Opens(ContentType.Pdf).Parameters["url"], LibraryExtension.Password));
+            Assert.EndsWith("/StoredFile/Download/7", crypto.Decrypt((string)Opens(ContentType.Pdf).Parameters["url"], LibraryExtension.Password));
             Assert.Equal("LibraryWebViewPage", Opens(ContentType.WebPage).Page);
             Assert.Equal("LibraryWebViewPage", Opens(ContentType.EmbeddedPage).Page);
             var video = Opens(ContentType.Video);
             Assert.Equal("VideoPage", video.Page);
-            Assert.Equal(item.Url, Device.Decrypt((string)video.Parameters["url"], Device.GetPassword()));
+            Assert.Equal(item.Url, crypto.Decrypt((string)video.Parameters["url"], crypto.GetPassword()));
             Assert.Equal("Safety walk", video.Parameters["title"]);
             Assert.Equal("VideoPage", Opens(ContentType.Audio).Page);
             Assert.Equal(("MyGalleryPage", Id.ToString()), (Opens(ContentType.Gallery).Page, Opens(ContentType.Gallery).Parameters["id"]));
