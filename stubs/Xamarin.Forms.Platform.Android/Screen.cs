@@ -44,6 +44,8 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>Carries out a `beacon enter|exit <region>` command (the phone sets it to its beacon manager); answers a note when it cannot.</summary>
         public static Func<string, string> BeaconReported { get; set; }
+        /// <summary>Receives the text of an `sms` command (the phone sets it to deliver the SMS to the app).</summary>
+        public static Action<string> SmsReceived { get; set; }
 
         public Application Application => _application ?? Application.Current;
 
@@ -186,7 +188,7 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         private const string Help = "Commands: tap <text|name|row>, type <name> <text>, enter <name>, pick <name> <item>, toggle <name>, "
-            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, beacon enter|exit <region>, quit.";
+            + "refresh [list], back, menu, answer <button>, sleep, resume, push <json>, sms <text>, beacon enter|exit <region>, quit.";
 
         private string Execute(string line)
         {
@@ -202,6 +204,7 @@ namespace Xamarin.Forms.Platform.Android
                 ["resume"] = () => Done(Activity != null ? Activity.PerformResume : (Action)(() => Application?.SendResume())),
                 ["push"] = () => PushReceived == null ? "! No push receiver is set (Screen.PushReceived); the message is dropped." : Done(() => PushReceived(rest)),
                 ["beacon"] = () => BeaconReported == null ? "! The phone has no beacon manager (Screen.BeaconReported)." : BeaconReported(rest),
+                ["sms"] = () => SmsReceived == null ? "! No SMS receiver is set (Screen.SmsReceived); the message is dropped." : Done(() => SmsReceived(rest)),
             };
             if (verb == "quit" || verb == "exit")
                 return Done(() => _closed = true);

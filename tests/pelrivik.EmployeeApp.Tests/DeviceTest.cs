@@ -9,11 +9,7 @@ namespace pelrivik.EmployeeApp.Tests
     /// <summary>The phone booting the Android head, which loads App with its modules.</summary>
     public abstract class DeviceTest : AppTest
     {
-        protected string Boot()
-        {
-            Screen = Phone.Start(AppFolder);
-            return Screen.Render();
-        }
+        protected string Boot() => Start();
 
         /// <summary>Ann logs in on the phone the first time (terms, PIN); the screen shows home.</summary>
         protected string LogInOnDevice()

@@ -10,22 +10,6 @@ namespace pelrivik.QueryAndComplaints.Tests
 {
     public class NotificationTests : QacTest
     {
-        /// <summary>The launcher badge, recorded.</summary>
-        private class Badge : IBadgeNotification
-        {
-            public int? Count;
-
-            public void SetBadge(int count) => Count = count;
-        }
-
-        /// <summary>The head's asset folder the HTML pages load their styles from.</summary>
-        private class Assets : IBaseUrl
-        {
-            public string Get() => "file:///android_asset/";
-        }
-
-        private readonly Badge _badge = new Badge();
-
         private const string Notifications = @"[
             {'Id':'4e000000-0000-4000-8000-000000000001','Title':'Water off','Message':'No water on Friday','ToUserId':7,'NotificationType':1,'NotificationDate':'2024-05-03T08:00:00','LastUpdatedTimestamp':'2024-05-03T08:00:00'},
             {'Id':'4e000000-0000-4000-8000-000000000002','Title':'Newsletter','Message':'<p>Our <b>news</b></p>','ToUserId':0,'NotificationType':1,'Target':1,'NotificationDate':'2024-05-02T08:00:00','LastUpdatedTimestamp':'2024-05-02T08:00:00'},
@@ -37,8 +21,6 @@ namespace pelrivik.QueryAndComplaints.Tests
             WriteIncidents();
             WriteBackend("NotificationApi.json", Notifications);
             LogIn();
-            App.Container.RegisterInstance<IBadgeNotification>(_badge);
-            DependencyService.RegisterSingleton<IBaseUrl>(new Assets());
             return ModuleLoader.Container.Resolve<QueryAndComplaintsModule>();
         }
 
@@ -54,7 +36,7 @@ namespace pelrivik.QueryAndComplaints.Tests
             Assert.Contains("Water off ==", details);
             Assert.Contains("No water on Friday", details);
             Assert.True((bool)Stored("NotificationApi").Single(n => (string)n["Title"] == "Water off")["Opened"]);
-            Assert.NotNull(_badge.Count);
+            Assert.Contains("[badge]", ServerConsole.ToString());
             Assert.True(module.GetInboxItems().GetAwaiter().GetResult().Single(i => i.Title == "Water off").IsRead);
         }
 
