@@ -23,8 +23,6 @@ namespace pelrivik.Libraries.Models
 
         public string Description { get; set; }
 
-        public DateTime? Published { get; set; }
-
         /// <summary>
         /// The attachment's file name and its address.
         /// </summary>

@@ -9,10 +9,6 @@ namespace pelrivik.QueryAndComplaints.Helpers
     /// </summary>
     public static class Settings
     {
-        public static UserProfile UserProfile
-        {
-            get { return LocalSettingsHelper.Get<UserProfile>("UserProfile") ?? new UserProfile(); }
-            set { LocalSettingsHelper.Set("UserProfile", value); }
-        }
+        public static UserProfile UserProfile => LocalSettingsHelper.Get<UserProfile>("UserProfile") ?? new UserProfile();
     }
 }

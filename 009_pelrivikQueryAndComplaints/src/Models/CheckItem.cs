@@ -6,7 +6,5 @@ namespace pelrivik.QueryAndComplaints.Models
     public class CheckItem
     {
         public string Name { get; set; }
-
-        public bool IsSelected { get; set; }
     }
 }

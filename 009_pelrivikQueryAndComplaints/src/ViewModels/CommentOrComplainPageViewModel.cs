@@ -265,7 +265,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
 
             // Reads the Description the form writes; SaveNewIncident copies it into a new Incident.
-            if (IncidentType.DescriptionField == (int)IncidentField.Required)
+            if (IncidentType.DescriptionField == (int)IncidentFieldRequirements.Mandatory)
             {
                 if (string.IsNullOrWhiteSpace(Description))
                 {
@@ -282,7 +282,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                  
             }
 
-            if (IncidentType.FacilityField == (int)IncidentField.Required)
+            if (IncidentType.FacilityField == (int)IncidentFieldRequirements.Mandatory)
             {
                 if (String.IsNullOrEmpty(Incident.FacilityId))
                 {
@@ -291,7 +291,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 }
             }
 
-            if (IncidentType.TextField1 == (int)IncidentField.Required)
+            if (IncidentType.TextField1 == (int)IncidentFieldRequirements.Mandatory)
             {
                 if (string.IsNullOrWhiteSpace(Incident.TextField1Value))
                 {
@@ -300,7 +300,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 }
             }
 
-            if (IncidentType.TextField2 == (int)IncidentField.Required)
+            if (IncidentType.TextField2 == (int)IncidentFieldRequirements.Mandatory)
             {
                 if (string.IsNullOrWhiteSpace(Incident.TextField2Value))
                 {
@@ -414,18 +414,18 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             // A new instance is made on each call, so a failed attempt's data never carries over.
             Incident = new Incident();
             Incident.Title = IncidentType.Name;
-            Incident.Priority = (int)IncidentPriority.Medium;
-            Incident.IncidentStatus = (int)IncidentStatus.New;
+            Incident.Priority = (int)IncidentPriorities.Medium;
+            Incident.IncidentStatus = (int)IncidentStatuses.Open;
             Incident.Description = Description;
             Incident.ReportedDate = DateTime.Now;
             Incident.ReportedByAlias = SheshaAppSettings.GetUserInfo().FullName;
             Incident.ReportedByAppId = SheshaAppSettings.GetUserInfo().UserId.ToString();
             Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
-            Incident.Visibility = (int)IncidentVisibility.Public;
+            Incident.Visibility = (int)IncidentVisibilities.Public;
 
             Incident.Email = Employee.Email;
             Incident.MobileNumber = Employee.MobileNumber;
-            Incident.ReportedByChannel = (int)Channel.MobileApp;
+            Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             Incident.IncidentType = IncidentType;
             // If no type was picked this would be the placeholder's default Id; the caller
             // prevents that through IncidentTypeSelected.

@@ -193,7 +193,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     PostedDate = DateTime.Now,
                     CommentType = (int)CommentType.Normal,
                     PostedByUserId = SheshaAppSettings.UserId,
-                    OwnerType = (int)CommentOwnerType.Incident,
+                    OwnerType = (int)TypeOfOwners.Incident,
                     IsPrivate = true,
                     OwnerId = ChatGroup.OwnerId
                 };

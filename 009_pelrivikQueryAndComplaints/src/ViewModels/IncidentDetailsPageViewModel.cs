@@ -356,7 +356,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                 Comment comment = new Comment
                 {
-                    OwnerType = (int)OwnerType.Incident,
+                    OwnerType = (int)TypeOfOwners.Incident,
                     OwnerId = Incident.Id.ToString(),
                     PostedByUserType = 2,
                     PostedByAlias = SheshaAppSettings.GetUserInfo().FullName,
@@ -478,7 +478,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
                             Comment comment = new Comment
                             {
-                                OwnerType = (int)OwnerType.Incident,
+                                OwnerType = (int)TypeOfOwners.Incident,
                                 OwnerId = Incident.Id.ToString(),
                                 PostedByUserType = 2,
                                 PostedByAlias = SheshaAppSettings.GetUserInfo().FullName,

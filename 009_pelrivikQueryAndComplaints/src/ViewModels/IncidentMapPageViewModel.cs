@@ -17,7 +17,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
     /// The incidents of a list on the map: one pin per incident with a location, centred on the
     /// user; a pin's callout opens the incident.
     /// </summary>
-    public class IncidentMapPageViewModel : PrismBaseViewModel, INavigatingAware
+    public class IncidentMapPageViewModel : PrismBaseViewModel
     {
         private ObservableCollection<CalloutPin> _pins;
         private Position _mapCenter;

@@ -56,7 +56,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             var messages = await _dataService.GetMessagesAsync() ?? Enumerable.Empty<Models.Message>();
             ChatGroups = messages.GroupBy(m => m.OwnerId).Select(group =>
             {
-                var last = group.OrderBy(m => m.MessageDateTime).Last();
+                var last = group.Last();
                 return new ChatGroup
                 {
                     OwnerId = group.Key,
@@ -65,7 +65,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     MessageDateTime = last.MessageDateTime,
                     Text = last.Text,
                     IncidentReportedDate = last.IncidentReportedDate,
-                    Messages = group.OrderBy(m => m.MessageDateTime).ToList()
+                    Messages = group.ToList()
                 };
             }).OrderByDescending(g => g.MessageDateTime).ToList();
             IsBusy = false;

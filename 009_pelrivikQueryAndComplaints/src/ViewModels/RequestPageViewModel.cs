@@ -221,14 +221,14 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             // IncidentType must be loaded by GetIncidentTypes before submitting, otherwise this
             // throws and the catch shows the save error.
             Incident.Title = IncidentType.Name;
-            Incident.Priority = (int)IncidentPriority.Normal;
-            Incident.IncidentStatus = (int)IncidentStatus.Reported;
+            Incident.Priority = (int)IncidentPriorities.Medium;
+            Incident.IncidentStatus = (int)IncidentStatuses.Open;
             Incident.ReportedDate = DateTime.Now;
             Incident.ReportedByAlias = SheshaAppSettings.GetUserInfo().FullName;
             Incident.ReportedByAppId = SheshaAppSettings.GetUserInfo().UserId.ToString();
             Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
-            Incident.Visibility = (int)IncidentVisibilityEnum.Private;
-            Incident.ReportedByChannel = (int)ReportedChannelEnum.Android;
+            Incident.Visibility = (int)IncidentVisibilities.Private;
+            Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             Incident.IncidentTypeId = IncidentType.Id.ToString();
             Incident.ReceiveNotifications = true;
             // The items checked on the checklist go with the request as its additional details.
@@ -288,7 +288,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
             // Only types marked as requiring a description are checked; the literal "Description"
             // is rejected as unchanged placeholder text.
-            if (IncidentType.DescriptionField == (int)IncidentDescriptionFieldEnum.Required)
+            if (IncidentType.DescriptionField == (int)IncidentFieldRequirements.Mandatory)
             {
                 if (string.IsNullOrWhiteSpace(Incident.Description) || Incident.Description.Equals("Description"))
                 {

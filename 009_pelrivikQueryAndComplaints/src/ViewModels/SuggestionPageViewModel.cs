@@ -135,16 +135,16 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
             this.Incident = new Incident();
             this.Incident.Title = "Ask the CEO";
-            this.Incident.Priority = (int)IncidentPriority.Low;
-            this.Incident.IncidentStatus = (int)IncidentStatus.Open;
+            this.Incident.Priority = (int)IncidentPriorities.Low;
+            this.Incident.IncidentStatus = (int)IncidentStatuses.Open;
             this.Incident.Description = this.Description;
             this.Incident.ReportedDate = DateTime.Now;
             // The user info is read three times, once for each field.
             this.Incident.ReportedByAlias = SheshaAppSettings.GetUserInfo().FullName;
             this.Incident.ReportedByAppId = SheshaAppSettings.GetUserInfo().UserId.ToString();
             this.Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
-            this.Incident.Visibility = (int)IncidentVisibility.Public;
-            this.Incident.ReportedByChannel = (int)IncidentChannel.Mobile;
+            this.Incident.Visibility = (int)IncidentVisibilities.Public;
+            this.Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             // Fixed incident type identifier; every suggestion is filed under this same type.
             this.Incident.IncidentTypeId = "93EAFD5D-291B-47C4-A0A1-79C7EF77B514";
             this.Incident.ReceiveNotifications = true;

@@ -171,7 +171,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             var comment = new Comment
             {
                 Text = this.Text,
-                OwnerType = (int)CommentOwnerTypes.Incident,
+                OwnerType = (int)TypeOfOwners.Incident,
                 OwnerId = Incident.Id.ToString(),
                 PostedByUserType = (int)SubscriberTypes.UserAccount,
                 PostedByAlias = SheshaAppSettings.GetUserInfo().FullName,
