@@ -202,7 +202,7 @@ namespace Backend
 
             on("GET", "forecasts/v1/daily/{period}/{city}", true, r =>
             {
-                var days = r.Store.Objects("WeatherDaily").Take(Count(r.Route("period"))).ToList();
+                var days = r.Store.Objects("WeatherDaily").Where(d => Store.Same(d["City"], r.Route("city"))).Take(Count(r.Route("period"))).ToList();
                 // With no forecast for the place there is none to answer with, as for an unknown location.
                 if (days.Count == 0)
                     return Reply.NotFound;
@@ -210,7 +210,8 @@ namespace Backend
                 var headline = new JObject { ["EffectiveDate"] = first["Date"], ["Text"] = first["Day"]?["IconPhrase"] };
                 return new JObject { ["Headline"] = headline, ["DailyForecasts"] = new JArray(days) };
             });
-            on("GET", "forecasts/v1/hourly/{period}/{city}", true, r => r.Store.Objects("WeatherHourly").Take(Count(r.Route("period"))).ToList());
+            on("GET", "forecasts/v1/hourly/{period}/{city}", true, r =>
+                r.Store.Objects("WeatherHourly").Where(h => Store.Same(h["City"], r.Route("city"))).Take(Count(r.Route("period"))).ToList());
 
             on("GET", "Policy/{page}", true, r =>
             {

@@ -13,14 +13,14 @@ namespace pelrivik.Weather.Tests
         protected WeatherTest()
         {
             WriteBackend("WeatherDaily.json", @"[
-              {'Date':'2026-05-01T07:00:00','Temperature':{'Minimum':{'Value':18.5,'Unit':'C'},'Maximum':{'Value':29,'Unit':'C'}},'Day':{'Icon':1,'IconPhrase':'Sunny'},'Night':{'Icon':33,'IconPhrase':'Clear'}},
-              {'Date':'2026-05-02T07:00:00','Temperature':{'Minimum':{'Value':17,'Unit':'C'},'Maximum':{'Value':24,'Unit':'C'}},'Day':{'Icon':12,'IconPhrase':'Showers'},'Night':{'Icon':12,'IconPhrase':'Showers'}},
-              {'Date':'2026-05-03T07:00:00','Temperature':{'Minimum':{'Value':16,'Unit':'C'},'Maximum':{'Value':22,'Unit':'C'}},'Day':{'Icon':15,'IconPhrase':'Thunderstorms'},'Night':{'Icon':7,'IconPhrase':'Cloudy'}}]");
+              {'City':'305605','Date':'2026-05-01T07:00:00','Temperature':{'Minimum':{'Value':18.5,'Unit':'C'},'Maximum':{'Value':29,'Unit':'C'}},'Day':{'Icon':1,'IconPhrase':'Sunny'},'Night':{'Icon':33,'IconPhrase':'Clear'}},
+              {'City':'305605','Date':'2026-05-02T07:00:00','Temperature':{'Minimum':{'Value':17,'Unit':'C'},'Maximum':{'Value':24,'Unit':'C'}},'Day':{'Icon':12,'IconPhrase':'Showers'},'Night':{'Icon':12,'IconPhrase':'Showers'}},
+              {'City':'305605','Date':'2026-05-03T07:00:00','Temperature':{'Minimum':{'Value':16,'Unit':'C'},'Maximum':{'Value':22,'Unit':'C'}},'Day':{'Icon':15,'IconPhrase':'Thunderstorms'},'Night':{'Icon':7,'IconPhrase':'Cloudy'}}]");
             WriteHourly("Mostly sunny");
         }
 
         protected static void WriteHourly(string firstPhrase) => WriteBackend("WeatherHourly.json", $@"[
-              {{'DateTime':'2026-05-01T07:00:00','WeatherIcon':2,'IconPhrase':'{firstPhrase}','Temperature':{{'Value':19,'Unit':'C'}}}},
-              {{'DateTime':'2026-05-01T08:00:00','WeatherIcon':3,'IconPhrase':'Partly sunny','Temperature':{{'Value':21.5,'Unit':'C'}}}}]");
+              {{'City':'305605','DateTime':'2026-05-01T07:00:00','WeatherIcon':2,'IconPhrase':'{firstPhrase}','Temperature':{{'Value':19,'Unit':'C'}}}},
+              {{'City':'305605','DateTime':'2026-05-01T08:00:00','WeatherIcon':3,'IconPhrase':'Partly sunny','Temperature':{{'Value':21.5,'Unit':'C'}}}}]");
     }
 }
