@@ -27,11 +27,6 @@ namespace Akavache
                 Observable.FromAsync(fetchFunc).Do(value => cache.InsertObject(key, value, absoluteExpiration)));
         }
 
-        public static IObservable<T> GetOrCreateObject<T>(this IBlobCache cache, string key, Func<T> fetchFunc, DateTimeOffset? absoluteExpiration = null)
-        {
-            return cache.GetOrFetchObject(key, () => Task.FromResult(fetchFunc()), absoluteExpiration);
-        }
-
         /// <summary>
         /// Emits the cached value first, when there is one, then fetches, stores and emits the
         /// fresh value; a cached value whose creation time fails fetchPredicate is not refetched.

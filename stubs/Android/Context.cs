@@ -87,8 +87,6 @@ namespace Android.Content
 
         public IntentFilter(string action) => _actions.Add(action);
 
-        public void AddAction(string action) => _actions.Add(action);
-
         public bool HasAction(string action) => _actions.Contains(action);
     }
 }

@@ -30,12 +30,6 @@ namespace Android.Content
         public Android.Net.Uri Data { get; private set; }
         public string Type { get; private set; }
 
-        public Intent SetDataAndType(Android.Net.Uri data, string type)
-        {
-            (Data, Type) = (data, type);
-            return this;
-        }
-
         public Intent SetType(string type)
         {
             Type = type;

@@ -33,7 +33,6 @@ namespace Android.Telephony
         internal SmsMessage(string body, string sender) => (MessageBody, OriginatingAddress) = (body, sender);
 
         public string MessageBody { get; }
-        public string DisplayMessageBody => MessageBody;
         public string OriginatingAddress { get; }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for the app's server: the generic entity sets the app syncs ("ServiceApi": GetAll with
-// $filter/$orderby/$top/$skip and lastUpdatedTime, AddOrUpdate, Delete, Get) and the module-specific
+// $filter and lastUpdatedTime, AddOrUpdate, Delete, Get) and the module-specific
 // calls, each answered from the sets in the data folder.
 using System.Globalization;
 using Microsoft.AspNetCore.StaticFiles;
@@ -24,12 +24,6 @@ namespace Backend
                     rows = rows.Where(ODataFilter.Parse(r.Query("$filter")));
                 if (Store.ParseTime(r.Query("lastUpdatedTime")) is DateTimeOffset since)
                     rows = rows.Where(row => Store.ParseTime(Store.Text(row["LastUpdatedTimestamp"])) >= since);
-                if (!string.IsNullOrWhiteSpace(r.Query("$orderby")))
-                    rows = ODataFilter.OrderBy(rows, r.Query("$orderby"));
-                if (int.TryParse(r.Query("$skip"), out var skip))
-                    rows = rows.Skip(skip);
-                if (int.TryParse(r.Query("$top"), out var top))
-                    rows = rows.Take(top);
                 return rows.ToList();
             });
 

@@ -1,5 +1,5 @@
-// Stands in for the app's server: evaluates the OData v4 $filter / $orderby subset that the app's
-// LINQ-to-OData translator emits, over JSON rows.
+// Stands in for the app's server: evaluates the OData v4 $filter subset that the app's LINQ-to-OData
+// translator emits (eq, ne, and, or, in), over JSON rows.
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
@@ -17,7 +17,6 @@ namespace Backend
 
         static readonly Regex TokenPattern = new Regex(
             @"\G\s*(?:(?<guid>[0-9a-fA-F]{8}-[0-9a-fA-F]{4}-[0-9a-fA-F]{4}-[0-9a-fA-F]{4}-[0-9a-fA-F]{12}(?![\w-]))" +
-            @"|(?<date>\d{4}-\d{2}-\d{2}T\d{2}:\d{2}(?::\d{2}(?:\.\d+)?)?(?:Z|[+-]\d{2}:\d{2})?)" +
             @"|(?<num>-?\d+(?:\.\d+)?(?:[eE][+-]?\d+)?)" +
             @"|(?<str>'(?:[^']|'')*')" +
             @"|(?<name>[A-Za-z_][\w]*(?:/[A-Za-z_]\w*)*)" +
@@ -40,7 +39,7 @@ namespace Backend
                     var m = TokenPattern.Match(text, at);
                     if (!m.Success || m.Length == 0)
                         throw new FormatException($"Cannot read the filter at '{text.Substring(at)}'.");
-                    var kind = new[] { "guid", "date", "num", "str", "name", "punct" }.First(k => m.Groups[k].Success);
+                    var kind = new[] { "guid", "num", "str", "name", "punct" }.First(k => m.Groups[k].Success);
                     _tokens.Add((kind, m.Groups[kind].Value));
                     at = m.Index + m.Length;
                 }
@@ -76,23 +75,13 @@ namespace Backend
 
             Node And()
             {
-                var left = Unary();
+                var left = Comparison();
                 while (Accept("and"))
                 {
-                    var (a, b) = (left, Unary());
+                    var (a, b) = (left, Comparison());
                     left = r => Truthy(a(r)) && Truthy(b(r));
                 }
                 return left;
-            }
-
-            Node Unary()
-            {
-                if (Accept("not"))
-                {
-                    var inner = Unary();
-                    return r => !Truthy(inner(r));
-                }
-                return Comparison();
             }
 
             Node Comparison()
@@ -107,17 +96,15 @@ namespace Backend
                     Expect(")");
                     return r => { var v = left(r); return values.Any(x => Equal(v, x(r))); };
                 }
-                foreach (var op in new[] { "eq", "ne", "gt", "ge", "lt", "le" })
+                if (Accept("eq"))
                 {
-                    if (!Accept(op))
-                        continue;
                     var right = Primary();
-                    return op switch
-                    {
-                        "eq" => r => Equal(left(r), right(r)),
-                        "ne" => r => !Equal(left(r), right(r)),
-                        _ => r => Compare(left(r), right(r)) is int c && op switch { "gt" => c > 0, "ge" => c >= 0, "lt" => c < 0, _ => c <= 0 },
-                    };
+                    return r => Equal(left(r), right(r));
+                }
+                if (Accept("ne"))
+                {
+                    var right = Primary();
+                    return r => !Equal(left(r), right(r));
                 }
                 return left;
             }
@@ -131,7 +118,6 @@ namespace Backend
                 switch (kind)
                 {
                     case "guid": var g = new GuidText { Value = text }; return _ => g;
-                    case "date": var d = Store.ParseTime(text); return _ => d;
                     case "num": var n = decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture); return _ => n;
                     case "str": var s = text.Substring(1, text.Length - 2).Replace("''", "'"); return _ => s;
                     case "punct" when text == "(":
@@ -147,30 +133,8 @@ namespace Backend
                     case "true": return _ => true;
                     case "false": return _ => false;
                 }
-                if (Accept("("))
-                {
-                    var args = new List<Node> { Or() };
-                    while (Accept(","))
-                        args.Add(Or());
-                    Expect(")");
-                    return Function(text.ToLowerInvariant(), args);
-                }
                 var path = text.Split('/');
                 return r => Value(path.Aggregate((JToken)r, (t, p) => (t as JObject)?.GetValue(p, StringComparison.OrdinalIgnoreCase)));
-            }
-
-            static Node Function(string name, List<Node> a)
-            {
-                string S(JObject r, int i) => Str(a[i](r));
-                return name switch
-                {
-                    "contains" => r => S(r, 0) is string x && S(r, 1) is string y && x.Contains(y, StringComparison.Ordinal),
-                    "startswith" => r => S(r, 0) is string x && S(r, 1) is string y && x.StartsWith(y, StringComparison.Ordinal),
-                    "endswith" => r => S(r, 0) is string x && S(r, 1) is string y && x.EndsWith(y, StringComparison.Ordinal),
-                    "tolower" => r => S(r, 0)?.ToLowerInvariant(),
-                    "toupper" => r => S(r, 0)?.ToUpperInvariant(),
-                    _ => throw new FormatException($"Unknown filter function '{name}'."),
-                };
             }
         }
 
@@ -182,32 +146,6 @@ namespace Backend
             if (!parser.AtEnd)
                 throw new FormatException("Unexpected text after the filter.");
             return r => Truthy(node(r));
-        }
-
-        /// <summary>Applies a $orderby clause ("A/B desc, tolower(C)") to rows.</summary>
-        public static IEnumerable<JObject> OrderBy(IEnumerable<JObject> rows, string orderBy)
-        {
-            var parser = new Parser(orderBy);
-            var keys = new List<(Node Key, bool Desc)>();
-            do
-            {
-                var key = parser.Or();
-                var desc = parser.Accept("desc");
-                if (!desc)
-                    parser.Accept("asc");
-                keys.Add((key, desc));
-            } while (parser.Accept(","));
-            if (!parser.AtEnd)
-                throw new FormatException("Unexpected text after the order.");
-            IOrderedEnumerable<JObject> ordered = null;
-            var comparer = Comparer<object>.Create((x, y) => Compare(x, y) ?? (x == null ? (y == null ? 0 : -1) : 1));
-            foreach (var (key, desc) in keys)
-            {
-                ordered = ordered == null
-                    ? (desc ? rows.OrderByDescending(r => key(r), comparer) : rows.OrderBy(r => key(r), comparer))
-                    : (desc ? ordered.ThenByDescending(r => key(r), comparer) : ordered.ThenBy(r => key(r), comparer));
-            }
-            return ordered ?? rows;
         }
 
         static object Value(JToken token) => token switch
@@ -226,31 +164,24 @@ namespace Backend
             string s => s,
             GuidText g => g.Value,
             bool b => b ? "true" : "false",
-            DateTimeOffset d => d.ToString("o", CultureInfo.InvariantCulture),
             IFormattable f => f.ToString(null, CultureInfo.InvariantCulture),
             _ => v.ToString(),
         };
 
         public static bool Truthy(object v) => v is true;
 
-        static bool Equal(object a, object b) => a == null || b == null ? a == null && b == null : Compare(a, b) == 0;
-
-        /// <summary>Compares two values: dates as instants, GUIDs as case-insensitive text, numbers numerically,
-        /// bools, and strings ordinally; null when they cannot be ordered.</summary>
-        static int? Compare(object a, object b)
+        /// <summary>Whether two values are equal: GUIDs as case-insensitive text, numbers numerically, the
+        /// rest (strings, bools) as text; null equals only null.</summary>
+        static bool Equal(object a, object b)
         {
             if (a == null || b == null)
-                return null;
-            if (a is DateTimeOffset || b is DateTimeOffset)
-                return Store.ParseTime(Str(a)) is DateTimeOffset x && Store.ParseTime(Str(b)) is DateTimeOffset y ? x.CompareTo(y) : null;
+                return a == null && b == null;
             if (a is GuidText || b is GuidText)
-                return string.Compare(Str(a), Str(b), StringComparison.OrdinalIgnoreCase);
+                return string.Equals(Str(a), Str(b), StringComparison.OrdinalIgnoreCase);
             if (a is decimal || b is decimal)
                 return decimal.TryParse(Str(a), NumberStyles.Float, CultureInfo.InvariantCulture, out var x) &&
-                       decimal.TryParse(Str(b), NumberStyles.Float, CultureInfo.InvariantCulture, out var y) ? x.CompareTo(y) : null;
-            if (a is bool p && b is bool q)
-                return p.CompareTo(q);
-            return string.CompareOrdinal(Str(a), Str(b));
+                       decimal.TryParse(Str(b), NumberStyles.Float, CultureInfo.InvariantCulture, out var y) && x == y;
+            return Str(a) == Str(b);
         }
     }
 }

@@ -66,8 +66,6 @@ namespace LinqToOdata
         private static readonly Dictionary<ExpressionType, string> Operators = new Dictionary<ExpressionType, string>
         {
             { ExpressionType.Equal, "eq" }, { ExpressionType.NotEqual, "ne" },
-            { ExpressionType.GreaterThan, "gt" }, { ExpressionType.GreaterThanOrEqual, "ge" },
-            { ExpressionType.LessThan, "lt" }, { ExpressionType.LessThanOrEqual, "le" },
             { ExpressionType.AndAlso, "and" }, { ExpressionType.OrElse, "or" },
         };
 
@@ -80,8 +78,6 @@ namespace LinqToOdata
                 case BinaryExpression b when Operators.ContainsKey(b.NodeType):
                     var text = $"{Filter(b.Left)} {Operators[b.NodeType]} {Filter(b.Right)}";
                     return b.NodeType == ExpressionType.AndAlso || b.NodeType == ExpressionType.OrElse ? "(" + text + ")" : text;
-                case UnaryExpression u when u.NodeType == ExpressionType.Not:
-                    return "not (" + Filter(u.Operand) + ")";
                 case UnaryExpression u when u.NodeType == ExpressionType.Convert || u.NodeType == ExpressionType.ConvertChecked:
                     return Filter(u.Operand);
                 case MemberExpression m when m.Expression is ParameterExpression:
@@ -98,14 +94,7 @@ namespace LinqToOdata
         {
             switch (c.Method.Name)
             {
-                case "Contains" when c.Method.DeclaringType == typeof(string):
-                case "StartsWith" when c.Method.DeclaringType == typeof(string):
-                case "EndsWith" when c.Method.DeclaringType == typeof(string):
-                    return $"{c.Method.Name.ToLowerInvariant()}({Filter(c.Object)},{Filter(c.Arguments[0])})";
-                case "ToLower":
-                case "ToUpper":
-                    return $"{c.Method.Name.ToLowerInvariant()}({Filter(c.Object)})";
-                case "Contains":
+                case "Contains" when c.Method.DeclaringType != typeof(string):
                     // list.Contains(x.P) or Enumerable.Contains(list, x.P): P is one of the values.
                     var list = c.Object ?? c.Arguments[0];
                     var item = c.Object == null ? c.Arguments[1] : c.Arguments[0];
@@ -142,10 +131,7 @@ namespace LinqToOdata
                 case null: return "null";
                 case bool b: return b ? "true" : "false";
                 case string s: return "'" + s.Replace("'", "''") + "'";
-                case char ch: return "'" + (ch == '\'' ? "''" : ch.ToString()) + "'";
                 case Guid g: return g.ToString();
-                case DateTime d: return (d.Kind == DateTimeKind.Local ? d.ToUniversalTime() : d).ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
-                case DateTimeOffset o: return o.UtcDateTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture);
                 case Enum en: return Convert.ToInt64(en).ToString(CultureInfo.InvariantCulture);
                 case IFormattable f: return f.ToString(null, CultureInfo.InvariantCulture);
             }

@@ -1,12 +1,9 @@
-// Stand-in for MR.Gestures.TapEventArgs: where and how often the view was tapped.
+// Stand-in for MR.Gestures.TapEventArgs: the arguments of a tap (the app reads none of them).
 using System;
-using Xamarin.Forms;
 
 namespace MR.Gestures
 {
     public class TapEventArgs : EventArgs
     {
-        public Point[] Touches { get; set; }
-        public int NumberOfTaps { get; set; }
     }
 }

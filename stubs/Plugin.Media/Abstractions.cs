@@ -7,10 +7,6 @@ namespace Plugin.Media.Abstractions
 {
     public enum PhotoSize { Small, Medium, Large, Full, Custom, MaxWidthHeight }
 
-    public enum CameraDevice { Rear, Front }
-
-    public enum VideoQuality { Low, Medium, High }
-
     public class PickMediaOptions
     {
         public PhotoSize PhotoSize { get; set; } = PhotoSize.Full;
@@ -24,15 +20,12 @@ namespace Plugin.Media.Abstractions
         /// <summary>The new file's name; a time-stamped one when not set.</summary>
         public string Name { get; set; }
         public bool SaveToAlbum { get; set; }
-        public CameraDevice DefaultCamera { get; set; }
         public PhotoSize PhotoSize { get; set; } = PhotoSize.Full;
         public int CompressionQuality { get; set; } = 100;
     }
 
     public class StoreVideoOptions : StoreCameraMediaOptions
     {
-        public TimeSpan DesiredLength { get; set; } = TimeSpan.FromMinutes(10);
-        public VideoQuality Quality { get; set; } = VideoQuality.High;
     }
 
     public sealed class MediaFile : IDisposable

@@ -1,12 +1,6 @@
-// Stand-in for Prism's Services, Events, Logging and Behaviors namespaces, which the code names only in
-// usings: one Prism type of each (no members are called) so those usings resolve.
-namespace Prism.Services
-{
-    public interface IDeviceService
-    {
-    }
-}
-
+// Stand-in for Prism's Events, Logging and Behaviors namespaces, which the code names only in
+// usings: one Prism type of each (no members are called) so those usings resolve; and Prism's page
+// dialogs.
 namespace Prism.Events
 {
     public interface IEventAggregator

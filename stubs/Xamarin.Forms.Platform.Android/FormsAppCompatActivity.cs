@@ -9,8 +9,6 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>The activity that loaded an application last.</summary>
         public static FormsAppCompatActivity Current { get; private set; }
-        public static int TabLayoutResource { get; set; }
-        public static int ToolbarResource { get; set; }
 
         public Application FormsApplication { get; private set; }
         /// <summary>The phone's screen showing the application, once loaded.</summary>
