@@ -1,5 +1,4 @@
 using pelrivik.EmployeeApp.ViewModels;
-using pelrivik.XamUtils.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -17,12 +16,6 @@ namespace pelrivik.EmployeeApp.Views
         {
             base.OnAppearing();
             (BindingContext as InboxPageViewModel)?.Init();
-        }
-
-        private void OnItemTapped(object sender, ItemTappedEventArgs e)
-        {
-            inboxList.SelectedItem = null;
-            (BindingContext as InboxPageViewModel)?.NavigateCommand.Execute(e.Item as InboxItem);
         }
     }
 }

@@ -1,4 +1,3 @@
-using pelrivik.Surveys.Models;
 using pelrivik.Surveys.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,11 +19,6 @@ namespace pelrivik.Surveys.Views
         {
             base.OnAppearing();
             ((FormsListViewModel)BindingContext).Init();
-        }
-
-        private void OnItemTapped(object sender, ItemTappedEventArgs e)
-        {
-            ((FormsListViewModel)BindingContext).SelectedItemCommand.Execute((SurvyPublication)e.Item);
         }
     }
 }
