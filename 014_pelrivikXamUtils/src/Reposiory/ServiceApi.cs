@@ -51,6 +51,20 @@ namespace pelrivik.XamUtils.Reposiory
         /// two hours), stores them, moves the checkpoint to a minute after the newest row and
         /// deletes the rows the server marks inactive. False when the call fails or nothing came.
         /// </summary>
+        /// <summary>
+        /// The server's rows of the query changed since the checkpoint less two hours (all of them
+        /// without one).
+        /// </summary>
+        internal static Task<ApiResponse<List<T>>> GetChanged(ApiClient.ApiClient client, string url, string apiName, IQueryable<T> query, DateTime? checkpoint)
+        {
+            var odata = LinqODataService.Transale(query.Expression);
+            var timestamp = checkpoint?.AddHours(-2).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
+            var request = new ApiParameters(url?.TrimEnd('/'), $"api/{apiName}/GetAll/{odata}&lastUpdatedTime={timestamp}");
+            request.AddHeader("Accept-Encoding", "gzip, deflate");
+            request.AddHeader("UserId", SheshaAppSettings.UserId.ToString());
+            return client.GetResponse<List<T>>(request, SheshaAppSettings.Token);
+        }
+
         public virtual async Task<bool> Pull(string queryId, IQueryable<T> query = null)
         {
             await _connection.CreateTableAsync<Config>();
@@ -59,13 +73,7 @@ namespace pelrivik.XamUtils.Reposiory
                 .OrderByDescending(e => e.DateUpdated)
                 .FirstOrDefaultAsync();
 
-            var odata = LinqODataService.Transale((query ?? CreateQuery()).Expression);
-            var timestamp = config?.DateUpdated?.AddHours(-2).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
-            var request = new ApiParameters(_dataServiceUrl?.TrimEnd('/'), $"api/{_apiName}/GetAll/{odata}&lastUpdatedTime={timestamp}");
-            request.AddHeader("Accept-Encoding", "gzip, deflate");
-            request.AddHeader("UserId", SheshaAppSettings.UserId.ToString());
-
-            var response = await _client.GetResponse<List<T>>(request, SheshaAppSettings.Token);
+            var response = await GetChanged(_client, _dataServiceUrl, _apiName, query ?? CreateQuery(), config?.DateUpdated);
             if (response.HasError || response.Result == null || !response.Result.Any())
                 return false;
 

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Akavache;
 using pelrivik.XamUtils.ApiClient;
+using pelrivik.XamUtils.Reposiory;
 using pelrivik.XamUtils.Reposiory.Model;
 using pelrivik.XamUtils.Settings;
 
@@ -15,7 +15,7 @@ namespace pelrivik.XamUtils.Services
     /// One entity set of the backend kept in the Akavache cache (ServiceApi's twin over SQLite):
     /// the rows are one list under the set's name, each pull's checkpoint one value under its id.
     /// </summary>
-    public class AkavacheService<T, TId> where T : BaseModel<TId>
+    public class AkavacheService<T, TId> where T : BaseModel<TId>, new()
     {
         private readonly string _apiName;
         private readonly ApiClient.ApiClient _client = new ApiClient.ApiClient();
@@ -43,7 +43,7 @@ namespace pelrivik.XamUtils.Services
         /// the newest row and drops the rows the server marks inactive. False when the call fails
         /// or nothing came.
         /// </summary>
-        public async Task<bool> Pull(string queryId, IQueryable<T> query = null)
+        public async Task<bool> Pull(string queryId)
         {
             DateTime? checkpoint = null;
             try
@@ -54,13 +54,7 @@ namespace pelrivik.XamUtils.Services
             {
             }
 
-            var odata = LinqODataService.Transale((query ?? Enumerable.Empty<T>().AsQueryable()).Expression);
-            var timestamp = checkpoint?.AddHours(-2).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
-            var request = new ApiParameters(SheshaAppSettings.BackendUrl?.TrimEnd('/'), $"api/{_apiName}/GetAll/{odata}&lastUpdatedTime={timestamp}");
-            request.AddHeader("Accept-Encoding", "gzip, deflate");
-            request.AddHeader("UserId", SheshaAppSettings.UserId.ToString());
-
-            var response = await _client.GetResponse<List<T>>(request, SheshaAppSettings.Token);
+            var response = await ServiceApi<T, TId>.GetChanged(_client, SheshaAppSettings.BackendUrl, _apiName, Enumerable.Empty<T>().AsQueryable(), checkpoint);
             if (response.HasError || response.Result == null || !response.Result.Any())
                 return false;
 
