@@ -9,11 +9,5 @@ namespace pelrivik.UserProfileModule.AppModels
     {
         [JsonProperty("access_token")]
         public string AccessToken { get; set; }
-
-        [JsonProperty("token_type")]
-        public string TokenType { get; set; }
-
-        [JsonProperty("expires_in")]
-        public long ExpiresIn { get; set; }
     }
 }

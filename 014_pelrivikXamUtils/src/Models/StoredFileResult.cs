@@ -1,12 +1,10 @@
 namespace pelrivik.XamUtils.Models
 {
     /// <summary>
-    /// A file the backend stored: its id and name.
+    /// A file the backend stored: its id.
     /// </summary>
     public class StoredFileResult
     {
         public long Id { get; set; }
-
-        public string FileName { get; set; }
     }
 }

@@ -94,34 +94,6 @@ namespace pelrivik.SmartService.ReporterApp.Models
         public string English { get; set; }
     }
 
-    public class TotalLiquid
-    {
-        public double Value { get; set; }
-        public string Unit { get; set; }
-        public int UnitType { get; set; }
-    }
-
-    public class Rain
-    {
-        public double Value { get; set; }
-        public string Unit { get; set; }
-        public int UnitType { get; set; }
-    }
-
-    public class Snow
-    {
-        public double Value { get; set; }
-        public string Unit { get; set; }
-        public int UnitType { get; set; }
-    }
-
-    public class Ice
-    {
-        public double Value { get; set; }
-        public string Unit { get; set; }
-        public int UnitType { get; set; }
-    }
-
     public class Rain2
     {
         public double Value { get; set; }
