@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Globalization;
 using Xamarin.Forms;
 
@@ -12,11 +11,7 @@ namespace pelrivik.XamUtils.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is string text)
-                return text.Length == 0;
-            if (value is IEnumerable items)
-                return !items.GetEnumerator().MoveNext();
-            return value == null;
+            return !(bool)new IsNotNullOrEmptyConverter().Convert(value, targetType, parameter, culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
