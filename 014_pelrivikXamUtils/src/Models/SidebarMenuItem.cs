@@ -20,10 +20,6 @@ namespace pelrivik.XamUtils.Models
 
         public char Icon { get; set; }
 
-        public string ModuleName { get; set; }
-
-        public string Group { get; set; }
-
         /// <summary>
         /// Sort key within a section.
         /// </summary>
@@ -71,8 +67,8 @@ namespace pelrivik.XamUtils.Models
 
         /// <summary>
         /// Builds an entry. Modules name the sort key order, orderIndex or priority; whichever is
-        /// given is the OrderIndex. The colours belong to the modules' own tile styles and are not
-        /// kept.
+        /// given is the OrderIndex. The module name, group and colours belong to the modules' own
+        /// bookkeeping and tile styles and are not kept.
         /// </summary>
         public static SidebarMenuItem Item(string title, string url, string moduleName, string group, char icon,
             int? badge = null, List<SidebarMenuItem> childItems = null, bool navigateToSubMenu = false, int order = 0,
@@ -83,8 +79,6 @@ namespace pelrivik.XamUtils.Models
             {
                 Title = title,
                 Url = url,
-                ModuleName = moduleName,
-                Group = group,
                 Icon = icon,
                 BadgeBinding = badge,
                 ChildItems = childItems,
