@@ -19,7 +19,9 @@ namespace pelrivik.EmployeeApp.Droid
             // A notification's intent names the page to open.
             ReadDeepLink(Intent);
 
-            LoadApplication(new App(new AndroidInitializer()));
+            var app = new App(new AndroidInitializer());
+            LoadApplication(app);
+            app.EnableGeolocator();
         }
 
         protected override void OnNewIntent(Intent intent)

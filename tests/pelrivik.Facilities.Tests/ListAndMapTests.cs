@@ -1,6 +1,4 @@
 using System.Linq;
-using pelrivik.Statics;
-using Xamarin.Forms.Maps;
 using Xunit;
 
 namespace pelrivik.Facilities.Tests
@@ -39,11 +37,8 @@ namespace pelrivik.Facilities.Tests
         [InlineData(false, new[] { "Athlone Library", "Mobile Clinic", "Zola Clinic" })]
         public void With_location_on_the_nearest_come_first_else_the_list_is_by_name(bool locationOn, string[] order)
         {
-            if (locationOn)
-            {
+            if (locationOn) // the phone's GPS fix, as the device's command line gives it
                 Plugin.Geolocator.CrossGeolocator.Current.Fix = new Plugin.Geolocator.Abstractions.Position { Latitude = -33.925, Longitude = 18.42 };
-                AppConfig.UserLocation = new Position(-33.925, 18.42); // as App stores the fix
-            }
             var list = OpenList();
             Assert.Equal(order, Rows(list));
             Assert.Equal(locationOn, list.Contains("556 m"));
