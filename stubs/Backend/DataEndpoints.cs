@@ -142,7 +142,12 @@ namespace Backend
             on("GET", "api/SurveyApi/GetSurveyQuestionsList", false, r =>
             {
                 var since = Store.ParseTime(r.Query("LastUpdatedTime"));
-                return r.Store.Objects("SurveyApi").Where(s => since == null || !(Store.ParseTime(Store.Text(s["LastUpdatedTimestamp"])) < since)).ToList();
+                var surveys = r.Store.Objects("SurveyApi").Where(s => since == null || !(Store.ParseTime(Store.Text(s["LastUpdatedTimestamp"])) < since)).ToList();
+                // A publication the asking user has answered is Completed (4) for that user.
+                var answered = r.Store.Objects("SurveyResponse").Where(x => Store.Same(x["CompletedById"], r.UserId)).Select(x => Store.Text(x["SurveyPublicationId"])).ToList();
+                foreach (var survey in surveys.Where(s => answered.Any(id => Store.Same(s["Id"], id))))
+                    survey["Status"] = 4;
+                return surveys;
             });
             on("POST", "api/SurveyApi/CompleteSurvey", false, r => Stored(r, "SurveyResponse"));
 

@@ -70,6 +70,9 @@ namespace pelrivik.Surveys.Tests
                 ((string)a["QuestionId"]).Substring(34) + " " + (string)a["TextResponse"] + (string)a["NumericResponse"] + (string)a["DateResponse"]));
             Assert.True(ModuleLoader.Container.Resolve<SurveysModule>().GetInboxItems().GetAwaiter().GetResult().Single().IsRead);
             Assert.Contains("Completed", Screen.Do("back"));
+            // the server reports it completed for Ann, so a refresh keeps it closed
+            Screen.Do("refresh");
+            Assert.Contains("<Start> (disabled)", Screen.Do("tap Staff survey"));
         }
     }
 }
