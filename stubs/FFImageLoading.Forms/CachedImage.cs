@@ -66,11 +66,13 @@ namespace FFImageLoading.Forms
         public List<ITransformation> Transformations { get => (List<ITransformation>)GetValue(TransformationsProperty); set => SetValue(TransformationsProperty, value); }
 
         // async void, as a view loads on the UI thread: the screen's wait for idle covers it.
+        // Success and Error come after the Source setter has returned, a cached image's too.
         private async void Load(ImageSource source)
         {
             var version = ++_version;
             try
             {
+                await Task.Yield();
                 var path = source == null || source.IsEmpty ? null : await FileOf(source);
                 if (version == _version && path != null)
                     Success?.Invoke(this, new CachedImageEvents.SuccessEventArgs(new ImageInformation { FilePath = path }));

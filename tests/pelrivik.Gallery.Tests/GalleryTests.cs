@@ -36,7 +36,14 @@ namespace pelrivik.Gallery.Tests
             Screen.Do("tap Export");
             var path = Path.Combine(AppFolder, "Image.jpeg");
             Assert.Equal(picture, File.ReadAllBytes(path));
-            Assert.Contains($"[other app] android.intent.action.SEND */* android.intent.extra.STREAM={new Uri(path).AbsoluteUri}", ServerConsole.ToString());
+            var shared = $"[other app] android.intent.action.SEND */* android.intent.extra.STREAM={new Uri(path).AbsoluteUri}";
+            Assert.Contains(shared, ServerConsole.ToString());
+
+            // opened again, the picture comes from the image cache and exports the same way
+            Screen.Do("back");
+            Screen.Do("tap 12");
+            Screen.Do("tap Export");
+            Assert.Equal(2, ServerConsole.ToString().Split(shared).Length - 1);
         }
     }
 }
