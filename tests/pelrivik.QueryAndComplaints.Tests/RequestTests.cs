@@ -27,7 +27,7 @@ namespace pelrivik.QueryAndComplaints.Tests
             var form = Screen.Do("tap Contact me");
             Assert.Contains("Tell us what you need", form);
             Assert.DoesNotContain("[busy]", form);
-            Assert.Contains("IsSelected: (on)", Screen.Do("tap Leave days"));
+            Assert.Equal(2, Screen.Do("toggle SelectAll").Split("IsSelected: (on)").Length - 1);
             Screen.Do("type Description Please send the forms");
             var home = Screen.Do("tap Submit");
 
@@ -35,7 +35,7 @@ namespace pelrivik.QueryAndComplaints.Tests
             var stored = Stored("IncidentApi").Single();
             Assert.Equal(("Please send the forms", "eb65b91c-5f86-4e8d-a5e4-01feeeb5ba66"), ((string)stored["Description"], (string)stored["IncidentTypeId"]));
             var items = JObject.Parse((string)stored["AddtionalJsonInfo"])["Items"].Single()["Fields"];
-            Assert.Equal(new[] { "Leave days" }, items.Select(f => (string)f["FieldName"]));
+            Assert.Equal(new[] { "How we work", "Leave days" }, items.Select(f => (string)f["FieldName"]));
         }
     }
 }
