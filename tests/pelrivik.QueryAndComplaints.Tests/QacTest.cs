@@ -6,8 +6,6 @@ using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using pelrivik.Tests;
-using Prism.Navigation;
-using Xamarin.Forms.Platform.Android;
 
 namespace pelrivik.QueryAndComplaints.Tests
 {
@@ -46,13 +44,6 @@ namespace pelrivik.QueryAndComplaints.Tests
         {
             var path = Path.Combine(BackendFolder, set + ".json");
             return File.Exists(path) ? (JArray)JToken.ReadFrom(new JsonTextReader(new StringReader(File.ReadAllText(path))) { DateParseHandling = DateParseHandling.None }) : new JArray();
-        }
-
-        /// <summary>Opens a page with parameters, as a caller in the app passes them.</summary>
-        protected string Open(string name, NavigationParameters parameters)
-        {
-            MainThread.Run(() => App.NavigationService.NavigateAsync(name, parameters));
-            return Screen.Render();
         }
     }
 }

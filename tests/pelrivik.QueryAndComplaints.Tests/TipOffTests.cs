@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using pelrivik.SmartService.MobileDTOs;
-using Prism.Navigation;
 using Xunit;
 
 namespace pelrivik.QueryAndComplaints.Tests
@@ -16,8 +14,7 @@ namespace pelrivik.QueryAndComplaints.Tests
             WriteBackend("IncidentTypeApi.json", "[{'Id':'b45812b1-7467-4328-88fd-43aae50efef8','Name':'Theft','Flags':16,'LastUpdatedTimestamp':'2024-05-01T08:00:00'}]");
             WriteBackend("Township.json", "[{'Id':1,'Name':'Soweto','ParentArea':'Gauteng'},{'Id':2,'Name':'Sandton','ParentArea':'Gauteng'}]");
             LogIn();
-            // The app's tip-off tile opens the type picker with a new incident.
-            Open("Navigation/SapsIncidentTypeListPicker", new NavigationParameters { { "incident", new Incident() } });
+            Open("Navigation/SapsIncidentTypeListPicker");
             Screen.Do("tap Theft");
             Screen.Do("type DescriptionEditor Bakkie stolen");
             Screen.Do("pick Province Gauteng");

@@ -24,7 +24,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
     {
         IUnityContainer _unityContainer;
 
-        private Incident incident;
+        private Incident incident = new Incident();
 
         private IDataService _dataService;
         private IPageDialogService _pageDialogService;
@@ -162,8 +162,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         }
 
         /// <summary>
-        /// Passes both the incoming incident and the chosen type; Incident may still be null if
-        /// this page was opened without one.
+        /// Passes both the incident and the chosen type; a page opened without an incident passes
+        /// a new one.
         /// </summary>
         private async void OnItemSelectedCommand()
         {
