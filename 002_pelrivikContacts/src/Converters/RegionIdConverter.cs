@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using pelrivik.XamUtils.Extensions;
 using Region = pelrivik.SmartService.MobileDTOs.Region;
 
@@ -30,9 +31,9 @@ namespace pelrivik.Contacts.Converters
                 // the calling thread until the request finishes.
                 if (_regions == null)
                 {
-                    _regions = ContactsModule.DataClient.GetAllRegionsAsync().Result;
+                    _regions = Task.Run(() => ContactsModule.DataClient.GetAllRegionsAsync()).Result;
                 }
-                var res = _regions.FirstOrDefault(o => o.Id == value.ToString().ToGuid());
+                var res = _regions?.FirstOrDefault(o => o.Id == value.ToString().ToGuid());
                 return res != null ? res.Name : string.Empty;
             }
         }
