@@ -239,7 +239,10 @@ namespace pelrivik.EmployeeApp
                 {
                     LocalSettingsHelper.Set("DinnerFirstEntry", now);
                 }
-                LocalSettingsHelper.Set("StandLastEntry", now);
+                if (standRegion != null)
+                {
+                    LocalSettingsHelper.Set("StandLastEntry", now);
+                }
                 if (dinnerRegion != null)
                 {
                     LocalSettingsHelper.Set("DinnerLastEntry", now);
@@ -289,7 +292,7 @@ namespace pelrivik.EmployeeApp
                     {
                         BeaconsModule.CreateNewVisit(dinnerLastEntry, dinnerLastExit, 4997986);
                     }
-
+                    LocalSettingsHelper.Set<DateTime?>("DinnerFirstEntry", null);
                 }
             }
         }
@@ -390,7 +393,16 @@ namespace pelrivik.EmployeeApp
                     locator.DesiredAccuracy = 50;
                     locator.AllowsBackgroundUpdates = true;
                     locator.PausesLocationUpdatesAutomatically = true;
-                    var position = await locator.GetPositionAsync(-1);
+                    Plugin.Geolocator.Abstractions.Position position;
+                    try
+                    {
+                        position = await locator.GetPositionAsync(-1);
+                    }
+                    catch (Exception r)
+                    {
+                        Microsoft.AppCenter.Crashes.Crashes.TrackError(r);
+                        return;
+                    }
                     if (position != null)
                     {
                         if (position.Latitude == 0 && position.Longitude == 0)
