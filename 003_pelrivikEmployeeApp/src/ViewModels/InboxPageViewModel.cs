@@ -126,6 +126,7 @@ namespace pelrivik.EmployeeApp.ViewModels
             }
             catch (Exception)
             {
+                isBusy = false;
             }
         }
 
