@@ -83,6 +83,14 @@ namespace pelrivik.EmployeeApp.Tests
         }
 
         [Fact]
+        public void A_newer_dotted_version_on_the_server_is_offered()
+        {
+            WriteBackend("AppUpdate.json", "[{'Id':1,'OsType':1,'VersionNo':'0.1.20','AppStoreUrl':'http://store.example/app'}]");
+
+            Assert.Contains("New version available!", LogInOnDevice());
+        }
+
+        [Fact]
         public void An_older_or_same_version_on_the_server_asks_nothing()
         {
             // The app is 0.1.19, compared as 119.

@@ -131,8 +131,9 @@ namespace pelrivik.EmployeeApp.Views
             {
                 var apiVersion = SheshaAppSettings.AppUpdate?.VersionNo;
                 var currentVersion = DependencyService.Get<IVersionRetrievalService>().Version;
-                // Separators are stripped before parsing, so "1.2.3" becomes 123 and is compared
-                // as a plain number with the parsed API value.
+                // Separators are stripped from both values before parsing, so "1.2.3" becomes 123
+                // and the two are compared as plain numbers.
+                apiVersion = apiVersion?.RemoveAllNonAlphaNumericCharacters();
                 currentVersion = currentVersion.RemoveAllNonAlphaNumericCharacters();
                 double availableVersion;
                 double currentAppVersion;
