@@ -155,9 +155,9 @@ namespace pelrivik.EmployeeApp.Droid.Notification
 
                 Log.Info(LOG_TAG, "Notification done");
                 var json = GetPayload(data);
-                var notification = JsonConvert.DeserializeObject<pelrivik.SmartService.MobileDTOs.Notification>(json);
+                var notification = json == null ? null : JsonConvert.DeserializeObject<pelrivik.SmartService.MobileDTOs.Notification>(json);
 
-                if (!inboxItems.Any(e => e.Url.ToLowerInvariant().Contains(notification.Id.ToString().ToLowerInvariant())))
+                if (notification != null && !inboxItems.Any(e => e.Url.ToLowerInvariant().Contains(notification.Id.ToString().ToLowerInvariant())))
                 {
                     SheshaAppSettings.RefreshInboxItems = true;
                     var item = GetNewInboxItem(notification);
@@ -199,9 +199,9 @@ namespace pelrivik.EmployeeApp.Droid.Notification
 
         internal static string GetPayload(Bundle data)
         {
-            if (data.ContainsKey("payload"))
+            if (data != null && data.ContainsKey("payload"))
             {
-                return data.Get("payload").ToString();
+                return data.Get("payload")?.ToString();
             }
             return null;
         }
