@@ -205,14 +205,14 @@ namespace pelrivik.Events.ViewModels
         /// </summary>
         private async void OnItemTapped()
         {
-            UserDialogs.Instance.Loading();
+            var loading = UserDialogs.Instance.Loading();
 
             NavigationParameters navparams = new NavigationParameters();
             navparams.Add("event", SelectedEvent);
 
             await _navigationService.NavigateAsync("EventDetailsPage",navparams);
 
-            UserDialogs.Instance.Loading().Dispose();
+            loading.Dispose();
         }
 
         /// <summary>
