@@ -162,16 +162,16 @@ namespace pelrivik.Events.ViewModels
         }
 
         /// <summary>
-        /// The loading dialog stays up until navigation completes; the second Loading() call
-        /// returns a handle whose Dispose closes the dialog.
+        /// The loading dialog stays up until navigation completes; the handle returned by
+        /// Loading() is disposed to close the dialog.
         /// </summary>
         private async void OnItemTapped()
         {
-            UserDialogs.Instance.Loading();
+            var loading = UserDialogs.Instance.Loading();
             var navparams = new NavigationParameters();
             navparams.Add("event", SelectedEvent);
             await _navigationService.NavigateAsync("EventDetailsPage", navparams);
-            UserDialogs.Instance.Loading().Dispose();
+            loading.Dispose();
         }
 
         public async override void OnNavigatingTo(NavigationParameters parameters)
