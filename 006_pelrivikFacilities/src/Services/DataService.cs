@@ -68,9 +68,10 @@ namespace pelrivik.Facilities.Services
         public async Task<List<ReferenceList>> UpdateReferenceList()
         {
             // The list is kept in the local machine cache under "facilityType", so the server is
-            // asked only when that key is missing; any list stored there, including an empty one,
-            // is returned on later calls without a fetch.
-            return await BlobCache.LocalMachine.GetOrFetchObject("facilityType", async () =>
+            // asked only when that key is missing; a non-empty list stored there is returned on
+            // later calls without a fetch, while an empty or missing result is removed so the next
+            // call asks again.
+            var list = await BlobCache.LocalMachine.GetOrFetchObject("facilityType", async () =>
             {
                 return await ExecuteRemote(async () =>
                 {
@@ -85,6 +86,9 @@ namespace pelrivik.Facilities.Services
                 }, (List<ReferenceList>)null);
 
             });
+            if (list == null || list.Count == 0)
+                await BlobCache.LocalMachine.Invalidate("facilityType");
+            return list;
         }
 
         public async Task<Station> GetAllFacilityAsync(Guid id)
