@@ -203,7 +203,7 @@ namespace pelrivik.Facilities.ViewModels
 
 		public async override void OnNavigatingTo(NavigationParameters parameters)
 		{
-			UserDialogs.Instance.Loading("Loading....");
+			var loading = UserDialogs.Instance.Loading("Loading....");
 
 			// Throws if "Title" is missing or not a string; the loading dialog shown above would
 			// then stay open.
@@ -212,19 +212,28 @@ namespace pelrivik.Facilities.ViewModels
 						
 			base.OnNavigatingTo(parameters);
 
-			var facilities = await _dataService.GetAllFacilitiesAsync();
-
-			// On null or empty results both lists stay as they were, so filters and search keep
-			// working on whatever was shown before; a first empty load leaves them null.
-			if (facilities?.Count() > 0)
+			try
 			{
-				MyFacilities = facilities;
-				MyUnfilteredFacilities = facilities;
+				var facilities = await _dataService.GetAllFacilitiesAsync();
+
+				// On null or empty results both lists stay as they were, so filters and search keep
+				// working on whatever was shown before; a first empty load leaves them null.
+				if (facilities?.Count() > 0)
+				{
+					MyFacilities = facilities;
+					MyUnfilteredFacilities = facilities;
+				}
 			}
-			// Cleared only after a load completes; if GetAllFacilitiesAsync throws, this line and
-			// the dialog dispose are skipped.
-			AppConfig.IsNavitionProcess = false;
-			UserDialogs.Instance.Loading().Dispose();
+			catch (Exception ex)
+			{
+				Crashes.TrackError(ex);
+			}
+			finally
+			{
+				// Cleared whether the load completes or fails, and the dialog is closed.
+				AppConfig.IsNavitionProcess = false;
+				loading.Dispose();
+			}
 		}
 
 		async void OnIOSFilteringCommand()
