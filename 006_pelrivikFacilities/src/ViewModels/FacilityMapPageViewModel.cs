@@ -141,7 +141,7 @@ namespace pelrivik.Facilities.ViewModels
         }
         /// <summary>
         /// A new command is created on every read. The loading dialog is shown before the fetch and
-        /// dismissed only after navigation completes.
+        /// dismissed after navigation completes or when the fetch or navigation fails.
         /// </summary>
         public Command CalloutClickedCommand
         {
@@ -164,9 +164,9 @@ namespace pelrivik.Facilities.ViewModels
                     }
                     catch (Exception ex)
                     {
-                        // Rethrowing with "throw ex" resets the stack trace, and the loading
-                        // dialog is left open on this path.
-                        throw ex;
+                        // The loading dialog is closed and the error is shown to the user.
+                        UserDialogs.Instance.HideLoading();
+                        UserDialogs.Instance.Alert(ex.Message);
                     }
                 });
             }
