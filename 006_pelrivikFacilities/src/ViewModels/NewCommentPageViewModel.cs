@@ -159,7 +159,7 @@ namespace pelrivik.Facilities.ViewModels
 				UserDialogs.Instance.Toast("No internet");
 				return;
 			}
-			UserDialogs.Instance.Loading("Loading...");
+			var loading = UserDialogs.Instance.Loading("Loading...");
 
 			// The post time is stamped on the client at submit time, in local time.
 			Comment.PostedDate = DateTime.Now;
@@ -170,7 +170,7 @@ namespace pelrivik.Facilities.ViewModels
 			// alert is shown on the previous page.
 			if (newCom == null)
 			{
-				UserDialogs.Instance.Loading().Dispose();
+				loading.Dispose();
 				await _navigationService.GoBackAsync(null, null, true);
 				UserDialogs.Instance.Alert("Network error occured");
 			}
@@ -186,7 +186,7 @@ namespace pelrivik.Facilities.ViewModels
 				// facility's comment list to update.
 				MessagingService.Current.SendMessage("refreshComments", content);
 				await _navigationService.GoBackAsync(null, null, true);
-				UserDialogs.Instance.Loading().Dispose();
+				loading.Dispose();
 				UserDialogs.Instance.ShowSuccess("Successful!", 2000);
 			}
 
