@@ -101,7 +101,7 @@ namespace pelrivik.Facilities.Views
                     // The handler runs on every map property change, including those raised by
                     // MoveToRegion itself, so the centre is pulled back towards the facility until
                     // it lies within 2 of it.
-                    if (dist > 2)
+                    if (!mapSpanInitilised && dist > 2)
                         mapSpan.MoveToRegion(Xamarin.Forms.Maps.MapSpan.FromCenterAndRadius(vm.MapPosition, Xamarin.Forms.Maps.Distance.FromKilometers(10)));
                     //if under 2 away - mark the span as initialised
                     dist = mapSpan.VisibleRegion.Center.DistanceTo(vm.MapPosition, false);
@@ -117,6 +117,7 @@ namespace pelrivik.Facilities.Views
 
             if (FacilityMap != null)
                 this.FacilityMap.Children.Clear();
+            mapSpanInitilised = false;
         }
 
         /// <summary>
