@@ -52,6 +52,8 @@ namespace pelrivik.Libraries.Services
                 foreach (var lib in libraries)
                 {
                     var items = await GetLibraryItemsAsync(lib.ID);
+                    foreach (var item in items)
+                        await _localService.InsertOrReplaceAsync(item);
                 }
 
                 return true;
@@ -74,7 +76,8 @@ namespace pelrivik.Libraries.Services
                 foreach (var library in result.Value)
                 {
                     string key = "library-image-" + library.ID;
-                    var nullKey = await BlobCache.LocalMachine.GetObject<bool?>(key);
+                    var nullKey = await BlobCache.LocalMachine.GetObject<bool?>(key)
+                        .Catch<bool?, KeyNotFoundException>(e => Observable.Return<bool?>(null));
                     if (nullKey == null)
                     {
                         await BlobCache.LocalMachine.InsertObject(key, false); // don't want to do this on every sync
