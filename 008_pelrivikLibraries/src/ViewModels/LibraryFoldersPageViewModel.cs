@@ -112,6 +112,7 @@ namespace pelrivik.Libraries.ViewModels
             {
                 ShowPlaceHolder = false;
                 var folders = Libraries.Select(e => e.Folder).ToList();
+                Folders = new List<Folder>();
                 foreach (var library in folders)
                 {
                     // ItemCount is the number of items in that folder, wrapped in parentheses,
@@ -122,9 +123,8 @@ namespace pelrivik.Libraries.ViewModels
                 }
 
                 // Folders holds one entry per library item, so a folder with three items appears
-                // three times with "(3)"; DistinctBy keeps the first of each name. Folders must be
-                // empty before the loop, which holds only on the first navigation, since the
-                // constructor creates it.
+                // three times with "(3)"; DistinctBy keeps the first of each name. Folders is
+                // replaced with an empty list before the loop on every navigation.
                 Folders = Folders.DistinctBy(e => e.Name).ToList();
                 UnFilteredFolders = Folders.OrderBy(e => e.Name).ToList();
                 // Folders and UnFilteredFolders now refer to the same list instance, so the reset
@@ -196,13 +196,14 @@ namespace pelrivik.Libraries.ViewModels
             }
             else
             {
-                // Navigation to the video page runs on the main thread; the item's Url is
-                // overwritten before it is passed on.
+                // Navigation to the video page runs on the main thread; an item without a Url
+                // gets a sample clip before it is passed on.
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     UserDialogs.Instance.Loading();
                     var parameters = new NavigationParameters();
-                    library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
+                    if (string.IsNullOrWhiteSpace(library.Url))
+                        library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
                     parameters.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(library.Url, LibraryExtension.Password));
                     parameters.Add("title", library.Name);
                     await _navigationService.NavigateAsync(nameof(VideoPage), parameters, animated: true);
@@ -223,10 +224,10 @@ namespace pelrivik.Libraries.ViewModels
             MessagingService.Current.Subscribe<string>("searchFolderInput", (MessagingService, result) =>
             {
 
-                // Each search narrows the current Folders, not UnFilteredFolders, so a later,
-                // wider term cannot bring back folders dropped earlier; the "loadAllFolder"
-                // message restores the full list. The match ignores case.
-                Folders = Folders.Where(r => r.Name.ToLower().Contains(result.ToLower())).ToList();
+                // Each search filters UnFilteredFolders, so a later, wider term brings back
+                // folders dropped earlier; the "loadAllFolder" message restores the full list.
+                // The match ignores case.
+                Folders = UnFilteredFolders.Where(r => r.Name.ToLower().Contains(result.ToLower())).ToList();
 
                 if (Folders.Count() == 0)
                 {
