@@ -42,10 +42,10 @@ namespace pelrivik.Libraries.ViewModels
         }
 
         /// <summary>
-        /// Stays null until OnNavigatingTo loads items, so the filter and search handlers must not
-        /// run before that.
+        /// Stays empty until OnNavigatingTo loads items, so the filter and search handlers find
+        /// nothing before that.
         /// </summary>
-        private List<LibraryItemModel> _unfilteredLibraries;
+        private List<LibraryItemModel> _unfilteredLibraries = new List<LibraryItemModel>();
         public List<LibraryItemModel> UnFilteredLibraries
         {
             get => _unfilteredLibraries;
@@ -240,7 +240,7 @@ namespace pelrivik.Libraries.ViewModels
             NavigationParameters navigationParameters = new NavigationParameters();
             navigationParameters.Add("RequestIncidentTypeId", "eb65b91c-5f86-4e8d-a5e4-01feeeb5ba66");
             navigationParameters.Add("FromPage", "LibraryListPage");
-            List<IEnumerable<string>> LibraryDisplayNames = Libraries.Select(e => e.Select(r => r.Description)).ToList();
+            List<IEnumerable<string>> LibraryDisplayNames = Libraries?.Select(e => e.Select(r => r.Description)).ToList() ?? new List<IEnumerable<string>>();
             navigationParameters.Add("ExtraData", LibraryDisplayNames);
             _navigationService.NavigateAsync("RequestPage", navigationParameters);
         }
