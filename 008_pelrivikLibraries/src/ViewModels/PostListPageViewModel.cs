@@ -230,6 +230,9 @@ namespace pelrivik.Libraries.ViewModels
                        }
 
                        Refreshing = false;
+                   }, ex =>
+                   {
+                       Refreshing = false;
                    });
         }
 
