@@ -143,6 +143,8 @@ namespace pelrivik.Libraries.Views
 
         private void ToolbarItem_Clicked(object sender, EventArgs e)
         {
+            if (Library == null)
+                return;
             // A null description is shared as empty text.
             CrossShare.Current.Share(new ShareMessage()
             {
