@@ -95,8 +95,16 @@ namespace pelrivik.Libraries.Views
         /// </summary>
         private async Task Update()
         {  
-           // Throws if no list is cached under this key.
-           var result = await Akavache.BlobCache.LocalMachine.GetObject<List<PostItem>>($"Posts_{ViewModel.ViewModelData.LibraryId}");
+           // Nothing to update if no list is cached under this key.
+           List<PostItem> result;
+           try
+           {
+               result = await Akavache.BlobCache.LocalMachine.GetObject<List<PostItem>>($"Posts_{ViewModel.ViewModelData.LibraryId}");
+           }
+           catch (KeyNotFoundException)
+           {
+               return;
+           }
 
            foreach (var item in result)
            {               
