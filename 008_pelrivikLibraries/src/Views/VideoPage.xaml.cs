@@ -58,7 +58,10 @@ namespace pelrivik.Libraries.Views
                 // so "…/5?" becomes "…/5?access_token=<token>" rather than
                 // "…/5??access_token=<token>".
                 if (!library.Contains("access_token"))
-                    library = library.TrimEnd('?') + $"?access_token={SheshaAppSettings.Token}";
+                {
+                    library = library.TrimEnd('?');
+                    library += (library.Contains("?") ? "&" : "?") + $"access_token={SheshaAppSettings.Token}";
+                }
 
                 var title = parameters["title"] as string;
 
