@@ -18,6 +18,10 @@ namespace pelrivik.Libraries.Views
 
         public void OnNavigatedTo(NavigationParameters parameters)
         {
+            // The browser is built once; returning to this page keeps the existing one.
+            if (webViewStacklayout.Children.Count > 0)
+                return;
+
             // Expects string values under "url" and "title".
             var url = (string)parameters["url"];
             Title = (string)parameters["title"];
