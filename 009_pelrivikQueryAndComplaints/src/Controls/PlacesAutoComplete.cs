@@ -248,6 +248,7 @@ namespace pelrivik.QueryAndComplaints.Controls
                 // Empty or null text hides and clears the list without calling a provider.
                 if (string.IsNullOrEmpty(SearchText))
                 {
+                    _predictions = null;
                     _autoCompleteListView.ItemsSource = null;
                     _autoCompleteListView.IsVisible = false;
                     _autoCompleteListView.HeightRequest = 0;
@@ -287,6 +288,7 @@ namespace pelrivik.QueryAndComplaints.Controls
                 }
                 else
                 {
+                    _predictions = null;
                     _autoCompleteListView.HeightRequest = 0;
                     _autoCompleteListView.IsVisible = false;
                 }
