@@ -234,6 +234,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     }
                 }
             }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex);
+                UserDialogs.Instance.Toast("No internet. Failed to submit report.");
+            }
             finally
             {
                 // Runs on every exit path, so the loading dialog is also closed when saving
