@@ -315,6 +315,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             }
         }
 
+        private int _timerGeneration;
         private int _totlaSecondsRecorded;
         public int TotlaSecondsRecorded {
             get { return _totlaSecondsRecorded; }
@@ -369,8 +370,9 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                          // The one-second timer keeps running only while RecuringFunction returns
                          // true, so IsRecording must be set before this line or the timer stops
                          // after its first tick.
+                         var generation = ++_timerGeneration;
                          if (IsRecording)
-                             Device.StartTimer(TimeSpan.FromSeconds(1), RecuringFunction);
+                             Device.StartTimer(TimeSpan.FromSeconds(1), () => generation == _timerGeneration && RecuringFunction());
                          break;
                      case (int)RecordingStatus.RecordingStoped:
                          IsRecordingProcess = false;
@@ -479,16 +481,16 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         }
 
         /// <summary>
-        /// Only the seconds part of the position is used, so the tracker value stays between 0 and
-        /// 59 even for longer clips; for example 1:05 gives 5.
+        /// The whole position in seconds is used, so the tracker value matches the slider maximum
+        /// for longer clips; for example 1:05 gives 65.
         /// </summary>
         private void Current_PlayingChanged(object sender, Plugin.MediaManager.Abstractions.EventArguments.PlayingChangedEventArgs e)
         {
-            TotlaSecondsRecorded = e.Position.Seconds;
+            TotlaSecondsRecorded = (int)e.Position.TotalSeconds;
             // The slider maximum follows the media duration in whole seconds, replacing the
             // initial 100.
             MaxPosition = Convert.ToInt32(CrossMediaManager.Current.Duration.TotalSeconds);
-            Position = e.Position.Seconds;
+            Position = (int)e.Position.TotalSeconds;
         }
 
         public async void playSound(string filePath)
@@ -553,7 +555,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         /// </summary>
         public void PlayFromPosition(double newPosition)
         {
-            double differece = Math.Abs(CrossMediaManager.Current.Position.Seconds - newPosition);
+            double differece = Math.Abs(CrossMediaManager.Current.Position.TotalSeconds - newPosition);
 
             if (differece > 5)
                 CrossMediaManager.Current.Seek(TimeSpan.FromSeconds(newPosition));
