@@ -406,7 +406,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             }
             catch (Exception ex)
             {
-                throw ex;
+                UserDialogs.Instance.ShowError("Error occured", 2000);
             }
         }
         #endregion
