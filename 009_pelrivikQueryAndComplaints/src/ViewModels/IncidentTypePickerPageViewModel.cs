@@ -159,17 +159,25 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         }
         public async void GetIncidentTypes()
         {
-            IEnumerable<IncidentType> results = await _dataService.GetAllIncidentTypesAsync();
+            IEnumerable<IncidentType> results;
+            try
+            {
+                results = await _dataService.GetAllIncidentTypesAsync();
+            }
+            catch (Exception)
+            {
+                results = null;
+            }
             // Only types that carry flags are kept. External users see types with bit value 8 set
             // and other users see types with bit value 16 set, so a type with both bits appears
             // for both.
-            results = results.Where(r => r.Flags != null);
+            results = results?.Where(r => r.Flags != null);
 
             if (SheshaAppSettings.IsExternalUser)
-                results = results.Where(e => (e.Flags & 8) > 0)
+                results = results?.Where(e => (e.Flags & 8) > 0)
                 .ToList();
             else
-                results = results.Where(e => (e.Flags & 16) > 0)
+                results = results?.Where(e => (e.Flags & 16) > 0)
                 .ToList();
 
             if (results != null)
