@@ -255,7 +255,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             try
             {
                 // A missing "tabNumber" key, a null value or non-numeric text throws; the catch
-                // below only logs it, leaving the list empty with no title.
+                // below logs it, stops the spinner and shows an error, leaving the list empty.
                 int? tabNumber = int.Parse(parameters["tabNumber"].ToString());
 
                 await LoadData(tabNumber);
@@ -263,6 +263,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             catch (Exception er)
             {
                 Debug.WriteLine(er.Message);
+                ShowLoading = false;
+                await UserDialogs.Instance.AlertAsync("Could not load incidents.", "Error", "OK");
             }
         }
 
@@ -333,8 +335,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 Icon = "star.png";
             }
 
-            // Reached only if the chosen branch does not throw; an exception from the service
-            // leaves the spinner showing.
+            // Reached only if the chosen branch does not throw; after an exception from the service
+            // the caller resets the spinner.
             ShowLoading = false;
         }
     }
