@@ -222,7 +222,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     if ((string)parameters["fromPage"] == "HomeIconPage_AskCEO")
                     {
 
-                        GetIncidentType("7C74C751-EEE0-4F92-835F-C29836396966");
+                        await GetIncidentTypeAsync("7C74C751-EEE0-4F92-835F-C29836396966");
                         DescriptionPlaceholder = "Ask CEO";
 
                     }
@@ -268,6 +268,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         }
 
         public async void GetIncidentType(string incidentTypeId)
+        {
+            await GetIncidentTypeAsync(incidentTypeId);
+        }
+
+        private async Task GetIncidentTypeAsync(string incidentTypeId)
         {
             try
             {
