@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using pelrivik.Libraries;
@@ -29,6 +30,13 @@ namespace pelrivik.QueryAndComplaints.Tests
             Assert.DoesNotContain("[busy]", form);
             Assert.Equal(2, Screen.Do("toggle SelectAll").Split("IsSelected: (on)").Length - 1);
             Screen.Do("type Description Please send the forms");
+            var tokens = File.ReadAllText(Path.Combine(BackendFolder, "tokens.json"));
+            File.Delete(Path.Combine(BackendFolder, "tokens.json"));
+            var refused = Screen.Do("tap Submit");
+            Assert.Contains("(toast: No internet. Failed to submit report.)", refused);
+            Assert.Contains("Please send the forms", refused);
+
+            File.WriteAllText(Path.Combine(BackendFolder, "tokens.json"), tokens);
             var home = Screen.Do("tap Submit");
 
             Assert.Contains("Home ==", home);

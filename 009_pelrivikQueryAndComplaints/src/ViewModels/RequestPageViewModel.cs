@@ -183,10 +183,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             {
                 if (ValidateNewIncident())
                 {
-                    // A null result is treated as "no internet"; the user is still sent home in
-                    // that case, so the entered report is left behind.
+                    // A null result is treated as "no internet"; the user stays on this page in
+                    // that case, so the entered report can be submitted again.
                     var synched = await SaveNewIncident();
-                    await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
+                    if (synched != null)
+                        await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
 
                     // Loading is hidden before the toast so the toast is not covered; the finally
                     // block hiding it again is harmless.
@@ -239,12 +240,15 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 Incident.AddtionalJsonInfo = Newtonsoft.Json.JsonConvert.SerializeObject(new ItemsModel { Items = { checkedItems } });
             }
             var service = new IncidentSettingsServices("myReports");
-            // Incident is replaced by the returned object, so the local setting below stores
-            // whatever the server client returned, including null.
-            Incident = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(
+            // Incident is replaced by the returned object when there is one, so the local setting
+            // below stores whatever the server client returned; a null result keeps the entry.
+            var saved = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(
                     Incident,
                     true
                 );
+            if (saved == null)
+                return null;
+            Incident = saved;
 
 
             await service.InsertSetting(Incident);
