@@ -963,15 +963,18 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             // This only ever sets flags to true and never clears them. Calling it again on each
             // return keeps the same state.
             InitializationOfBooleans();
-            // The abuse section is shared by sexual abuse and school cases. It gets a fresh
-            // AbuseSuspect each time this runs while either flag is set.
+            // The abuse section is shared by sexual abuse and school cases. It gets an
+            // AbuseSuspect the first time this runs while either flag is set.
             if (IsSexualAbuse || IsSchoolIncident)
             {
                 // Show abuse StackLayout
                 ShowAbuseStackLayout = true;
-                AbuseSuspect = new SuspectModel();
-                AbuseSuspect.DateWitnessed = DateTime.Now;
-                AbuseSuspect.TimeWitnessed = DateTime.UtcNow.TimeOfDay;
+                if (AbuseSuspect == null)
+                {
+                    AbuseSuspect = new SuspectModel();
+                    AbuseSuspect.DateWitnessed = DateTime.Now;
+                    AbuseSuspect.TimeWitnessed = DateTime.UtcNow.TimeOfDay;
+                }
             }
         }
 
