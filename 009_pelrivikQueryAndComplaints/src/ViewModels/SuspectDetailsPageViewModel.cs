@@ -390,12 +390,17 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             {
                 // This lets "72,5" be read as 72.5 under the invariant culture. The dot form is
                 // written back to Suspect even if a later check fails. Text that is still not a
-                // number makes double.Parse throw.
+                // number shows an alert and fails the check.
                 if(Suspect.Weight.Contains(","))
                 {
                     Suspect.Weight = Suspect.Weight.Replace(',', '.');
                 }
-                   var weight = double.Parse(Suspect.Weight, CultureInfo.InvariantCulture);
+                double weight;
+                if (!double.TryParse(Suspect.Weight, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out weight))
+                {
+                    UserDialogs.Instance.Alert("Please enter a valid weight", "Incorrect Weight");
+                    return true;
+                }
                 // Exactly 600 passes.
                 if (weight > 600)
                 {
@@ -409,7 +414,12 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 {
                     Suspect.Height = Suspect.Height.Replace(',', '.');
                 }
-                var height = double.Parse(Suspect.Height, CultureInfo.InvariantCulture);
+                double height;
+                if (!double.TryParse(Suspect.Height, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out height))
+                {
+                    UserDialogs.Instance.Alert("Please enter a valid height", "Incorrect Height");
+                    return true;
+                }
                 // The value is in metres, so "1,85" becomes 1.85 and passes, while 185 is
                 // rejected.
                 if (height > 3)
