@@ -68,6 +68,8 @@ namespace pelrivik.QueryAndComplaints.Tests
 
             Screen.Do("type Reference INC-001");
             Assert.Contains("Reference: INC-001", Screen.Do("tap Validate"));
+            Assert.Contains("Attach a media or provide the Additional Tip-offs Info", Screen.Do("tap Submit"));
+            Screen.Do("answer Ok");
             Screen.Do("type Comment He drives a white bakkie");
             Assert.Contains("Additional Tip-off info submitted", Screen.Do("tap Submit"));
 

@@ -158,9 +158,9 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
         private async void OnSubmitCommand()
         {
-            // The required check only applies while ImagePath is "photoOrvideo.png"; with the
-            // default placeholder set by the constructor, an empty submit still goes through.
-            if (this.ImagePath.Equals("photoOrvideo.png", StringComparison.CurrentCultureIgnoreCase) && string.IsNullOrWhiteSpace(Text) && string.IsNullOrWhiteSpace(this.VideoPath))
+            // The required check applies while ImagePath is still the default placeholder set by
+            // the constructor.
+            if (this.ImagePath.Equals("Placeholder_media2.png", StringComparison.CurrentCultureIgnoreCase) && string.IsNullOrWhiteSpace(Text) && string.IsNullOrWhiteSpace(this.VideoPath))
             {
                 UserDialogs.Instance.Alert("Attach a media or provide the Additional Tip-offs Info", "Required");
                 return;
@@ -181,9 +181,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 CommentType = (int)CommentType.Text
             };
 
-            // ImagePath is never blank after construction, so a placeholder file name is also
-            // converted unless a photo replaced it.
-            if (!string.IsNullOrWhiteSpace(this.ImagePath))
+            // ImagePath is never blank after construction, so the placeholder file names are
+            // skipped and only a chosen photo is converted.
+            if (!string.IsNullOrWhiteSpace(this.ImagePath)
+                && !this.ImagePath.Equals("Placeholder_media2.png", StringComparison.CurrentCultureIgnoreCase)
+                && !this.ImagePath.Equals("Placeholder_Audio_recorded.png", StringComparison.CurrentCultureIgnoreCase))
             {
                 comment.ImageBase64 = IOHelper.ConvertPathToBase64String(this.ImagePath);
             }
