@@ -40,10 +40,24 @@ namespace pelrivik.QueryAndComplaints.Views
 
             // The message list gets the height left above the reply bar. For example, 600 of
             // content minus an 80 reply bar gives 500.
-            double postHeight = this.Content.Height - replyLayout.Height;
-            MessagesListView.HeightRequest = postHeight;
+            if (this.Content.Height > 0 && replyLayout.Height >= 0)
+            {
+                double postHeight = this.Content.Height - replyLayout.Height;
+                MessagesListView.HeightRequest = postHeight;
+            }
 
 
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            base.OnSizeAllocated(width, height);
+
+            if (this.Content != null && this.Content.Height > 0 && replyLayout.Height >= 0)
+            {
+                double postHeight = this.Content.Height - replyLayout.Height;
+                MessagesListView.HeightRequest = postHeight;
+            }
         }
 
         void MyListView_OnItemSelected(object sender, SelectedItemChangedEventArgs e)
