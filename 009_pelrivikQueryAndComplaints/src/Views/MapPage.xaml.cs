@@ -58,7 +58,10 @@ namespace pelrivik.QueryAndComplaints.Views
                 {
                     ViewModel = pageViewModel;
                 }
-                CreateView();
+                if (mapView == null)
+                {
+                    CreateView();
+                }
 
                 // With no stored region, the map centres on MapCenter with a 10 km radius.
                 if (pageViewModel.InitialMapRegion == null)
