@@ -96,7 +96,7 @@ namespace pelrivik.QueryAndComplaints.Views.Templates
                 var path = await localDownloadService.DownloadFileAsync(url, $"{DescriptionLabel.Text}+Image");
                 UserDialogs.Instance.Loading().Dispose();
 
-                if (string.IsNullOrWhiteSpace(LocalPath))
+                if (string.IsNullOrWhiteSpace(path))
                 {
                     UserDialogs.Instance.Alert("Error occured while trying to retrieve the file");
                     return;
@@ -154,8 +154,10 @@ namespace pelrivik.QueryAndComplaints.Views.Templates
             }
             catch (Exception ex)
             {
-                // Failures are reported to AppCenter and are not shown to the user.
+                // Failures are reported to AppCenter and shown to the user.
                 Crashes.TrackError(ex);
+                UserDialogs.Instance.Loading().Dispose();
+                UserDialogs.Instance.Alert("An error occured sorry", "Error");
             }
         }
 
