@@ -138,11 +138,13 @@ namespace pelrivik.SmartService.ReporterApp.Pages.Notifications
                             }
                             else
                             {
+                                UserDialogs.Instance.HideLoading();
                                 fileService.Open(path);
                             }
                         }
                         catch (Exception ex)
                         {
+                            UserDialogs.Instance.HideLoading();
                             // Any failure is shown as a toast. The message depends on connectivity
                             // at the time of the failure, not on the exception's type.
                             if (!CrossConnectivity.Current.IsConnected)
