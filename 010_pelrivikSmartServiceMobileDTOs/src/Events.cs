@@ -28,13 +28,15 @@ namespace pelrivik.SmartService.MobileDTOs
         public int? EventCategory { get; set; }
         public bool AllowRsvp { get; set; }
         /// <summary>
-        /// Throws InvalidOperationException when StartTime or EndTime is null. Only Hours and
+        /// Returns an empty string when StartTime or EndTime is null. Only Hours and
         /// Minutes are used, so 1:45 gives "1 hours 45 mins", 25:00 gives "1 hours", and an EndTime
         /// before StartTime gives a negative minute count.
         /// </summary>
         public string Duration {
             get
             {
+                if (!StartTime.HasValue || !EndTime.HasValue)
+                    return string.Empty;
                 TimeSpan timeSpan = EndTime.Value.Subtract(StartTime.Value);
                 if(timeSpan.Hours > 0)
                 {
