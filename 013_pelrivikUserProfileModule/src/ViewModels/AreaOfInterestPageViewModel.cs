@@ -115,11 +115,20 @@ namespace pelrivik.UserProfileModule.ViewModels
 
         async void OnGoToIntro2CommandAsync()
         {
-            var UserAreadOfInterest = AreaOfInterestList.Where(e => e.IsSelected).ToList();
-            // Navigation starts only after the save completes.
-            await _dataService.SaveAreaOfInterestRemote(UserAreadOfInterest);
-            // The leading slash makes Prism navigate absolutely, replacing the navigation stack.
-            await _navigationService.NavigateAsync(new Uri(@"/WellcomePage", UriKind.Relative));
+            if (AreaOfInterestList == null)
+                return;
+            try
+            {
+                var UserAreadOfInterest = AreaOfInterestList.Where(e => e.IsSelected).ToList();
+                // Navigation starts only after the save completes.
+                await _dataService.SaveAreaOfInterestRemote(UserAreadOfInterest);
+                // The leading slash makes Prism navigate absolutely, replacing the navigation stack.
+                await _navigationService.NavigateAsync(new Uri(@"/WellcomePage", UriKind.Relative));
+            }
+            catch (Exception ex)
+            {
+                Crashes.TrackError(ex);
+            }
         }
 
         public override async void OnNavigatingTo(NavigationParameters parameters)
