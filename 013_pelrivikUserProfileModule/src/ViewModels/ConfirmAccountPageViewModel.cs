@@ -137,6 +137,8 @@ namespace pelrivik.UserProfileModule.ViewModels
             catch (Exception ex)
             {
                 Debug.WriteLine(ex);
+                UserDialogs.Instance.HideLoading();
+                UserDialogs.Instance.ShowError("Something went wrong. Please try again.", 2000);
             }
             finally
             {
