@@ -40,9 +40,9 @@ namespace pelrivik.UserProfileModule.ViewModels
        .ObservesProperty(() => Password)
        .ObservesProperty(() => ConfirmPassword);
 
-      // The password fields start with a preset value so that the form passes the required-field
-      // and CanExecute checks without the user typing one.
-      Password = "111111";
+      // The form has no password fields, so each sign-up gets its own random password, which
+      // passes the required-field and CanExecute checks and is stored to renew the token.
+      Password = Guid.NewGuid().ToString("N");
       ConfirmPassword = Password;
     }
 
