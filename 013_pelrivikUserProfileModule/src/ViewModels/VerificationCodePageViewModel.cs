@@ -97,10 +97,11 @@ namespace pelrivik.UserProfileModule.ViewModels
       IsBusy = true;
       bool isAuthenticated = false;
 
-      // This early return leaves IsBusy set to true.
+      // This early return clears IsBusy first.
       if (!IsConnected)
       {
         UserDialogs.Instance.ShowError("Please connect to the internet in order to log in", 2000);
+        IsBusy = false;
         return;
       }
 
@@ -126,12 +127,14 @@ namespace pelrivik.UserProfileModule.ViewModels
             if (!IsConnected)
             {
               await UserDialogs.Instance.AlertAsync("Connection problem", "There is no internet connection", "Close");
-              // Returning here skips the final IsBusy reset, although finally still hides the
+              // Returning here clears IsBusy first, and finally still hides the
               // loading dialog.
+              IsBusy = false;
               return;
             }
 
             await UserDialogs.Instance.AlertAsync("Connection problem", "Cannot connect to server. Please check Verification code.", "Close");
+            IsBusy = false;
             return;
           }
           else  //login successfull as we have all the user details
@@ -145,6 +148,7 @@ namespace pelrivik.UserProfileModule.ViewModels
       {
         UserDialogs.Instance.HideLoading();
         UserDialogs.Instance.ShowError("An error was encountered trying to access the backend. Please try again later.", 2000);
+        IsBusy = false;
         return;
       }
       finally
