@@ -187,7 +187,7 @@ namespace pelrivik.UserProfileModule.ViewModels
             {
                 UserDialogs.Instance.Loading();
 
-                RegisterModel.ConfirmPassword = RegisterModel.Password = "111111";
+                RegisterModel.ConfirmPassword = RegisterModel.Password = Guid.NewGuid().ToString("N");
                 RegisterModel.UserName = RegisterModel.Email;
 
                 var result = await _dataService.RegisterUser(RegisterModel);
