@@ -70,6 +70,17 @@ namespace pelrivik.Libraries.Tests
         }
 
         [Fact]
+        public void A_video_in_a_folder_s_list_plays_its_own_address()
+        {
+            LogIn();
+            OpenLibrary("Policies");
+            Screen.Do("tap Training");
+
+            var player = Screen.Do("tap Safety walk");
+            Assert.Contains($"[VideoPlayer] http://media.example/videos/safety.mp4?access_token={SheshaAppSettings.Token}", player);
+        }
+
+        [Fact]
         public void Dont_show_again_hides_an_items_hint_for_good()
         {
             LogIn();

@@ -389,7 +389,8 @@ namespace pelrivik.Libraries.ViewModels
                 {
                     UserDialogs.Instance.Loading();
                     NavigationParameters navparams = new NavigationParameters();
-                    library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
+                    if (string.IsNullOrWhiteSpace(library.Url))
+                        library.Url = "https://static.videezy.com/system/resources/previews/000/000/506/original/100_0101.mp4";
                     navparams.Add("url", DependencyService.Get<ICryptoHelper>().Encrypt(library.Url, LibraryExtension.Password));
                     navparams.Add("title", library.Name);
                     await _navigationService.NavigateAsync("VideoPage", navparams);
