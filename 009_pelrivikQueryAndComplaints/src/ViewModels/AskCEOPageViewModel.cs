@@ -215,10 +215,12 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 else
                 {
                     UserDialogs.Instance.Loading("Submitting...");
-                    // Navigation to the home page happens whether or not the save worked. The
-                    // loading dialog stays open until that navigation finishes.
+                    // Navigation to the home page happens only when the save worked, so on a
+                    // failure the user stays on this page. The loading dialog stays open until
+                    // that navigation finishes.
                     var synched = await SaveNewIncident();
-                    await _navigationService.NavigateAsync($"/AppMasterDetailPage/Navigation/HomePage");
+                    if (synched != null)
+                        await _navigationService.NavigateAsync($"/AppMasterDetailPage/Navigation/HomePage");
                     UserDialogs.Instance.HideLoading();
 
                     // A null result is reported to the user as a failed submission due to no

@@ -332,8 +332,9 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     // user as having no internet.
                     Incident synched = await SaveNewIncident();
 
-                    // now pop back to home screen
-                    await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
+                    // now pop back to home screen, unless the save failed
+                    if (synched != null)
+                        await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
                     UserDialogs.Instance.HideLoading();
 
                     if (synched != null)

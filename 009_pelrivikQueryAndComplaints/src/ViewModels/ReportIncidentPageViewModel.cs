@@ -401,9 +401,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     }
                     var incidentToReport = await SaveNewIncident();
 
-                    // The navigation stack is reset to the home page before the result is shown,
-                    // so the alert appears over the home page.
-                    await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
+                    // After a save the navigation stack is reset to the home page before the result
+                    // is shown, so the alert appears over the home page; after a failure the user
+                    // stays on this page with the report.
+                    if (incidentToReport != null)
+                        await _navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
 
                     UserDialogs.Instance.HideLoading();
 
@@ -470,8 +472,12 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             Incident.ReceiveNotifications = true;
             var service = new IncidentSettingsServices("myReports");
             // Incident is replaced by the object the server returns, and only that returned object
-            // is stored under "myReports". If the save throws, nothing is stored locally.
-            Incident = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(Incident, true);
+            // is stored under "myReports". If the save throws or is refused, nothing is stored
+            // locally and the entry is kept.
+            var saved = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(Incident, true);
+            if (saved == null)
+                return null;
+            Incident = saved;
             await service.InsertSetting(Incident, false);
             return await Task.FromResult(Incident);
         }

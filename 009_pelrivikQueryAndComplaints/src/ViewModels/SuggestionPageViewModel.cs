@@ -95,10 +95,11 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 else
                 {
                     UserDialogs.Instance.Loading("Submitting...");
-                    // Navigation to the home page happens whether or not the save returned an
-                    // incident, so the user leaves this page in both cases.
+                    // Navigation to the home page happens only when the save returned an incident,
+                    // so on a failure the user stays on this page and can submit again.
                     var synched = await SaveNewIncident();
-                    await this._navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
+                    if (synched != null)
+                        await this._navigationService.NavigateAsync("/AppMasterDetailPage/Navigation/HomePage");
                     UserDialogs.Instance.HideLoading();
                     // A null result is reported to the user as a lack of connectivity, whatever
                     // actually caused it.
