@@ -352,15 +352,15 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
             Incident = new Incident();
             Incident.Title = "Ask the CEO";
-            Incident.Priority = 2;
-            Incident.IncidentStatus = 1;
+            Incident.Priority = (int)IncidentPriorities.Medium;
+            Incident.IncidentStatus = (int)IncidentStatuses.Open;
             Incident.Description = Description;
             Incident.ReportedDate = DateTime.Now;
             Incident.ReportedByAlias = SheshaAppSettings.GetUserInfo().FullName;
             Incident.ReportedByAppId = SheshaAppSettings.GetUserInfo().UserId.ToString();
             Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
-            Incident.Visibility = 2;
-            Incident.ReportedByChannel = 1;
+            Incident.Visibility = (int)IncidentVisibilities.Public;
+            Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             Incident.AnonymousReport = AnonymousReport;
             Incident.IncidentType = IncidentType;
             Incident.IncidentTypeId = IncidentType.Id.ToString();

@@ -8,6 +8,7 @@ using pelrivik.QueryAndComplaints.Helpers;
 using pelrivik.QueryAndComplaints.Models;
 using pelrivik.QueryAndComplaints.Services;
 using pelrivik.Statics;
+using pelrivik.SmartService.MobileDTOs;
 using pelrivik.SmartService.ReporterApp.Models;
 using pelrivik.XamUtils.Extensions;
 using pelrivik.XamUtils.Helpers;
@@ -444,8 +445,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         private async Task<SmartService.MobileDTOs.Incident> SaveNewIncident()
         {
             Incident.Title = IncidentType.Name;
-            Incident.Priority = 2;
-            Incident.IncidentStatus = 1;
+            Incident.Priority = (int)IncidentPriorities.Medium;
+            Incident.IncidentStatus = (int)IncidentStatuses.Open;
             // A selected facility overrides any picked or detected location: its coordinates and
             // address are what get submitted.
             if(Incident.FacilityId.ToGuid() != 	Guid.Empty)
@@ -460,8 +461,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             Incident.ReportedByAlias = SheshaAppSettings.GetUserInfo().FullName;
             Incident.ReportedByAppId = SheshaAppSettings.GetUserInfo().UserId.ToString();
             Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
-            Incident.Visibility = 2;
-            Incident.ReportedByChannel = 1;
+            Incident.Visibility = (int)IncidentVisibilities.Public;
+            Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             Incident.IncidentTypeId = IncidentType.Id.ToString();
             // Only a path whose extension contains "mp4" is sent as video. Every other path is
             // sent as an image, including the placeholder set on navigation.

@@ -1079,8 +1079,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         void NewIncidentsDetails()
         {
             Incident.Title = IncidentType.Name;
-            Incident.Priority = 2;
-            Incident.IncidentStatus = 1;
+            Incident.Priority = (int)IncidentPriorities.Medium;
+            Incident.IncidentStatus = (int)IncidentStatuses.Open;
             Incident.SubmittedByMe = true;
             // Province is copied only for a real choice above the placeholder. Otherwise
             // AreaLevel1 keeps its earlier value, and validation rejects it if it is empty.
@@ -1106,8 +1106,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 Incident.ReportedByUserId = SheshaAppSettings.GetUserInfo().UserId;
             }
             Incident.ReportedDate = DateTime.Now;
-            Incident.Visibility = 2;
-            Incident.ReportedByChannel = 1;
+            Incident.Visibility = (int)IncidentVisibilities.Public;
+            Incident.ReportedByChannel = (int)ReportedByChannels.MobileApp;
             Incident.IncidentTypeId = IncidentType.Id.ToString();
             // Only the inner Suspect models are sent, not the list wrappers. With no suspects,
             // Incident.Suspects keeps its previous value.
