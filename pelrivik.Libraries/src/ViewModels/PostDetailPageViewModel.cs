@@ -222,11 +222,11 @@ namespace pelrivik.Libraries.ViewModels
                 {
                     ViewModelData.CommentItems.Insert(0, comment);
                 }
-                return await Task.FromResult(true);
+                return true;
             }
             catch (Exception)
             {
-                return await Task.FromResult(false);
+                return false;
             }
         }
 

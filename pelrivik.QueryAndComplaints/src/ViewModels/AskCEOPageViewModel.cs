@@ -373,7 +373,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             var service = new IncidentSettingsServices("myReports");
             Incident = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(Incident);
             await service.InsertSetting(Incident);
-            return await Task.FromResult(Incident);
+            return Incident;
         }
     }
 }

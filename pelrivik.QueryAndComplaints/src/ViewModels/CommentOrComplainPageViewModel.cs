@@ -440,7 +440,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             Incident = await QueryAndComplaintsModule.DataClient.SaveIncidentAsync(Incident, true);
             // Runs on whatever SaveIncidentAsync returned, including null.
             await service.InsertSetting(Incident, false);
-            return await Task.FromResult(Incident);
+            return Incident;
         }
 
         #endregion

@@ -480,7 +480,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 return null;
             Incident = saved;
             await service.InsertSetting(Incident, false);
-            return await Task.FromResult(Incident);
+            return Incident;
         }
 
         /// <summary>

@@ -253,8 +253,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
 
             await service.InsertSetting(Incident);
 
-            // Incident is already a value here; wrapping it in Task.FromResult only re-awaits it.
-            return await Task.FromResult(Incident);
+            return Incident;
         }
 
         /// <summary>

@@ -159,9 +159,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             //Insert into database
             await service.InsertSetting(this.Incident,false);
 
-            // The incident is already available, so this only wraps it; it is the value returned
-            // by the save call and may be null.
-            return await Task.FromResult<Incident>(this.Incident);
+            // The value returned by the save call, which may be null.
+            return this.Incident;
         }
 
     }
