@@ -18,7 +18,7 @@ namespace pelrivik.Libraries.Views
     {
         #region Fields
 
-        private LibraryItemModel dl;
+        private LibraryItemModel library;
         private ProgressBar activity_indicator;
         private StackLayout stackLayout;
 
@@ -28,13 +28,13 @@ namespace pelrivik.Libraries.Views
 
         public LibraryItemModel Library
         {
-            get => dl;
+            get => library;
             set
             {
                 // Equal values skip both the assignment and the change notification.
-                if (object.Equals(dl, value))
+                if (object.Equals(library, value))
                     return;
-                dl = value;
+                library = value;
                 OnPropertyChanged(nameof(Library));
             }
         }

@@ -50,24 +50,23 @@ namespace pelrivik.Libraries.Views
         {
 
             // The url parameter is decrypted with the password from the same crypto helper.
-            string dcrpt = DependencyService.Get<ICryptoHelper>().Decrypt(parameters["url"] as string, DependencyService.Get<ICryptoHelper>().GetPassword());
-            string library = dcrpt;
-            if (library != null && !string.IsNullOrWhiteSpace(library))
+            string url = DependencyService.Get<ICryptoHelper>().Decrypt(parameters["url"] as string, DependencyService.Get<ICryptoHelper>().GetPassword());
+            if (url != null && !string.IsNullOrWhiteSpace(url))
             {
                 // The token is added only when the link has none; a trailing '?' is trimmed first,
                 // so "…/5?" becomes "…/5?access_token=<token>" rather than
                 // "…/5??access_token=<token>".
-                if (!library.Contains("access_token"))
+                if (!url.Contains("access_token"))
                 {
-                    library = library.TrimEnd('?');
-                    library += (library.Contains("?") ? "&" : "?") + $"access_token={SheshaAppSettings.Token}";
+                    url = url.TrimEnd('?');
+                    url += (url.Contains("?") ? "&" : "?") + $"access_token={SheshaAppSettings.Token}";
                 }
 
                 var title = parameters["title"] as string;
 
-                if (!String.IsNullOrWhiteSpace(library))
+                if (!String.IsNullOrWhiteSpace(url))
                 {
-                    videoPlayer.Source = library;
+                    videoPlayer.Source = url;
                     Title = title ?? "Video";
                 }
 
