@@ -243,7 +243,8 @@ namespace pelrivik.Events.Models
             get 
             { 
                 // Both StartTime and EndTime must be set, because reading Value on a null nullable
-                // throws InvalidOperationException; otherwise no duration is given. Seconds are dropped from the text.
+                // throws InvalidOperationException; otherwise no duration is given. Seconds are
+                // dropped from the text.
                 if (!StartTime.HasValue || !EndTime.HasValue)
                     return null;
                 var dur = EndTime.Value.Subtract(StartTime.Value);

@@ -404,7 +404,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 navparams.Add("subscriberId", messageId);
                 await _navigationService.NavigateAsync("NewCommentsPage", navparams, null, true);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 UserDialogs.Instance.ShowError("Error occured", 2000);
             }

@@ -223,7 +223,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     if ((string)parameters["fromPage"] == "HomeIconPage_AskCEO")
                     {
 
-                        await GetIncidentTypeAsync("7C74C751-EEE0-4F92-835F-C29836396966");
+                        await GetIncidentType("7C74C751-EEE0-4F92-835F-C29836396966");
                         DescriptionPlaceholder = "Ask CEO";
 
                     }
@@ -268,12 +268,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             CurrentLocation();
         }
 
-        public async void GetIncidentType(string incidentTypeId)
-        {
-            await GetIncidentTypeAsync(incidentTypeId);
-        }
-
-        private async Task GetIncidentTypeAsync(string incidentTypeId)
+        public async Task GetIncidentType(string incidentTypeId)
         {
             try
             {
