@@ -40,6 +40,7 @@ namespace pelrivik.UserProfileModule.Tests
 
             Assert.Contains("Home ==", home);
             Assert.True(LocalSettingsHelper.Get("Logged In", false));
+            Assert.DoesNotContain("Unable to Verify Code", Screen.Do("sms Your parcel code is 4321"));
         }
 
         [Fact]

@@ -173,7 +173,7 @@ namespace pelrivik.UserProfileModule.ViewModels
                 var exceptionList = new List<Exception>();
 
                 //Unsubscribe from SmsMessage
-                MessagingService.Current.Unsubscribe("smsReceived");
+                MessagingService.Current.Unsubscribe<SmsMessageModel>("smsReceived");
 
                 var modules = await ModuleLoader.GetModules();
                 foreach (var m in modules)

@@ -163,7 +163,7 @@ namespace pelrivik.UserProfileModule.ViewModels
         var exceptionList = new System.Collections.Generic.List<System.Exception>();
 
         // Unsubscribes before module setup so that a later SMS cannot start a second verification.
-        MessagingService.Current.Unsubscribe("smsReceived");
+        MessagingService.Current.Unsubscribe<SmsMessageModel>("smsReceived");
 
         //run required tasks
         var modules = await ModuleLoader.GetModules();

@@ -305,7 +305,7 @@ namespace pelrivik.UserProfileModule.ViewModels
                 var unreadMessages = new List<InboxItem>();
 
                 //unsubcribing from smsreceived
-                MessagingService.Current.Unsubscribe("smsReceived");
+                MessagingService.Current.Unsubscribe<SmsMessageModel>("smsReceived");
 
 
                 var modules = await ModuleLoader.GetModules();
