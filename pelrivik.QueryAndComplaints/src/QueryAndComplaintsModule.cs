@@ -73,7 +73,11 @@ namespace pelrivik.QueryAndComplaints
 
         private readonly IUnityContainer _unityContainer;
 		public bool IsInitialized;
-        public static int unopenedNotifications = 0;
+        public static int unopenedNotifications
+        {
+            get { return SheshaAppSettings.NotificationBadge; }
+            set { SheshaAppSettings.NotificationBadge = value; }
+        }
         readonly string IncidentListPage;
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using pelrivik.XamUtils.Settings;
 using Xunit;
 
@@ -105,7 +106,10 @@ namespace pelrivik.EmployeeApp.Tests
         [Fact]
         public void The_inbox_lists_every_module_s_items_newest_first_and_an_opened_one_is_read()
         {
-            WriteNotifications("1:Water off:2024-05-03T08:00:00", "2:Canteen closed:2024-05-05T08:00:00");
+            WriteNotifications("1:Water off:2024-05-03T08:00:00", "2:Canteen closed:2024-05-05T08:00:00", "3:Bulletin:2024-05-01T08:00:00");
+            var rows = Stored("NotificationApi");
+            rows[2]["Message"] = "<p>Our <b>news</b></p>";
+            WriteBackend("NotificationApi.json", rows.ToString());
             WriteBackend("SurveyApi.json", "[{'Id':'8d0b7c1e-2f3a-4b5c-9d6e-000000000003','Name':'Canteen survey','PublishedDate':'2024-05-04T08:00:00','Status':1,'SurveryQurstion':{}}]");
             LogInOnDevice();
             Screen.Do("menu");
@@ -113,16 +117,22 @@ namespace pelrivik.EmployeeApp.Tests
             var inbox = Screen.Do("tap Notifications");
             Assert.Contains("== [=] Inbox ==", inbox);
             Assert.Matches(@"1\) Canteen closed[\s\S]*2\) Canteen survey[\s\S]*3\) Water off", inbox);
-            Assert.Equal(3, SheshaAppSettings.NotificationBadge);
+            Assert.Equal(4, SheshaAppSettings.NotificationBadge);
 
             var details = Screen.Do("tap Water off");
             Assert.Contains("Water off today", details);
             Screen.Do("back");
 
             Assert.True((bool)Stored("NotificationApi").Single(n => (string)n["Title"] == "Water off")["Opened"]);
-            Assert.Equal(2, SheshaAppSettings.NotificationBadge);
+            Assert.Equal(3, SheshaAppSettings.NotificationBadge);
             Screen.Do("menu");
-            Assert.Matches(@"\[icon\]\s+2\s+Survey and", Screen.Do("tap Home"));
+            Assert.Matches(@"\[icon\]\s+3\s+Survey and", Screen.Do("tap Home"));
+
+            Screen.Do("menu");
+            Screen.Do("tap Notifications");
+            Assert.Contains("[web] (html)", Screen.Do("tap Bulletin"));
+            Assert.Equal("2", Regex.Matches(ServerConsole.ToString(), @"\[badge\] (\d+)").Last().Groups[1].Value);
+            Assert.Matches(@"Notifications\s+2\s[\s\S]*-- behind the menu --", Screen.Do("menu"));
         }
 
         [Fact]

@@ -423,13 +423,8 @@ namespace pelrivik.EmployeeApp.ViewModels
             }
         }
 
-        /// <summary>
-        /// Removes the "refreshMenuItems" subscription when the page is destroyed, so messages no
-        /// longer reach this view model after that.
-        /// </summary>
         public void Destroy()
         {
-            MessagingService.Current.Unsubscribe("refreshMenuItems");
         }
 
         public override async void OnNavigatingTo(NavigationParameters parameters)
