@@ -44,6 +44,9 @@ namespace pelrivik.Gallery.Tests
             Screen.Do("tap 12");
             Screen.Do("tap Export");
             Assert.Equal(2, ServerConsole.ToString().Split(shared).Length - 1);
+
+            Screen.Do("tap Download");
+            Assert.Equal(picture, File.ReadAllBytes(Path.Combine(AppFolder, "Download", "Team day+Image")));
         }
     }
 }

@@ -41,14 +41,14 @@ namespace pelrivik.Gallery.Views
                 List<LibraryContent> contents = Newtonsoft.Json.JsonConvert.DeserializeObject<List<LibraryContent>>(libraryItem.JSONInfo);
                 // Every attachment entry must carry a FileId, because Value is read without a
                 // check. The 150 URL is the thumbnail and the 512 URL is the large image.
-                imagesToDisplay = contents.Select(x => new pelrivik.XamUtils.Models.GalleryImage { Description = x.Description ?? "", ImageUrl = x.FileId.Value.ToImageUrl(150), ImageUrlLarge = x.FileId.Value.ToImageUrl(512) }).ToList();
+                imagesToDisplay = contents.Select(x => new pelrivik.XamUtils.Models.GalleryImage { ImageId = x.FileId.Value.ToString(), Description = x.Description ?? "", ImageUrl = x.FileId.Value.ToImageUrl(150), ImageUrlLarge = x.FileId.Value.ToImageUrl(512) }).ToList();
 
             }   
             else
             {
                 var service = new DataService();
                 var images = await service.GetGalleryPictures();
-                imagesToDisplay = images.Select(x => new pelrivik.XamUtils.Models.GalleryImage { Description = x.Description ?? "", ImageUrl = x.PhotoId.ToImageUrl(150), ImageUrlLarge = x.PhotoId.ToImageUrl(512) }).ToList();
+                imagesToDisplay = images.Select(x => new pelrivik.XamUtils.Models.GalleryImage { ImageId = x.PhotoId.ToString(), Description = x.Description ?? "", ImageUrl = x.PhotoId.ToImageUrl(150), ImageUrlLarge = x.PhotoId.ToImageUrl(512) }).ToList();
             }
 
             // With no images the placeholder stays and Content is never replaced.

@@ -204,6 +204,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 {
                     var image = new GalleryImage
                     {
+                        ImageId = incident.ImageId.ToString(),
                         Source = incident.ImageId.ToImageUrl(),
                         Description = incident.Description,
                         ImageUrlLarge = incident.ImageId.ToImageUrl(512),
@@ -297,6 +298,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     {
                         Images.Add(new GalleryImage
                         {
+                            ImageId = comment.ImageId.ToString(),
                             Source = Xamarin.Forms.ImageSource.FromUri(new Uri(comment.ImageId.ToImageUrl())),
                             Description = comment.Text,
                             ImageUrlLarge = comment.ImageId.ToImageUrl(512)
@@ -441,7 +443,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 string imageUrl = comment.ImageId.ToImageUrl(512);
                 // The large URL is used for both the thumbnail and the full view of a newly added
                 // photo.
-                Images.Add(new GalleryImage { ImageUrlLarge = imageUrl, Source = imageUrl, Description = comment.Text });
+                Images.Add(new GalleryImage { ImageId = comment.ImageId.ToString(), ImageUrlLarge = imageUrl, Source = imageUrl, Description = comment.Text });
                 ShowImages = true;
             }
             else
