@@ -20,7 +20,7 @@ namespace pelrivik.QueryAndComplaints.Tests
             Screen.Do("pick Province Gauteng");
             var popup = Screen.Do("tap Choose suburb");
             Assert.True(popup.Contains("2) Sandton"), popup);
-            Screen.Do("tap Soweto");
+            Assert.Contains("EntrySuburb: [Soweto]", Screen.Do("tap Soweto"));
             Assert.Contains("Suspect ==", Screen.Do("tap Suspect 1"));
             Screen.Do("type Firstname Sipho");
             Assert.Contains("done", Screen.Do("tap Save"));

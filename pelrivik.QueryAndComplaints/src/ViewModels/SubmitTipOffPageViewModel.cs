@@ -926,6 +926,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             MessagingService.Current.Subscribe<string>("selectedSurburb", (e, result) =>
             {
                 Incident.AreaLevel2 = result;
+                OnPropertyChanged(nameof(Incident));
             });
             // Replaces the suspect with the same SuspectNo with the returned copy, then re-sorts
             // by number. Assigning a new list makes the view refresh.
@@ -1222,6 +1223,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
         {
             if (Incident != null)
                 Incident.AreaLevel2 = null;
+            OnPropertyChanged(nameof(Incident));
         }
         /// <summary>
         /// Appends empty suspects, then renumbers everything from 1 and assigns a new list so the
