@@ -222,8 +222,8 @@ namespace pelrivik.EmployeeApp
         }
         private static async void OnBeaconRegionStatusChanged(object sender, BeaconRegionStatusChangedEventArgs args)
         {
-            var standRegion = StandRegion.Find(r => r.Uuid.ToLower() == args.Region.Uuid.ToLower());
-            var dinnerRegion = DinnerRegion.Find(r => r.Uuid.ToLower() == args.Region.Uuid.ToLower());
+            var standRegion = StandRegion.Find(r => r.Identifier == args.Region.Identifier && r.Uuid.ToLower() == args.Region.Uuid.ToLower());
+            var dinnerRegion = DinnerRegion.Find(r => r.Identifier == args.Region.Identifier && r.Uuid.ToLower() == args.Region.Uuid.ToLower());
 
             var alreadySubscribedStand = LocalSettingsHelper.Get("SubscribedToStandSurvey", false);
             var alreadySubscribedDinner = LocalSettingsHelper.Get("SubscribedToDinnerSurvey", false);

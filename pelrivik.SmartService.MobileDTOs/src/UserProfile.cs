@@ -4,8 +4,8 @@ namespace pelrivik.SmartService.MobileDTOs
     public class UserProfile : BaseModel<long>
     {
         /// <summary>
-        /// Alias and HasCompletedRegistration are static and shared by every instance. While the
-        /// shared flag is false, each new profile resets Alias to empty and fills its own defaults.
+        /// HasCompletedRegistration is static and shared by every instance. While the shared flag
+        /// is false, each new profile fills its own defaults, Alias among them.
         /// Once it is true, new profiles skip this block, so their strings stay null and
         /// ReceiveBroadcastNotifications stays false.
         /// </summary>
@@ -33,11 +33,7 @@ namespace pelrivik.SmartService.MobileDTOs
             }
         }
         public string AppInstanceId { get; set; }
-        /// <summary>
-        /// Static, so Json.NET does not serialize it, and assigning it through one profile changes
-        /// it for all.
-        /// </summary>
-        public static string Alias { get; set; }
+        public string Alias { get; set; }
         public string Title { get; set; }
         public string Firstname { get; set; }
         public string Lastname { get; set; }

@@ -118,8 +118,6 @@ namespace Backend
                     p.Value.Type == JTokenType.String && ((string)p.Value).Contains(term, StringComparison.OrdinalIgnoreCase))).ToList();
             });
 
-            on("GET", "shesha/GetTimeCards", false, r => r.Store.Rows("RegionApi"));
-
             // A comment's and a like's OwnerId is the post's id.
             on("GET", "api/LibraryApi/GetComment", false, r => Where(r, "LibraryComment", "OwnerId", r.Query("postId")));
             on("GET", "api/LibraryApi/getpostitems", false, r => Where(r, "LibraryPost", "LibraryId", r.Query("libraryId")));

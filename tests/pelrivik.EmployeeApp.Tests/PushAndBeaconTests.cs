@@ -73,6 +73,19 @@ namespace pelrivik.EmployeeApp.Tests
         }
 
         [Fact]
+        public void A_dinner_beacon_that_shares_a_stand_beacon_s_uuid_records_only_the_dinner_visit()
+        {
+            LogInOnDevice();
+            Screen.Do("beacon enter Ice Beacon");
+            Assert.Null(LocalSettingsHelper.GetDate("StandFirstEntry"));
+            LocalSettingsHelper.Set("DinnerFirstEntry", DateTime.UtcNow.AddMinutes(-4));
+
+            Screen.Do("beacon exit Ice Beacon");
+
+            Assert.Equal(4997986, (int)Stored("VisitApi").Single()["PlaceId"]);
+        }
+
+        [Fact]
         public void A_short_stay_records_no_visit()
         {
             LogInOnDevice();

@@ -40,6 +40,35 @@ namespace pelrivik.QueryAndComplaints.Tests
             Assert.Equal(PotholeId, (string)Stored("FavoriteApi").Single()["OwnerId"]);
         }
 
+        [Fact]
+        public void The_saps_incident_list_s_map_button_opens_the_incident_map()
+        {
+            WriteIncidents();
+            LogIn();
+            Assert.Contains("Pothole", Open("Navigation/SapsIncidentsListPage"));
+
+            var map = Screen.Do("tap Map");
+            Assert.Contains("[List]", map);
+            Assert.DoesNotContain("(loading", map);
+        }
+
+        private static void WriteFloodWarning(string meaning, string updated) => WriteBackend("FloodApi.json",
+            $"[{{'Id':'f1000000-0000-4000-8000-000000000001','Community':'Ezibeleni','Color':'Yellow','Meaning':'{meaning}','LastUpdatedTimestamp':'{updated}'}}]");
+
+        [Fact]
+        public void A_flood_warning_changed_on_the_server_shows_its_new_meaning()
+        {
+            WriteFloodWarning("Be prepared", "2026-05-01T08:00:00Z");
+            LogIn();
+            Assert.Contains("Be prepared", Open("Navigation/FloodWarningPage"));
+
+            WriteFloodWarning("Move to high ground", "2026-05-01T09:00:00Z");
+            Screen.Do("back");
+            var page = Open("Navigation/FloodWarningPage");
+            Assert.Contains("Move to high ground", page);
+            Assert.DoesNotContain("Be prepared", page);
+        }
+
         private class Badge : IBadgeNotification
         {
             public void SetBadge(int count) { }

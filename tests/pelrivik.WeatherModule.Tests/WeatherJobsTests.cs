@@ -36,5 +36,14 @@ namespace pelrivik.Weather.Tests
             Assert.Contains("Sunday 3 May", page);
             Assert.DoesNotContain("(loading", page);
         }
+
+        [Fact]
+        public void The_day_page_closes_its_loading_dialog_when_the_weather_host_has_no_forecast()
+        {
+            System.IO.File.Delete(System.IO.Path.Combine(BackendFolder, "WeatherDaily.json"));
+            LogIn();
+
+            Assert.DoesNotContain("(loading", Open("Navigation/DayWeatherForecastPage"));
+        }
     }
 }

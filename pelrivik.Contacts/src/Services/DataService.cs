@@ -29,7 +29,7 @@ namespace pelrivik.Contacts.Services
         {
             return await ExecuteRemote(async () =>
                         {
-                            ApiParameters apiRequest = new ApiParameters(BackendUrl, $"shesha/GetTimeCards");
+                            ApiParameters apiRequest = new ApiParameters(BackendUrl, $"api/RegionApi/GetAll");
                             apiRequest.AddHeader("Accept-Encoding", "gzip, deflate");
 
                             var result = await _client.GetResponse<List<Region>>(apiRequest, AccessToken);

@@ -630,11 +630,10 @@ namespace pelrivik.Facilities.ViewModels
             // show the image comment in the gallery
             if (comment.ImageId != 0 || !(imageBytes is null))
             {
-                // An image that has not been uploaded (ImageId 0) still gets URLs built from id 0.
-                // The decoded bytes are only used for this branch check and are not shown.
+                // An image that has not been uploaded (ImageId 0) is shown from its decoded bytes.
                 Images.Add(new GalleryImage()
                 {
-                    Source = comment.ImageId.ToImageUrl(),
+                    Source = comment.ImageId == 0 ? ImageSource.FromStream(() => new System.IO.MemoryStream(imageBytes)) : comment.ImageId.ToImageUrl(),
                     Description = comment.Text,
                     ImageUrlLarge = comment.ImageId.ToImageUrl(512)
                 });
@@ -658,9 +657,8 @@ namespace pelrivik.Facilities.ViewModels
 
         public void Destroy()
         {
-            // Only "refreshComments" is unsubscribed; the "refreshRatingComments" handler stays
-            // registered after Destroy.
-            MessagingService.Current.Unsubscribe("refreshComments");
+            MessagingService.Current.Unsubscribe<FacilityAndCommentModel>("refreshComments");
+            MessagingService.Current.Unsubscribe("refreshRatingComments");
         }
     }
 }

@@ -87,15 +87,12 @@ namespace pelrivik.QueryAndComplaints.Reposiory
                 {
                     var localFlood = localItems.Where(e => e.Id == floodwarning.Id).FirstOrDefault();
 
-                    // An existing warning is rewritten and counted only when its Color differs.
-                    // Other field changes are not saved here.
+                    // An existing warning is rewritten, and counted only when its Color differs.
                     if (localFlood != null)
                     {
                         if (localFlood.Color != floodwarning.Color)
-                        {
                             badge++;
-                            await _connection.InsertOrReplaceAsync(floodwarning);
-                        }
+                        await _connection.InsertOrReplaceAsync(floodwarning);
                     }
                     else
                     {

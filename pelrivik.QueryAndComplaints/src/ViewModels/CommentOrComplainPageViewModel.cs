@@ -243,13 +243,14 @@ namespace pelrivik.QueryAndComplaints.ViewModels
          
         async void OnChooseComplainTypeCommand()
         {
+            // Nothing to choose from until the types have loaded.
+            if (incidentTypesPicker == null)
+                return;
 
             // Cancel returns the cancel label, which is not a key, so the check below leaves the
             // placeholder and the flag unchanged.
             var action = await UserDialogs.Instance.ActionSheetAsync("Type of Compliment/Comment", "Cancel", null, null, incidentTypesPicker.Keys.ToArray());
 
-            // Throws if the types have not loaded yet, because incidentTypesPicker is still null
-            // at that point.
             if (incidentTypesPicker.Keys.Contains(action))
             {
                 IncidentType = incidentTypesPicker[action];

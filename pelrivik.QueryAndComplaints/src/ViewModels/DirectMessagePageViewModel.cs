@@ -183,8 +183,8 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                     IncidentReportedDate = ChatGroup.IncidentReportedDate
                 };
 
-                // Added before the saves, so the message shows in the thread even if saving fails,
-                // and errors are silently swallowed below.
+                // Added before the saves, so the message shows in the thread even if saving fails;
+                // a failed save is then reported.
                 Messages.Add(message);
 
                 Comment comment = new Comment()
@@ -202,11 +202,15 @@ namespace pelrivik.QueryAndComplaints.ViewModels
                 // comment already hold the text.
                 OutGoingText = null;
                 await _dataService.SaveMessageAsync(message);
-                await _dataService.SaveCommentAsync(comment);
+                // A comment the server refused comes back empty, without the server's Id.
+                var saved = await _dataService.SaveCommentAsync(comment);
+                if (saved == null || saved.Id == Guid.Empty)
+                    UserDialogs.Instance.Alert("Failed to Submit");
 
             }
             catch (Exception)
             {
+                UserDialogs.Instance.Alert("Failed to Submit");
             }
             finally
             {

@@ -169,7 +169,7 @@ namespace pelrivik.QueryAndComplaints.ViewModels
             // Hands over the same collection instance, not a copy, so both pages share it.
             navParameters.Add("Incidents", this.Incidents);
 
-            await _navigationService.NavigateAsync("TipOffCommentsPage", navParameters, null, true);
+            await _navigationService.NavigateAsync("IncidentMapPage", navParameters, null, true);
 
             UserDialogs.Instance.HideLoading();
         }

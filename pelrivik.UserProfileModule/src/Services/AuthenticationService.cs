@@ -252,12 +252,14 @@ namespace pelrivik.UserProfileModule.Services
 
         private async Task<bool> SyncAreaOfInterest()
         {
+            _areaOfInterestModelTable = new ServiceApi<AreaOfInterestModel, Guid>(BackendUrl, "AreaOfInterestApi", "localstore.db3");
             return await _areaOfInterestModelTable.Pull("syncAreaOfInterest",
                 _areaOfInterestModelTable.CreateQuery());
         }
 
         public async Task<List<AreaOfInterestModel>> GetAreaOfInterestList()
         {
+            _areaOfInterestModelTable = _areaOfInterestModelTable ?? new ServiceApi<AreaOfInterestModel, Guid>(BackendUrl, "AreaOfInterestApi", "localstore.db3");
             return
                 await
                     _areaOfInterestModelTable.Table

@@ -167,16 +167,15 @@ namespace pelrivik.XamUtils.Services
         }
 
 		/// <summary>
-		/// Every attempt awaits the same Task instance. Once that Task has faulted it stays
-		/// faulted, so the retries, waiting 2, 4, 8, 16 and 32 seconds with the default count of 5,
-		/// cannot produce a new result.
+		/// Every attempt starts the call afresh, waiting 2, 4, 8, 16 and 32 seconds between
+		/// attempts with the default count of 5.
 		/// </summary>
-		protected async Task<T> ExecuteWithRetry<T>(Task<T> task, int retryCount = 5)
+		protected async Task<T> ExecuteWithRetry<T>(Func<Task<T>> task, int retryCount = 5)
 		{
 			return await Policy
 			.Handle<System.Net.WebException>()
 				.WaitAndRetryAsync(retryCount, retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)))
-				.ExecuteAsync(async () => await task);
+				.ExecuteAsync(async () => await task());
 		}
         #endregion
     }

@@ -164,11 +164,21 @@ namespace WeatherModule.ViewModels
 
             // Always false here, so only the 30-minute age check decides whether to refetch.
             const bool force = false;
+            IProgressDialog loading = null;
 
             try
             {
-                UserDialogs.Instance.Loading("Loading weather info");
+                loading = UserDialogs.Instance.Loading("Loading weather info");
                 ShowLoader = true;
+
+                // A failed fetch closes the dialog and tells the user, as the catch below does.
+                Action<Exception> failed = ex =>
+                {
+                    loading.Dispose();
+                    UserDialogs.Instance.Alert("An error occured trying to collect weather information", "Ooops Error");
+                    Crashes.TrackError(ex);
+                    ShowLoader = false;
+                };
 
                 var cache = BlobCache.LocalMachine;
 
@@ -196,10 +206,12 @@ namespace WeatherModule.ViewModels
                         // before the range is filled.
                         DailyForecasts = new ObservableRangeCollection<DailyForecast>();
                         DailyForecasts.ReplaceRange(weatherInfo.DailyForecasts);
-                        ShowLoader = false;
-                        UserDialogs.Instance.Loading().Dispose();
                     }
-                });
+                    // Closed with or without a forecast, so a failed daily fetch (null) does not
+                    // leave the dialog up.
+                    ShowLoader = false;
+                    loading.Dispose();
+                }, failed);
 
                 // Hourly data is cached under its own key, so it expires independently of the
                 // daily forecast.
@@ -220,7 +232,7 @@ namespace WeatherModule.ViewModels
                     var delay = Task.Delay(1000);
                     HourlyWeatherInfo = new ObservableRangeCollection<HourlyWeatherInfo>();
                     HourlyWeatherInfo.ReplaceRange(data);
-                });
+                }, failed);
 
                 // This read runs right after subscribing, not after the data arrives, so it shows
                 // the value saved on an earlier load.
@@ -240,7 +252,7 @@ namespace WeatherModule.ViewModels
             catch (Exception ex)
             {
                 // Closes the loading dialog opened above before the error alert appears.
-                UserDialogs.Instance.Loading().Dispose();
+                loading?.Dispose();
                 UserDialogs.Instance.Alert("An error occured trying to collect weather information", "Ooops Error");
                 Crashes.TrackError(ex);
                 ShowLoader = false;
